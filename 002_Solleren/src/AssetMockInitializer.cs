@@ -1,0 +1,11 @@
+using Solleren.TSS.Models;
+
+/// <summary>
+/// Mock setup for assets; has nothing to initialize.
+/// </summary>
+public class AssetMockInitializer : IMockInitializer
+{
+    public void InitializeMock()
+    {
+    }
+}

@@ -1,0 +1,6 @@
+using Solleren.TSS.Input;
+
+/// <summary>
+/// 入力イベントのハンドラ
+/// </summary>
+public delegate void InputEventHandler(InputEvent result);

@@ -1,0 +1,11 @@
+namespace Solleren.TSS.Models
+{
+    public interface IIndicatorController
+    {
+        /// <summary>
+        /// Calls are meant to come in pairs, one Begin then one End.
+        /// </summary>
+        void BeginIndicator();
+        void EndIndicator();
+    }
+}

@@ -1,0 +1,81 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using LitJson.Solleren;
+
+namespace Solleren.TSS.RPC
+{
+	public static partial class JsonExtensions
+	{
+		public static JsonData ToJsonData(this int item) { return item; }
+		public static string ToJson(this int item) { return item.ToString(); }
+		public static string ToJson(this int? item) { return (item == null) ? "null" : item.Value.ToJson(); }
+		public static JsonData ToJsonData(this double item) { return item; }
+		public static string ToJson(this double item) { return item.ToString(); }
+		public static string ToJson(this double? item) { return (item == null) ? "null" : item.Value.ToJson(); }
+		public static JsonData ToJsonData(this string item) { return item; }
+		public static string ToJson(this string item) { return item == null ? "null" : "\"" + item + "\""; }
+		public static JsonData ToJsonData(this bool item) { return item; }
+		public static string ToJson(this bool item) { return item.ToString().ToLower(); }
+		public static string ToJson(this bool? item) { return (item == null) ? "null" : item.Value.ToJson(); }
+		public static JsonData ToJsonData<T>(this IEnumerable<T> list, Func<T, JsonData> decorator)
+		{
+			var jsonData = new JsonData();
+			// Count() and the foreach each walk the list once, and a null list throws here.
+			var count = list.Count();
+			// An empty list still needs array type: Add turns the JsonData into an array, and
+			// Clear empties it, so it writes as [] rather than as no value.
+			if (count > 0) foreach (var item in list) if (decorator != null) jsonData.Add(decorator(item));	else jsonData.Add(item);
+			else { jsonData.Add(0); jsonData.Clear(); }
+			return jsonData;
+		}
+		public static string ToJson<T>(this IEnumerable<T> list)
+		{
+			return list.ToJson(x =>
+			{
+				var y = x.ToString();
+				if (y == "True") return "true";
+				if (y == "False") return "false";
+				return y;
+			});
+		}
+		public static string ToJson<T>(this IEnumerable<T[]> list)
+		{
+			// Each inner array goes through the element overload, so {{1,2},{3}} writes as
+			// "[[1,2],[3]]".
+			return list.ToJson(x => x.ToJson());
+		}
+		public static string ToJson<T>(this IEnumerable<T[][]> list)
+		{
+			return list.ToJson(x => x.ToJson());
+		}
+		public static string ToJson<T>(this IEnumerable<T> list, Func<T, string> decorator)
+		{
+			// A null list gives "null", and null elements give "null" without calling the
+			// decorator, so {1, null, 3} writes as "[1,null,3]".
+			return list != null ? "[" + string.Join(",", list.Select(x => x != null ? decorator(x) : "null").ToArray()) + "]" : "null";
+		}
+		public static string GetDescription(this Rarity item) {
+			switch (item) {
+				case Rarity.Common:		return string.Empty;
+				case Rarity.Uncommon:	return string.Empty;
+				case Rarity.Rare:		return string.Empty;
+				case Rarity.SuperRare:	return string.Empty;
+				case Rarity.UltraRare:	return string.Empty;
+				case Rarity.GeruRare:	return string.Empty;
+			}
+			return string.Empty;
+		}
+		public static JsonData ToJsonData(this Rarity item) { return (int)item; }
+		/// <summary>
+		/// A missing rarity yields a null reference, not a JsonData holding null.
+		/// </summary>
+		public static JsonData ToJsonData(this Rarity? item) { var n = (int?)item; return n != null ? (JsonData)n.Value : null; }
+		/// <summary>
+		/// Rarity is sent as its integer value, not its name.
+		/// </summary>
+		public static string ToJson(this Rarity item) { return ((int)item).ToJson(); }
+		public static string ToJson(this Rarity? item) { return (item == null) ? "null" : item.Value.ToJson(); }
+		public static JsonData ToJsonData(this IEnumerable<Rarity> list) { return list.ToJsonData(x => (int)x); }
+	}
+}

@@ -1,0 +1,45 @@
+using System.Collections.Generic;
+using System.Linq;
+using LitJson.Solleren;
+
+namespace Solleren.TSS.RPC
+{
+	/// <summary>
+	/// A named territory at a map position.
+	/// </summary>
+	public class Territory : IJsonLoadable<Territory>
+	{
+		public string Name{ get; set; }
+		public Position Pos{ get; set; }
+
+		public Territory()
+		{
+		}
+
+		public Territory(string name, Position pos)
+		{
+			this.Name = name;
+			this.Pos = pos;
+		}
+
+		/// <summary>
+		/// Pos is written through its own ToJson with no null check.
+		/// </summary>
+		override public string ToString() {
+			string[] parameters = {
+				"\"name\":"+Name.ToJson(),
+				"\"pos\":"+Pos.ToJson(),
+			};
+			return "{" + string.Join(",", parameters) + "}";
+		}
+
+		public Territory LoadJson(JsonData json)
+			{ return Parse(json); }
+		static public Territory Parse(string json)
+			{ return Parse(JsonMapper.ToObject(json)); }
+		static public Territory Parse(JsonData jsonData)
+			{ return jsonData.Create((Territory) null); }
+		static public List<Territory> ParseList(string json)
+			{ return JsonMapper.ToObject(json).Create((List<Territory>) null); }
+	}
+}
