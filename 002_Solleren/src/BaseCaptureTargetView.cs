@@ -244,15 +244,15 @@ public class BaseCaptureTargetView : MonoBehaviour
 				case FilterType.None:
 					// Only the button for the current filter is switched on; the radio group is
 					// relied on to switch the others off.
-					this.filterShowAllButton.SetState((int)CommonUIRadioBtn.State.On);
+					this.filterShowAllButton.SetState((int)CommonUIRadioBtn.CONTROL_STATE.True);
 					break;
 					
 				case FilterType.NoDispatch:
-					this.filterNoDispatchButton.SetState((int)CommonUIRadioBtn.State.On);
+					this.filterNoDispatchButton.SetState((int)CommonUIRadioBtn.CONTROL_STATE.True);
 					break;
 					
 				case FilterType.AlreadyDispatch:
-					this.filterAlreadyDispatchButton.SetState((int)CommonUIRadioBtn.State.On);
+					this.filterAlreadyDispatchButton.SetState((int)CommonUIRadioBtn.CONTROL_STATE.True);
 					break;
 			}
 			

@@ -2,6 +2,7 @@ using Solleren.TSS.Constant;
 using Solleren.TSS.Core.Field;
 using Solleren.TSS.Infrastructure;
 using Solleren.TSS.Models;
+using RPC = Solleren.TSS.RPC;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

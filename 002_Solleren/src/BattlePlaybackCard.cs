@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using Solleren.TSS.Models;
 using Solleren.TSS.RPC;
+using RPC = Solleren.TSS.RPC;
 using UnityEngine;
 
 /// <summary>
@@ -87,7 +88,7 @@ public class BattlePlaybackCard : CardThumbnailViewBase
         SetFrame(cardCharacterMaster.Rarity);
         SetCost((int)cardCharacterMaster.Cost);
         
-        SetHpBar(CurrentHpRate);
+        SetHpBar(CurrentHpRate, GameModel.Current.User.RequiredHpRatioForDeck);
         // Unknown or out-of-range combat power shows the top rank icon and the secret-parameter
         // text instead of a number.
         if (info.CombatPower.HasValue && !CheckCombatPowerOverflow(info.CombatPower.Value))
@@ -117,7 +118,7 @@ public class BattlePlaybackCard : CardThumbnailViewBase
 
         if (info.TroopCount.HasValue && !CheckTroopCountOverflow(info.TroopCount.Value))
         {
-            SetTroopText(false, info.TroopCount.Value);
+            SetTroopText(false, info.TroopCount.Value, false);
         }
         else
         {
@@ -234,7 +235,7 @@ public class BattlePlaybackCard : CardThumbnailViewBase
 
     void OnUpdateHpBar(float value)
     {
-        SetHpBar(value);
+        SetHpBar(value, GameModel.Current.User.RequiredHpRatioForDeck);
     }
 
     /// <summary>

@@ -6,6 +6,7 @@ using System.Text.RegularExpressions;
 using Solleren.IteratorTasks;
 using Solleren.TSS.Models;
 using Solleren.TSS.RPC;
+using RPC = Solleren.TSS.RPC;
 using UnityEngine;
 using Solleren.Extensions;
 
@@ -196,7 +197,7 @@ public class BattlePlaybackTaskFactory
             var effectType = (BattleReportModel.EffectType)info.EffectType;
             switch (effectType)
             {
-                case BattleReportModel.EffectType.Damage:
+                case BattleReportModel.EffectType.Attack:
                     damageTasks.Add(CreateDamageEffectTask(card, info));
                     break;
 

@@ -9,6 +9,7 @@ using Solleren.TSS.Constant;
 using Solleren.TSS.Infrastructure;
 using Solleren.TSS.Models;
 using Solleren.TSS.RPC;
+using Map = Solleren.TSS.Models.Map;
 
 /// <summary>
 /// Lists the battle queue filtered by own, allied or enemy troops, refreshes it on queue updates,
@@ -188,10 +189,10 @@ public class BattleQueueView : EventDrivenBehavior
                 // A war map opens the web view with its own close button. Other maps use the plain
                 // web view.
                 if (mapModel.GetMapType() == Map.MapTypes.WarMap) {
-                    GameModel.Current.WebView.OpenWebViewWithCloseButton("/manage/unit_status.php", query);
+                    GameModel.Current.WebView.OpenWebViewWithCloseButton("/manage/unit_status.php", query, null);
                 }
                 else {
-                    GameModel.Current.WebView.OpenWebView("/manage/unit_status.php", query);
+                    GameModel.Current.WebView.OpenWebView("/manage/unit_status.php", query, null);
                 }
             }
         }

@@ -2,7 +2,6 @@ using Solleren.TSS.RPC;
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using UniLinq;
 using UnityEngine;
 
 /// <summary>

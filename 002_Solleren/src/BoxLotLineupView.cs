@@ -166,7 +166,7 @@ public class BoxLotLineupView : MonoBehaviour
 	private void OpenCardInfo(int cardNumber)
 	{
 		this.cardDetailInfoView.Open();
-		this.cardDetailInfoView.SetParams(cardNumber);
+		this.cardDetailInfoView.SetParams(cardNumber, null);
 	}
 
 	/// <summary>
@@ -195,7 +195,7 @@ public class BoxLotLineupView : MonoBehaviour
 		// ボックス変更回数がない場合の処理
 		GameModel.Current.ShowDialog(TermDefinition.Instance.BoxLotUseLimitOverComment, null,
 			new CommonDialogWindow.ButtonStruct(TermDefinition.Instance.Close, s => { GameModel.Current.CloseDialog(); }),
-			null, CommonDialogWindow.DialogSize.Auto, CommonDialogWindow.AlignmentType.Center, title);
+			null, CommonDialogWindow.DialogSize.Auto, CommonDialogWindow.AlignmentType.Center, title, null);
 	}
 
 	#region OnButton

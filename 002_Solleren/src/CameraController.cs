@@ -14,6 +14,9 @@ public class CameraController : MonoBehaviour {
 		Stop = 1,
 		Slide = 2,
 		Zoom = 3,
+		// Used by the callers (CityController, MapControllerBase); this controller never enters them.
+		Program = 4,
+		Free = 5,
     }
 
     public event Action<CameraStates> CameraStateChanged;

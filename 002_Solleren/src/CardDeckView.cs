@@ -6,11 +6,6 @@ using UnityEngine;
 using Solleren.TSS.Models;
 using Solleren.TSS.RPC;
 using Solleren.TSS.ViewModels;
-using TSS.Cocos.Model;
-using TSS.Cocos.View;
-using TSS.Cocos.View.EZGUIEx;
-using TSS.Cocos.View.General;
-using TSS.Modules.CardDeck;
 
 public class CardDeckView : MonoBehaviour
 {
@@ -113,7 +108,7 @@ public class CardDeckView : MonoBehaviour
 		}
 		// CheckAndSave must succeed before leaving. A false result is treated as the deck being
 		// over its cost limit, so the scene stays and a warning is shown.
-		if (this.deckUnitView.CheckAndSave() == true)
+		if (this.deckUnitView.CheckAndSave(null) == true)
 		{
 			GameModel.Current.SceneChanger.Change("Map");
 		}
@@ -129,7 +124,7 @@ public class CardDeckView : MonoBehaviour
 		{
 			return;
 		}
-		if (this.deckUnitView.CheckAndSave() == true)
+		if (this.deckUnitView.CheckAndSave(null) == true)
 		{
 			GameModel.Current.SceneChanger.Back();
 		}
@@ -147,7 +142,7 @@ public class CardDeckView : MonoBehaviour
 		}
 
 		// Unlike the other exits, a failed save here shows no warning and does nothing.
-		if (this.deckUnitView.CheckAndSave() == true)
+		if (this.deckUnitView.CheckAndSave(null) == true)
 		{
 			GameModel.Current.SceneChanger.Change("PictureBox");
 		}
@@ -159,7 +154,7 @@ public class CardDeckView : MonoBehaviour
 		{
 			return;
 		}
-		if (this.deckUnitView.CheckAndSave() == true)
+		if (this.deckUnitView.CheckAndSave(null) == true)
 		{
 			GameModel.Current.SceneChanger.ChangeSceneAfterPop("Union");
 		}
@@ -277,7 +272,7 @@ public class CardDeckView : MonoBehaviour
 		// デッキの設定を待機
 		while ( true ) {
 			if ( this.deckUnitView.IsDeckSet() == true ) {
-				this.deckUnitView.CheckAndSave();
+				this.deckUnitView.CheckAndSave(null);
 				yield break;
 			}
 			yield return null;

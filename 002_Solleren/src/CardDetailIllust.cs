@@ -232,7 +232,7 @@ public class CardDetailIllust : MonoBehaviour {
 			        this.skillLevel.Text = this.SkillLevel.ToString();
 			        // Cards of SR rarity or above show the master's skill level with a colour tag
 			        // instead of SkillLevel. For them, that value must be non-null.
-			        if(master.Rarity >= CardRarity.SR) {
+			        if(master.Rarity >= Rarity.SuperRare) {
 			            this.skillLevel.Text = "[#271400]"+master.SkillLevel.Value.ToString();
 			        }
 

@@ -116,7 +116,7 @@ public class CardThumbnailView : CardThumbnailViewBase
 
 	public void SetInputDelegate(Action<int> inputDelegate)
 	{
-		ThumbnailButton.SetInputDelegate(ptr => 
+		ThumbnailButton.SetInputDelegate((ref POINTER_INFO ptr) => 
 		                                 {
 											if (ptr.evt == POINTER_INFO.INPUT_EVENT.TAP)
 				                            {

@@ -30,7 +30,7 @@ public class ChainDuelHoldingView : MonoBehaviour
 	void OnBannerButton( ref POINTER_INFO ptr )
 	{
 		if( ptr.evt == POINTER_INFO.INPUT_EVENT.TAP ) {
-			GameModel.Current.WebView.OpenWebView("/chainduel/reward.php");
+			GameModel.Current.WebView.OpenWebView("/chainduel/reward.php", null, null);
 		}
 	}
 

@@ -27,7 +27,7 @@ public class ChainDuelNextDuelView : MonoBehaviour {
 	#region Handling of button events.
 	void OnPlayTableButton( ref POINTER_INFO ptr ) {
 		if( ptr.evt == POINTER_INFO.INPUT_EVENT.TAP ) {
-			GameModel.Current.WebView.OpenWebView( "/chainduel/tournament.php" );
+			GameModel.Current.WebView.OpenWebView( "/chainduel/tournament.php", null, null );
 		}
 	}
 	#endregion

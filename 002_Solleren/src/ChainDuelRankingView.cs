@@ -30,7 +30,7 @@ public class ChainDuelRankingView : MonoBehaviour
 	#region Handling of button events.
 	void OnRankingButton( ref POINTER_INFO ptr ) {
 		if( ptr.evt == POINTER_INFO.INPUT_EVENT.TAP ) {
-			GameModel.Current.WebView.OpenWebView("/chainduel/ranking.php");
+			GameModel.Current.WebView.OpenWebView("/chainduel/ranking.php", null, null);
 		}
 	}
 	#endregion

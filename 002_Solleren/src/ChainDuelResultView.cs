@@ -30,7 +30,7 @@ public class ChainDuelResultView : MonoBehaviour
 	#region Handling of button events.
 	void OnReportButton( ref POINTER_INFO ptr ) {
 		if( ptr.evt == POINTER_INFO.INPUT_EVENT.TAP ) {
-			GameModel.Current.WebView.OpenWebView("/chainduel/list.php");
+			GameModel.Current.WebView.OpenWebView("/chainduel/list.php", null, null);
 		}
 	}
 	#endregion

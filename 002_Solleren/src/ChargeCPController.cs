@@ -410,7 +410,7 @@ public class ChargeCPController : GameEventDrivenBehavior
                     {
                         GameModel.Current.CloseDialog();
                     }),
-                    dialogSize: CommonDialogWindow.DialogSize.Wide);
+                    size: CommonDialogWindow.DialogSize.Wide);
         }
     }
 
@@ -511,7 +511,7 @@ public class ChargeCPController : GameEventDrivenBehavior
                         isPopUp = false;
                         decline(x);
                     }),
-                    dialogSize: CommonDialogWindow.DialogSize.Small);
+                    size: CommonDialogWindow.DialogSize.Small);
 
         }
     }

@@ -856,7 +856,7 @@ public class CityController : Solleren.TSS.Infrastructure.GameEventDrivenBehavio
 			var facility = (GameModel.Current.WorldMap.Village.CurrentVillage as Village).GetFacility(SelectedPanelId);
 			var beforeFacilityMaster = GameModel.Current.Master.GetFacilityMaster(facility.FacilityId);
 			// The rebuild target comes from the current facility's master.
-			var afterFacilityMaster = GameModel.Current.Master.GetFacilityMaster(beforeFacilityMaster.RebuildFacilityId);
+			var afterFacilityMaster = GameModel.Current.Master.GetFacilityMaster(beforeFacilityMaster.RebuildFacilityId.Value);
 
 			string message = string.Format(TermDefinition.Instance.RebuildFacilityConfirmation, beforeFacilityMaster.FacilityName, afterFacilityMaster.FacilityName);
 			PopUpConfirmDialog(message, ACTION_TYPE_REBUILD_FACILITY);

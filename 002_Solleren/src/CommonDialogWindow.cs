@@ -56,7 +56,7 @@ public class CommonDialogWindow : MonoBehaviour
 	}
 	public class ButtonStruct : ICommonDialogButton
 	{
-		public ButtonStruct(string text, Action<string> func, string data)
+		public ButtonStruct(string text, Action<string> func, string data = null)
 		{
 			this.Text = text;
 			this.Func = func;
@@ -283,7 +283,7 @@ public class CommonDialogWindow : MonoBehaviour
 		// = -69.
 		base.transform.FindChild("Buttons").transform.localPosition = new Vector3(0f, -(height - 80f) / 2f, -0.1f);
 		this.dialogText.spriteText.maxWidth = width - 50f;
-		this.dialogText.spriteText.SetAlignment(alignmentType);
+		this.dialogText.spriteText.SetAlignment((SpriteText.Alignment_Type)alignmentType);
 		if (alignmentType == CommonDialogWindow.AlignmentType.Left)
 		{
 			// Left-aligned text is pinned to the left edge of the view area, e.g. x = -116 for

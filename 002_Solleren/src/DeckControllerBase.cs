@@ -62,7 +62,7 @@ public abstract class DeckControllerBase : EventDrivenBehavior
 
         // One expired entry is enough to sync; null entries are skipped. ValidDate is parsed with
         // the current culture, so an unparsable value throws here.
-        for (int i = 0; i < GameModel.Current.User.UpDeckCostStatus.Length; i++)
+        for (int i = 0; i < GameModel.Current.User.UpDeckCostStatus.Count; i++)
         {
             ChargeStatus c = GameModel.Current.User.UpDeckCostStatus[i];
             if (c == null)

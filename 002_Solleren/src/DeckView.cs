@@ -112,7 +112,7 @@ public class DeckView : MonoBehaviour
 		sortButtonOrder.Text = GetSortText(setting);
 		listView.ViewModel.OrderSetting = setting;
 
-        listView.RefreshCardList();
+        listView.RefreshCardList(null);
     }
 
 	/// <summary>
@@ -519,7 +519,7 @@ public class DeckView : MonoBehaviour
 	{
 		listView.ViewModel.BaseCard = null;
 		ExecSort(GetSortOrder());
-        listView.RefreshCardList();
+        listView.RefreshCardList(null);
 		listView.LockCard(GetCardId(card), false);
 	}
 

@@ -338,7 +338,7 @@ public class DrawResultListView : MonoBehaviour {
                 }),
                 CommonDialogWindow.DialogSize.Auto,
                 CommonDialogWindow.AlignmentType.Center,
-                TermDefinition.Instance.ReturnTitleDialogTitle);
+                TermDefinition.Instance.ReturnTitleDialogTitle, null);
         }
     }
 
@@ -365,7 +365,7 @@ public class DrawResultListView : MonoBehaviour {
                 null,
                 CommonDialogWindow.DialogSize.SmallWide,
                 CommonDialogWindow.AlignmentType.Center,
-                TermDefinition.Instance.ReturnTitleDialogTitle);
+                TermDefinition.Instance.ReturnTitleDialogTitle, null);
         }
         else
         {
@@ -501,7 +501,7 @@ public class DrawResultListView : MonoBehaviour {
             }),
             CommonDialogWindow.DialogSize.Auto,
             CommonDialogWindow.AlignmentType.Center,
-            TermDefinition.Instance.ReturnTitleDialogTitle);
+            TermDefinition.Instance.ReturnTitleDialogTitle, null);
     }
 
 
@@ -561,7 +561,7 @@ public class DrawResultListView : MonoBehaviour {
                 null,
                 CommonDialogWindow.DialogSize.Auto,
                 CommonDialogWindow.AlignmentType.Center,
-                title);
+                title, null);
         }
     }
 

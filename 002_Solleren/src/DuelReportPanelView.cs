@@ -66,7 +66,7 @@ public class DuelReportPanelView : MonoBehaviour
     
     private System.Action _reportFinishFunc;
     private System.Action _nextAction;
-    private Queue<ChainDuelBattle> chainDuelBattles;
+    private System.Collections.Generic.Queue<ChainDuelBattle> chainDuelBattles;
     private ChainDuelBattle _currentChainDuelBattle;
     private int chainDuelConsecutiveWinCount;
 
@@ -229,7 +229,7 @@ public class DuelReportPanelView : MonoBehaviour
 
         if (chainDuelBattles == null || chainDuelBattles.Count <= 0)
         {
-            chainDuelBattles = new Queue<ChainDuelBattle>(report.Battles);
+            chainDuelBattles = new System.Collections.Generic.Queue<ChainDuelBattle>(report.Battles);
             chainDuelConsecutiveWinCount = 0;
             startBattle = true;
         }
@@ -362,10 +362,10 @@ public class DuelReportPanelView : MonoBehaviour
         var bgUvs = new Rect();
         switch (type)
         {
-            case (int)DuelReport.BattleType.Up:
+            case (int)DuelUser.BattleTypeId.RankUp:
                 bgUvs = rankUpBattleCutInBgUVs;
                 break;
-            case (int)DuelReport.BattleType.Down:
+            case (int)DuelUser.BattleTypeId.RankDown:
                 bgUvs = rankDownBattleCutInBgUVs;
                 break;
         }

@@ -6,7 +6,7 @@ using System.Linq;
 using UnityEngine;
 
 using Solleren.IteratorTasks;
-using CommonDialogWindow;
+using static CommonDialogWindow;
 
 using Solleren.TSS.Models;
 using Solleren.TSS.Constant;

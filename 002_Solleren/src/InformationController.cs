@@ -2,6 +2,7 @@ using System.Linq;
 using System;
 using System.Collections.Generic;
 using Solleren.TSS.Models;
+using Models = Solleren.TSS.Models;
 using UnityEngine;
 using Constants = Solleren.TSS.Constant.Constants;
 using Solleren.TSS.RPC;

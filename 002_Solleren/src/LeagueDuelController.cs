@@ -225,7 +225,7 @@ public class LeagueDuelController : MonoBehaviour
 	{
 		if(ptr.evt == POINTER_INFO.INPUT_EVENT.TAP) {
 			GameModel.Current.WebViewController.Close();
-			GameModel.Current.WebView.OpenWebView("/pvp_league/list.php");
+			GameModel.Current.WebView.OpenWebView("/pvp_league/list.php", null, null);
 		}
 	}
 

@@ -4,7 +4,8 @@ using Solleren.TSS.Models;
 using Solleren.TSS.Infrastructure;
 using Solleren.TSS.RPC;
 using UnityEngine;
-using CommonDialogWindow;
+using static CommonDialogWindow;
+using Lot = Solleren.TSS.Models.Lot;
 
 /// <summary>
 /// Runs the lot screen: loads the lot info, wires the views, and handles draws, sales and holder
@@ -81,7 +82,7 @@ public class LotController : EventDrivenBehavior
     /// <summary>
     /// A null lot type means selling only: the listed cards are sold and no draw takes place.
     /// </summary>
-    public void DrawLot(int? lotType, Lot.LotKind lotKind, List<int?> sellCardIds)
+    public void DrawLot(int? lotType, Lot.LotKind lotKind, List<int?> sellCardIds = null)
     {
         if (lotType == null)
         {
@@ -159,7 +160,7 @@ public class LotController : EventDrivenBehavior
         ShowConfirmDialog(
             string.Format(TermDefinition.Instance.N_Tickets, tli.NeedTicket), model.GetLotName(lotType, lotKind),
             () =>
-                model.DrawLot(lotType).OnComplete(t =>
+                model.DrawLot(lotType, null).OnComplete(t =>
                 {
                     if (t.Error != null) return;
 

@@ -472,7 +472,7 @@ public abstract class MapControllerBase : EventDrivenBehavior {
     private Vector2 GetCameraPosition() {
         var camPoint = map.Coordinate.ConvertBack(mapCamera.position.x, mapCamera.position.y);
         // Tile range is symmetric about zero: a map size of 200 gives -100 to 100 on both axes.
-        var rec = new Range(-GetMapSize() / 2, -GetMapSize() / 2, GetMapSize() / 2, GetMapSize() / 2);
+        var rec = new Solleren.TSS.Models.Range(-GetMapSize() / 2, -GetMapSize() / 2, GetMapSize() / 2, GetMapSize() / 2);
 
         if (!rec.Contains(camPoint)) {
             var x = rec.ClipX(camPoint.X);

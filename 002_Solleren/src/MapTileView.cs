@@ -175,7 +175,7 @@ public class MapTileView : MonoBehaviour {
 		//NPCのHP
 		if (null != data.Detail && data.Detail.SimpleVillage.NpcHpPercent.HasValue)
 		{
-			SetHpLabel(data.Detail.SimpleVillage.NpcHpPercent.Value);
+			SetHpLabel((float)data.Detail.SimpleVillage.NpcHpPercent.Value);
 		}
 		else if (mapTileHpLabel != null)
 		{

@@ -60,7 +60,7 @@ public class MapWholeView : MonoBehaviour
     /// <summary>
     /// Pending tile updates; RequestChange keeps at most one entry per position and type.
     /// </summary>
-    private Queue<ChangeInfo> _changes = new Queue<ChangeInfo>();
+    private System.Collections.Generic.Queue<ChangeInfo> _changes = new System.Collections.Generic.Queue<ChangeInfo>();
 
     private Vector2 _viewport;
 
@@ -118,7 +118,7 @@ public class MapWholeView : MonoBehaviour
     public bool IsVisible(Point p, Point center, Vector2 viewport)
     {
         var xmargins = mapController.GetMapMargin().X;
-        var ymargins = mapController.GetMapMargin().Y;
+        float ymargins = mapController.GetMapMargin().Y;
 
         var dx = p.X - center.X;
         var dy = p.Y - center.Y;
@@ -290,7 +290,7 @@ public class MapWholeView : MonoBehaviour
         }
     }
 
-    Range GetShownRange(Point center)
+    Solleren.TSS.Models.Range GetShownRange(Point center)
     {
         var mapSize = mapController.MapModel.WholeViewSize;
         // With WholeViewSize 5 and centre x 10, the range is 8 to 12; an even size puts the extra
@@ -299,10 +299,10 @@ public class MapWholeView : MonoBehaviour
         var maxX = minX + mapSize - 1;
         var minY = center.Y - mapSize / 2;
         var maxY = minY + mapSize - 1;
-        return new Range(minX, minY, maxX, maxY);
+        return new Solleren.TSS.Models.Range(minX, minY, maxX, maxY);
     }
 
-    Range ShownRange { get { return GetShownRange(Center); }}
+    Solleren.TSS.Models.Range ShownRange { get { return GetShownRange(Center); }}
 
     void OnCenterMoved(Point oldCenter, Point newCenter)
     {
@@ -357,10 +357,10 @@ public class MapWholeView : MonoBehaviour
         _SetBlinkFrame(tileController, p);
     }
 
-    public void ChangeTileColor(Range range)
+    public void ChangeTileColor(Solleren.TSS.Models.Range range)
     {
         // Only the part of the loaded range inside the shown range is queued.
-        var rect = Range.Intersection(ShownRange, range);
+        var rect = Solleren.TSS.Models.Range.Intersection(ShownRange, range);
         for (var x = rect.MinX; x <= rect.MaxX; x++) {
             for (var y = rect.MinY; y <= rect.MaxY; y++) {
                 var position = new Point(x, y);
@@ -378,9 +378,9 @@ public class MapWholeView : MonoBehaviour
         tileController.SetLoadingTile(!tile.IsLoaded);
     }
 
-    public void ChangeTileOutline(Range range)
+    public void ChangeTileOutline(Solleren.TSS.Models.Range range)
     {
-        var rect = Range.Intersection(ShownRange, range);
+        var rect = Solleren.TSS.Models.Range.Intersection(ShownRange, range);
         foreach (var position in rect.Points) {
             RequestChange(position, ChangeType.Outline);
         }

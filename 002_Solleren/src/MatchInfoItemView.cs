@@ -129,7 +129,7 @@ public class MatchInfoItemView : MonoBehaviour
                         { "alliance_id", allianceWarInfo.AllianceId.ToString() }
                     };
 
-					Models.GameModel.Current.WebView.OpenWebViewWithCloseButton("/war/member.php", query);
+					Models.GameModel.Current.WebView.OpenWebViewWithCloseButton("/war/member.php", query, null);
 				}
 				else
 				{
@@ -153,7 +153,7 @@ public class MatchInfoItemView : MonoBehaviour
                     { "team_id", teamInfo.TeamId.ToString() }
                 };
 
-				Models.GameModel.Current.WebView.OpenWebViewWithCloseButton("/strife/member.php", query);
+				Models.GameModel.Current.WebView.OpenWebViewWithCloseButton("/strife/member.php", query, null);
 			}
 			else
 			{

@@ -215,7 +215,7 @@ public class MiniMapView : MonoBehaviour
     void DragObject()
     {
         var inputProxy = InputProxy.GetInstance();
-        if (inputProxy.GetState(0) != POINTER_INFO.INPUT_STATE.UP) {
+        if (inputProxy.GetState(0) != 0) {
             Vector3? mousePos = this.GetPosition();
             if (mousePos == null) return;
             Vector3 mouseWorldPos = GUICamera.ScreenToWorldPoint((Vector3)mousePos);

@@ -1230,6 +1230,20 @@ public partial class MockHelper
         return new T().LoadJson(jsonData);
     }
 
+    /// <summary>
+    /// Loads the named data file as a JSON array, one T per element.
+    /// </summary>
+    public static List<T> MockDataList<T>(string name) where T : IJsonLoadable<T>, new()
+    {
+        JsonData jsonData = LoadJsonData(name);
+        List<T> list = new List<T>();
+        for (int i = 0; i < jsonData.Count; i++)
+        {
+            list.Add(CreateFromJson<T>(jsonData[i]));
+        }
+        return list;
+    }
+
     public static JsonData LoadJsonData(string name)
     {
         // The .local.json file is checked first, so a local file overrides the shared one with the

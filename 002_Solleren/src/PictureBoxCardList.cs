@@ -3,9 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
-using EventLoader;
-using MiniJSON;
-using FieldDungeon.UI;
 using Solleren.IteratorTasks;
 using Solleren.TSS.RPC;
 

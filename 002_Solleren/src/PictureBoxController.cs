@@ -1,10 +1,7 @@
 using System;
 using UnityEngine;
-using EventLoader;
-using MiniJSON;
 using Solleren.TSS.Models;
 using Solleren.TSS.RPC;
-using FieldDungeon.UI;
 using Solleren.Common;
 
 public class PictureBoxController : MonoBehaviour {

@@ -1,9 +1,6 @@
 using System;
 using System.Linq;
 using UnityEngine;
-using EventLoader;
-using MiniJSON;
-using FieldDungeon.UI;
 using Solleren.TSS.RPC;
 
 public class PictureBoxView : MonoBehaviour {
@@ -204,7 +201,7 @@ public class PictureBoxView : MonoBehaviour {
     private void OpenCardInfo(int cardNumber){
         // The detail view is opened before its parameters are set.
         this.cardDetailInfo.Open();
-        this.cardDetailInfo.SetParams(cardNumber);
+        this.cardDetailInfo.SetParams(cardNumber, null);
     }
 
     private void ShowFilterDialog<Type, Source>(Solleren.TSS.Models.PictureBoxModel.Filter<Type, Source> filter){

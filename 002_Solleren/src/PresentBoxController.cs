@@ -421,7 +421,7 @@ public class PresentBoxController : MonoBehaviour
                 GameModel.Current.CloseDialog();
             }, null),
             CommonDialogWindow.DialogSize.Wide,
-            CommonDialogWindow.AlignmentType.Center);
+            CommonDialogWindow.AlignmentType.Center, null, null);
     }
 
     private void OnPressContinuous(ref POINTER_INFO ptr)

@@ -27,4 +27,9 @@ public abstract class ReceiptData
 			return this.receipt;
 		}
 	}
+
+	/// <summary>
+	/// The SollerenPlay API key the receipt was bought under; null when it has none of its own.
+	/// </summary>
+	public string ApKey { get; set; }
 }

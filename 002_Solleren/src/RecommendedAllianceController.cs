@@ -1,4 +1,5 @@
 using Solleren.TSS.Models;
+using Models = Solleren.TSS.Models;
 using UnityEngine;
 
 public class RecommendedAllianceController : MonoBehaviour {

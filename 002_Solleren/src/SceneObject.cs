@@ -9,7 +9,6 @@ using Solleren.TSS.Common.Constant;
 using Solleren.TSS.Models;
 using Solleren.TSS.Popup;
 using Solleren.TSS.RPC;
-using DragandDrop.NGUI;
 using AppGlobal = Solleren.TSS.Global;
 
 /// <summary>

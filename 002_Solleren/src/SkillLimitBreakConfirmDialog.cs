@@ -45,9 +45,9 @@ public class SkillLimitBreakConfirmDialog : MonoBehaviour
         this.Hide(false);
         this.onAccept = onAccept;
 
-        this.beforeSkillDetail.SetData(skill.GetSkillMaster(), skill.GetSkillDetailText(skill.SkillLevel), skill.SkillLevel);
+        this.beforeSkillDetail.SetData(skill.GetSkillMaster(), skill.GetSkillDetailText(skill.SkillLevel), skill.SkillLevel, null);
         int nextSkillLevel = skill.SkillLevel + 1;
-        afterSkillDetail.SetData(skill.GetSkillMaster(), skill.GetSkillDetailText(nextSkillLevel), nextSkillLevel);
+        afterSkillDetail.SetData(skill.GetSkillMaster(), skill.GetSkillDetailText(nextSkillLevel), nextSkillLevel, null);
     }
 
     private void Hide(bool isHide)

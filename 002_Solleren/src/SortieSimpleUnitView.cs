@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 
 using Solleren.TSS.Constant;
-using Solleren.TSS.Debug.Utilities;
 using Solleren.TSS.Models;
 using Solleren.TSS.RPC;
 using Solleren.TSS.ViewModels;

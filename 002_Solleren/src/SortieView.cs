@@ -2,11 +2,9 @@ using System;
 using System.Collections.Generic;
 
 using Solleren.TSS.Constant;
-using Solleren.TSS.Debug.Utilities;
 using Solleren.TSS.Infrastructure;
 using Solleren.TSS.Map;
 using Solleren.TSS.Models;
-using Solleren.TSS.Utility;
 using Solleren.TSS.Views;
 
 using UnityEngine;

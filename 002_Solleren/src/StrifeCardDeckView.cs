@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using Solleren.TSS.Models;
+using Card = Solleren.TSS.Models.Card;
 using Solleren.TSS.Models.Tasks;
 using Solleren.TSS.ViewModels;
 using UnityEngine;

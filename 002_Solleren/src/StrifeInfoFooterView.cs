@@ -223,7 +223,7 @@ public class StrifeInfoFooterView : MonoBehaviour
         }
 
         // The paths are relative and are resolved by the web view against the server's base URL.
-        GameModel.Current.WebView.OpenWebViewWithCloseButton("/strife/reward.php");
+        GameModel.Current.WebView.OpenWebViewWithCloseButton("/strife/reward.php", null, null);
     }
 
     private void OnStrifeResultButton(ref POINTER_INFO ptr)
@@ -243,6 +243,6 @@ public class StrifeInfoFooterView : MonoBehaviour
             return;
         }
 
-        GameModel.Current.WebView.OpenWebViewWithCloseButton("/strife/history_list.php");
+        GameModel.Current.WebView.OpenWebViewWithCloseButton("/strife/history_list.php", null, null);
     }
 }

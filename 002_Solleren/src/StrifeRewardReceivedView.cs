@@ -1,4 +1,5 @@
 using UnityEngine;
+using Solleren.TSS.Models;
 
 /// <summary>
 /// 報酬受取済みView

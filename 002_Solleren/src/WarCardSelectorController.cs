@@ -1,5 +1,6 @@
 using Solleren.TSS.Constant;
 using Solleren.TSS.Models;
+using Card = Solleren.TSS.Models.Card;
 using Solleren.TSS.RPC;
 using System;
 using System.Collections.Generic;

@@ -1,3 +1,4 @@
+using Solleren.TSS.Models;
 public class WarPlayGuideView : CommonGuidePanel
 {
     protected override string GetBackgroundTitle()

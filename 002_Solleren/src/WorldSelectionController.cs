@@ -1,6 +1,6 @@
 using Solleren.IteratorTasks;
 using Solleren.TSS.Definitions;
-using Solleren.TSS.Models.Extensions;
+using static Solleren.TSS.Models.Extensions;
 using Solleren.TSS.RPC;
 using NoahUnity;
 using System;

@@ -1,5 +1,5 @@
 using Solleren.IteratorTasks;
-using Solleren.TSS.Models.Extensions;
+using static Solleren.TSS.Models.Extensions;
 using Solleren.TSS.RPC;
 using System;
 using System.Collections.Generic;

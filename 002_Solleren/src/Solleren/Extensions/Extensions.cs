@@ -7,7 +7,6 @@ using Solleren.TSS.Infrastructure;
 using UnityEngine;
 using System.Linq.Expressions;
 using UniRx;
-using MiniJSON;
 
 static internal class Extensions {
 	/// <summary>

@@ -13,6 +13,11 @@ namespace Solleren.IteratorTasks
         Created = 0,
 
         /// <summary>
+        /// Same as Created: the state a task starts in.
+        /// </summary>
+        Initialized = Created,
+
+        /// <summary>
         /// State of an active task.
         /// </summary>
         Running = 1,
@@ -25,9 +30,6 @@ namespace Solleren.IteratorTasks
         /// <summary>
         /// State of a task which was canceled.
         /// </summary>
-        /// <remarks>
-        /// Not used.
-        /// </remarks>
         Canceled = 3,
 
         /// <summary>

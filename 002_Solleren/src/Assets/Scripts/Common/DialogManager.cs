@@ -281,6 +281,6 @@ namespace Assets.Scripts.Common
 		
 		private CommonDialogWindow dialog;
 		private bool _dialogShown;
-		private Queue<DialogManager.DialogData> _dialogQueue = new Queue<DialogManager.DialogData>();
+		private System.Collections.Generic.Queue<DialogManager.DialogData> _dialogQueue = new System.Collections.Generic.Queue<DialogManager.DialogData>();
 	}
 }

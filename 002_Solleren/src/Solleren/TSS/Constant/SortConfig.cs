@@ -5,7 +5,7 @@ namespace Solleren.TSS.Constant
     /// <summary>
     /// One sort key: the order type, its display name and its direction.
     /// </summary>
-    public class OrderSetting
+    public partial class OrderSetting
     {
         public OrderSetting()
         {
@@ -15,7 +15,7 @@ namespace Solleren.TSS.Constant
         public bool Descending { get; set; }
     }
 
-    public class SortConfig
+    public partial class SortConfig
     {
         public SortConfig()
         {

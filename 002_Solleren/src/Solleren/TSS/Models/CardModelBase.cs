@@ -218,7 +218,7 @@ namespace Solleren.TSS.Models
             if(unit != null)
             { 
                 // A unit on the move shows the warning text in place of a countdown.
-                if(unit.MoveType != UnitSet.MoveType.Stay)
+                if(unit.MoveType != (int)UnitSet.MoveType.Stay)
                 {
                     return warningText;
                 }
@@ -430,7 +430,7 @@ namespace Solleren.TSS.Models
             if (unit != null)
             {
                 // 行軍の場合は現在値回復しない
-                if (unit.MoveType != UnitSet.MoveType.Stay)
+                if (unit.MoveType != (int)UnitSet.MoveType.Stay)
                 {
                     return nowHp;
                 }
@@ -499,7 +499,7 @@ namespace Solleren.TSS.Models
             Unit unit = Units.GetByCardId(cardId);
 
             // 行軍の場合は現在値回復しない
-            if (unit != null && unit.MoveType != UnitSet.MoveType.Stay)
+            if (unit != null && unit.MoveType != (int)UnitSet.MoveType.Stay)
             {
                 return nowMorale;
             }

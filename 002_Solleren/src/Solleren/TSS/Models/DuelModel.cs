@@ -14,7 +14,12 @@ namespace Solleren.TSS.Models
 		public enum FormationType
 		{
 			NoFormation,
-			Formation
+			Formation,
+			// Names used by the deck views for the same two states.
+			OFF = NoFormation,
+			ON = Formation,
+			DEFAULT = NoFormation,
+			RUN = Formation
 		}
 
 		public enum FormationPositionType
@@ -34,7 +39,7 @@ namespace Solleren.TSS.Models
 		private List<int> viewedReports = null;
 		public event Action GetDuelResponded;
 
-		private Queue<DuelReport> duelReportQueue = new Queue<DuelReport>();
+		private System.Collections.Generic.Queue<DuelReport> duelReportQueue = new System.Collections.Generic.Queue<DuelReport>();
 
 		private DateTime _permitDissolveTime;
 		private DateTime _limitDissolveTime;

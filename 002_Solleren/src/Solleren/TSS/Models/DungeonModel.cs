@@ -95,7 +95,7 @@ namespace Solleren.TSS.Models
             }
         }
 
-        private readonly Queue<DungeonReport> _reportQueue = new Queue<DungeonReport>();
+        private readonly System.Collections.Generic.Queue<DungeonReport> _reportQueue = new System.Collections.Generic.Queue<DungeonReport>();
 
         /// <summary>
         /// 保持しているダンジョンの一覧を返します。
@@ -108,7 +108,7 @@ namespace Solleren.TSS.Models
             private set { _dungeonList = value; }
         }
 
-        public Queue<DungeonReport> ReportQueue
+        public System.Collections.Generic.Queue<DungeonReport> ReportQueue
         {
             get
             {

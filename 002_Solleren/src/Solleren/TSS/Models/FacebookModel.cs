@@ -1,4 +1,5 @@
 using System;
+using Solleren.TSS.Models.Tasks;
 
 namespace Solleren.TSS.Models
 {

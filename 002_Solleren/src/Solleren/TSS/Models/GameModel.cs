@@ -574,6 +574,10 @@ namespace Solleren.TSS.Models
         }
         public List<GameWorld> GameWorlds { get; private set; }
         public APIInterface Api { get; set; }
+        /// <summary>
+        /// The SollerenPlay account the iPhone billing updates.
+        /// </summary>
+        public SollerenPlayUser user = new SollerenPlayUser();
 
 
         /// <summary>
@@ -599,7 +603,7 @@ namespace Solleren.TSS.Models
         /// <summary>
         /// ダイアログのポップアップ
         /// </summary>
-        public void ShowDialog(string confirmText, CommonDialogWindow.ICommonDialogButton right, CommonDialogWindow.ICommonDialogButton left)
+        public void ShowDialog(string confirmText, CommonDialogWindow.ICommonDialogButton right, CommonDialogWindow.ICommonDialogButton left = null)
         {
             if(this.Dialog != null)
                 this.Dialog.ShowDialog(confirmText, right, left);
@@ -628,7 +632,7 @@ namespace Solleren.TSS.Models
             CommonDialogWindow.ICommonDialogButton left, CommonDialogWindow.DialogSize size)
         {
             if (this.Dialog != null)
-                this.Dialog.ShowDialog(confirmText, right, left, size);
+                this.Dialog.ShowDialog(confirmText, right, left, size: size);
         }
 
 		public void ShowDialog(string confirmText, CommonDialogWindow.ICommonDialogButton right, CommonDialogWindow.ICommonDialogButton left, CommonDialogWindow.DialogSize size, CommonDialogWindow.AlignmentType alignmentType)
@@ -654,7 +658,7 @@ namespace Solleren.TSS.Models
 		public void ShowDialog(string confirmText, List<IUIListObject> list,
 			CommonDialogWindow.ICommonDialogButton right, CommonDialogWindow.ICommonDialogButton left,
 			CommonDialogWindow.DialogSize size, CommonDialogWindow.AlignmentType alignmentType,
-			string title, Action closeAction)
+			string title = null, Action closeAction = null)
 		{
 			if (this.Dialog != null)
 				this.Dialog.ShowDialog(confirmText, right, left, null, list, size, alignmentType, title, closeAction);

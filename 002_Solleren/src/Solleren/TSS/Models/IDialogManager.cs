@@ -25,12 +25,12 @@ namespace Solleren.TSS.Models
         void ShowDialog(string confirmText
                           , CommonDialogWindow.ICommonDialogButton right
                           , CommonDialogWindow.ICommonDialogButton left
-                          , CommonDialogWindow.ICommonDialogButton center
-                          , List<IUIListObject> list
-                          , CommonDialogWindow.DialogSize size
-                          , CommonDialogWindow.AlignmentType alignmentType
-                          , string title
-                          , Action showCloseButton);
+                          , CommonDialogWindow.ICommonDialogButton center = null
+                          , List<IUIListObject> list = null
+                          , CommonDialogWindow.DialogSize size = CommonDialogWindow.DialogSize.Auto
+                          , CommonDialogWindow.AlignmentType alignmentType = CommonDialogWindow.AlignmentType.Center
+                          , string title = null
+                          , Action showCloseButton = null);
 
 
 

@@ -26,7 +26,7 @@ namespace Solleren.TSS.Models
             {
                 // This cast throws if the list holds any other ReceiptData type.
                 IPhoneReceiptData billingData = (IPhoneReceiptData)receipt;
-                RPC.CpProductMaster master = GameModel.Current.productMasters.Find(t => t.ProductId == billingData.GetPurchaseInfo("product-id"));
+                RPC.CpProductMaster master = GameModel.Current.CpCharger.CpProductlist.Find(t => t.ProductId == billingData.GetPurchaseInfo("product-id"));
                 WWWForm form = new WWWForm();
 
                 String apikey = receipt.ApKey;

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 namespace Solleren.TSS.Models
 {
     using Solleren.TSS.Models.Shop;
-    using IO;
 
     public interface IStoreController
     {

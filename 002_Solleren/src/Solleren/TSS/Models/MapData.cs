@@ -129,7 +129,7 @@ namespace Solleren.TSS.Models
                 var panel = _outline.GetPanel(x, y);
                 // Reading an unloaded panel starts its load; the returned tile still holds the
                 // current outline, and listeners are told when the load finishes.
-                if (panel.State == MapOutlinePanel.LoadState.Unload)
+                if (panel.State == MapOutlinePanel.LoadingState.NotLoaded)
                 {
                     Task task = _outline.LoadAsync(x, y);
                     var range = MapOutlinePanel.GetPanelRangeFromPosition(x, y);

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Solleren.IteratorTasks;
 using Solleren.TSS.Map;
-using Solleren.TSS.Math.Table;
 using Solleren.TSS.Models.Map;
 using Solleren.TSS.Models.Tasks;
 using Solleren.TSS.RPC;

@@ -237,7 +237,7 @@ namespace Solleren.TSS.Models
 			return product * (100 + bonus) / 100;
 		}
 
-		public TileProductResource GetTileProductResource(MapTileMaster mapTile, float bonus)
+		public TileProductResource GetTileProductResource(MapTileMaster mapTile, float bonus = 0)
 		{
 			var money = mapTile.HourMoney.HasValue
 				? GetResourceProduct(mapTile.HourMoney.Value, bonus)
@@ -340,7 +340,7 @@ namespace Solleren.TSS.Models
 		/// <summary>
 		/// Fetches the WholeViewSize (17) square centred on the current tile.
 		/// </summary>
-		public Task GetMap(bool useIndicator)
+		public Task GetMap(bool useIndicator = false)
 		{
 			return GetMap( (int)CurrentTilePoint.X, (int)CurrentTilePoint.Y, WholeViewSize, useIndicator );
 		}

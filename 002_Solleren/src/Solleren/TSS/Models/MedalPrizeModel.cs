@@ -35,7 +35,13 @@ namespace Solleren.TSS.Models
             /// None must stay last among the members.
             /// </summary>
             Recent_Id,
-            None
+            None,
+            // Names the medal shop's sort list uses for the orders above. As aliases they leave
+            // None the last value. NewPrizeDesc, the shop's initial value, is none of its orders.
+            Cost = Cost_Id_Ascending,
+            Cost_Desc = Cost_Id_Descending,
+            NewPrize = Recent_Id,
+            NewPrizeDesc = None
         }
 
         /// <summary>

@@ -20,6 +20,10 @@ namespace Solleren.TSS.Models
         /// <summary>
         /// 敵
         /// </summary>
-        Enemy
+        Enemy,
+        /// <summary>
+        /// 完了
+        /// </summary>
+        Complete
     }
 }

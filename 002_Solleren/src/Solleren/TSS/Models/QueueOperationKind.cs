@@ -113,6 +113,17 @@ namespace Solleren.TSS.Models
         /// 戦争時の兵返し
         /// </summary>
         [EnumMember(Value="warrtn")]
-        WarUnitReturn
+        WarUnitReturn,
+
+        // Names the battle queue and its list item use for the kinds above.
+        Explore = Attack,
+        Trade = ReInforcement,
+        Corps = UnitReturn,
+        CompanyAccompany = Dungeon,
+        WarPlayerBattle = WarAttack,
+        WarAlly = WarReInforcement,
+        WarEnemyBattle = WarUnitReturn,
+        RozJoinAttack = WarAttack,
+        RozAttackerSelfDispatch = WarReInforcement
     }
 }

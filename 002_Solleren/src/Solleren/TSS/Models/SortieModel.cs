@@ -187,7 +187,7 @@ namespace Solleren.TSS.Models
 		/// マップの設定を参考に支援警告のテキストを返却します
 		/// </summary>
 		/// <param name="mapModel">Map.</param>
-		public abstract string GetDispatchWarningText(MapModelBase mapModel, Map.MapTileData mapTileData);
+		public abstract string GetDispatchWarningText(MapModelBase mapModel, TSS.Map.MapTileData mapTileData);
 
 		public abstract void UpdateButtonsAndText(int currentVillageId, SpriteText sortieText, UIButton sortieButton, UIButton reinforcementButton);
 

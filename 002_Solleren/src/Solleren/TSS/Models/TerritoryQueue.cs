@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using Solleren.TSS.RPC;
-using Hime.Helper;
 using UnityEngine;
 
 namespace Solleren.TSS.Models

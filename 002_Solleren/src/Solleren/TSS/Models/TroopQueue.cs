@@ -1,6 +1,5 @@
 using Solleren.TSS.RPC;
 using Solleren.TSS.Models.Tasks;
-using Hime.Helper;
 using LitJson.Solleren;
 
 namespace Solleren.TSS.Models

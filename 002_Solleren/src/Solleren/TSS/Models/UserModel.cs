@@ -438,7 +438,7 @@ namespace Solleren.TSS.Models
         protected override IEnumerable<IDisposable> RegisterIntervalUpdate(IUpdater updater) {
             // During a war no interval update is registered, so the castle-fall check below does
             // not run then.
-            if (!Game.IsWar()) {
+            if (!((IGameModelInitializer)Game).IsWar()) {
                 // Update runs every 30 units of the updater's interval.
                 yield return updater.RegisterIntervalUpdate(30, Update);
             }

@@ -5,6 +5,7 @@ using Solleren.IteratorTasks;
 using Solleren.TSS.Map;
 using Solleren.TSS.Models;
 using Solleren.TSS.RPC;
+using Solleren.TSS.Models.Tasks;
 
 namespace Solleren.TSS.Models
 {
@@ -498,6 +499,22 @@ namespace Solleren.TSS.Models
 
 			Game.StartTask(t);
 			return t;
+		}
+
+		/// <summary>
+		/// Territories are levelled up only on the world map; no war call exists for it.
+		/// </summary>
+		public override Task LevelUpVillage(int villageId, int costFame)
+		{
+			throw new NotSupportedException("The war map has no territory level up.");
+		}
+
+		/// <summary>
+		/// Territories are removed only on the world map; no war call exists for it.
+		/// </summary>
+		public override Task RemoveTerritory(int villageId)
+		{
+			throw new NotSupportedException("The war map has no territory removal.");
 		}
 
 		public override Dictionary<string, string> GetBattleQueueUnitManagerQuery () {

@@ -2,6 +2,7 @@ using Solleren.IteratorTasks;
 using Solleren.TSS.Map;
 using Solleren.TSS.RPC;
 using System.Collections.Generic;
+using Solleren.TSS.Models.Tasks;
 
 namespace Solleren.TSS.Models
 {

@@ -68,7 +68,7 @@ namespace Solleren.TSS.Models
 		/// <param name="phpPath">PHPファイルのパス</param>
 		/// <param name="query">クエリ辞書</param>
 		/// <param name="onOpenPage">ページを搊ウコールバック</param>
-		public void OpenWebViewWithCloseButton(string phpPath, Dictionary<string, string> query, Action onOpenPage)
+		public void OpenWebViewWithCloseButton(string phpPath, Dictionary<string, string> query = null, Action onOpenPage = null)
 		{
 			OpenWebView(phpPath, query, onOpenPage, () =>
 			{

@@ -35,7 +35,7 @@ namespace Solleren.TSS.Models
         /// </summary>
         protected override IEnumerable<IDisposable> RegisterIntervalUpdate(IUpdater updater)
         {
-            if (!Game.IsWar())
+            if (!((IGameModelInitializer)Game).IsWar())
             {
                 yield return updater.RegisterIntervalUpdate(
                     30,
@@ -366,7 +366,7 @@ namespace Solleren.TSS.Models
         {
             GameModel.Current.IndicatorController.BeginIndicator();
             Game.StartTask(
-                Game.Api.GetBookmarkMapAsync()
+                Game.Api.GetBookmarkMapAsync(null)
                 .OnComplete(
                     t =>
                     {
@@ -391,7 +391,7 @@ namespace Solleren.TSS.Models
         }
 
         public Task<SetBookmarkMapResponse> SetPersonalBookmark(Point tilePos, string bookmarkName) {
-            var task = Game.Api.SetBookmarkMapAsync((int) tilePos.X, (int) tilePos.Y, bookmarkName);
+            var task = Game.Api.SetBookmarkMapAsync((int) tilePos.X, (int) tilePos.Y, bookmarkName, null);
             task.OnComplete(t => {
                 GameModel.Current.IndicatorController.EndIndicator();
                 // A bookmark already held at the same coordinates is not added again, which keeps
@@ -416,7 +416,7 @@ namespace Solleren.TSS.Models
 
         protected override Task MakeSetAllianceBookmarkTask(Point tilePos, string bookmarkName)
         {
-            return Game.Api.SetAllianceBookmarkMapAsync((int) tilePos.X, (int) tilePos.Y, bookmarkName)
+            return Game.Api.SetAllianceBookmarkMapAsync((int) tilePos.X, (int) tilePos.Y, bookmarkName, null)
             .OnComplete(t => {
                 if (t.Error == null) {
                     AddAllianceBookmark(t.Result.BookmarkMap);

@@ -50,17 +50,17 @@ namespace Solleren.TSS.RPC
 			DefaultErrorMessage = string.Empty;
 			if (importer1 == null)
 			{
-				importer1 = new ImporterFunc<int, double?>(ImportIntToNullableDouble);
+				importer1 = new ImporterFunc<int, double?>(ToNullableDouble);
 			}
 			JsonMapper.RegisterImporter<int, double?>(importer1);
 			if (importer2 == null)
 			{
-				importer2 = new ImporterFunc<int, double>(ImportIntToDouble);
+				importer2 = new ImporterFunc<int, double>(ToDouble);
 			}
 			JsonMapper.RegisterImporter<int, double>(importer2);
 			if (importer3 == null)
 			{
-				importer3 = new ImporterFunc<int, int?>(ImportIntToNullableInt);
+				importer3 = new ImporterFunc<int, int?>(ToNullableInt);
 			}
 			JsonMapper.RegisterImporter<int, int?>(importer3);
 		}

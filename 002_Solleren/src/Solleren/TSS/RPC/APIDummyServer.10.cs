@@ -1,5 +1,4 @@
 using UnityEngine;
-using Nekomimi;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,5 +1,4 @@
 using Solleren.TSS.ClientModel;
-using Janiva;
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using Solleren;
 using Solleren.Util;
-using StrategySimulation;
 namespace Solleren.TSS.RPC
 {
     public partial class APIDummyServer : Solleren.TSS.RPC.APIInterface, IResponseRaiser

@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using LitJson.Solleren;
-using RapidJson.Solleren;
 
 
 
@@ -41,7 +40,7 @@ namespace Solleren.TSS.RPC
                         // listener gets the same untyped shape whatever the endpoint. Only
                         // successes are raised. A hook that calls Error, or calls neither, raises
                         // nothing. A hook that calls Success twice raises twice.
-                        this.RaiseResponded(JsonMapper.ToObject(x.ToJson()));
+                        ((IResponseRaiser)this).RaiseResponded(JsonMapper.ToObject(x.ToJson()));
                     },
                     Error = error ?? ErrorHandler,
                 };
@@ -104,7 +103,7 @@ namespace Solleren.TSS.RPC
 
                         // Listeners receive the facility response only after the caller's callback
                         // has returned without throwing.
-                        this.RaiseResponded(JsonMapper.ToObject(x.ToJson()));
+                        ((IResponseRaiser)this).RaiseResponded(JsonMapper.ToObject(x.ToJson()));
                     },
                     Error = error ?? ErrorHandler,
                 };
@@ -157,7 +156,7 @@ namespace Solleren.TSS.RPC
 
                         // The response is converted to JSON only when the hook reports success, so
                         // a hook that never completes costs nothing here.
-                        this.RaiseResponded(JsonMapper.ToObject(x.ToJson()));
+                        ((IResponseRaiser)this).RaiseResponded(JsonMapper.ToObject(x.ToJson()));
                     },
                     Error = error ?? ErrorHandler,
                 };
@@ -205,7 +204,7 @@ namespace Solleren.TSS.RPC
 
                         // The raise happens after success(x), in the same order as every other
                         // call in this class.
-                        this.RaiseResponded(JsonMapper.ToObject(x.ToJson()));
+                        ((IResponseRaiser)this).RaiseResponded(JsonMapper.ToObject(x.ToJson()));
                     },
                     Error = error ?? ErrorHandler,
                 };
@@ -252,7 +251,7 @@ namespace Solleren.TSS.RPC
 
                         // Listeners get JSON data rather than GetMapTileMasterResponse, so they
                         // cannot rely on the typed fields directly.
-                        this.RaiseResponded(JsonMapper.ToObject(x.ToJson()));
+                        ((IResponseRaiser)this).RaiseResponded(JsonMapper.ToObject(x.ToJson()));
                     },
                     Error = error ?? ErrorHandler,
                 };
@@ -299,7 +298,7 @@ namespace Solleren.TSS.RPC
 
                         // The raised data follows the caller's callback, so a callback that throws
                         // leaves listeners unaware of this response.
-                        this.RaiseResponded(JsonMapper.ToObject(x.ToJson()));
+                        ((IResponseRaiser)this).RaiseResponded(JsonMapper.ToObject(x.ToJson()));
                     },
                     Error = error ?? ErrorHandler,
                 };
@@ -343,7 +342,7 @@ namespace Solleren.TSS.RPC
                     {
                         success(x);
 
-                        this.RaiseResponded(JsonMapper.ToObject(x.ToJson()));
+                        ((IResponseRaiser)this).RaiseResponded(JsonMapper.ToObject(x.ToJson()));
                     },
                     Error = error ?? ErrorHandler,
                 };
@@ -394,7 +393,7 @@ namespace Solleren.TSS.RPC
                     {
                         success(x);
 
-                        this.RaiseResponded(JsonMapper.ToObject(x.ToJson()));
+                        ((IResponseRaiser)this).RaiseResponded(JsonMapper.ToObject(x.ToJson()));
                     },
                     Error = error ?? ErrorHandler,
                 };
@@ -441,7 +440,7 @@ namespace Solleren.TSS.RPC
                     {
                         success(x);
 
-                        this.RaiseResponded(JsonMapper.ToObject(x.ToJson()));
+                        ((IResponseRaiser)this).RaiseResponded(JsonMapper.ToObject(x.ToJson()));
                     },
                     Error = error ?? ErrorHandler,
                 };
@@ -487,7 +486,7 @@ namespace Solleren.TSS.RPC
                     {
                         success(x);
 
-                        this.RaiseResponded(JsonMapper.ToObject(x.ToJson()));
+                        ((IResponseRaiser)this).RaiseResponded(JsonMapper.ToObject(x.ToJson()));
                     },
                     Error = error ?? ErrorHandler,
                 };
@@ -533,7 +532,7 @@ namespace Solleren.TSS.RPC
 
                         // A successful unlock master response is raised once for each time the
                         // hook calls Success.
-                        this.RaiseResponded(JsonMapper.ToObject(x.ToJson()));
+                        ((IResponseRaiser)this).RaiseResponded(JsonMapper.ToObject(x.ToJson()));
                     },
                     Error = error ?? ErrorHandler,
                 };
@@ -578,7 +577,7 @@ namespace Solleren.TSS.RPC
                     {
                         success(x);
 
-                        this.RaiseResponded(JsonMapper.ToObject(x.ToJson()));
+                        ((IResponseRaiser)this).RaiseResponded(JsonMapper.ToObject(x.ToJson()));
                     },
                     Error = error ?? ErrorHandler,
                 };
@@ -622,7 +621,7 @@ namespace Solleren.TSS.RPC
                     {
                         success(x);
 
-                        this.RaiseResponded(JsonMapper.ToObject(x.ToJson()));
+                        ((IResponseRaiser)this).RaiseResponded(JsonMapper.ToObject(x.ToJson()));
                     },
                     Error = error ?? ErrorHandler,
                 };
@@ -666,7 +665,7 @@ namespace Solleren.TSS.RPC
                     {
                         success(x);
 
-                        this.RaiseResponded(JsonMapper.ToObject(x.ToJson()));
+                        ((IResponseRaiser)this).RaiseResponded(JsonMapper.ToObject(x.ToJson()));
                     },
                     Error = error ?? ErrorHandler,
                 };
@@ -716,7 +715,7 @@ namespace Solleren.TSS.RPC
                     {
                         success(x);
 
-                        this.RaiseResponded(JsonMapper.ToObject(x.ToJson()));
+                        ((IResponseRaiser)this).RaiseResponded(JsonMapper.ToObject(x.ToJson()));
                     },
                     Error = error ?? ErrorHandler,
                 };
@@ -761,7 +760,7 @@ namespace Solleren.TSS.RPC
                     {
                         success(x);
 
-                        this.RaiseResponded(JsonMapper.ToObject(x.ToJson()));
+                        ((IResponseRaiser)this).RaiseResponded(JsonMapper.ToObject(x.ToJson()));
                     },
                     Error = error ?? ErrorHandler,
                 };
@@ -815,7 +814,7 @@ namespace Solleren.TSS.RPC
                     {
                         success(x);
 
-                        this.RaiseResponded(JsonMapper.ToObject(x.ToJson()));
+                        ((IResponseRaiser)this).RaiseResponded(JsonMapper.ToObject(x.ToJson()));
                     },
                     Error = error ?? ErrorHandler,
                 };
@@ -861,7 +860,7 @@ namespace Solleren.TSS.RPC
                     {
                         success(x);
 
-                        this.RaiseResponded(JsonMapper.ToObject(x.ToJson()));
+                        ((IResponseRaiser)this).RaiseResponded(JsonMapper.ToObject(x.ToJson()));
                     },
                     Error = error ?? ErrorHandler,
                 };
@@ -907,7 +906,7 @@ namespace Solleren.TSS.RPC
                     {
                         success(x);
 
-                        this.RaiseResponded(JsonMapper.ToObject(x.ToJson()));
+                        ((IResponseRaiser)this).RaiseResponded(JsonMapper.ToObject(x.ToJson()));
                     },
                     Error = error ?? ErrorHandler,
                 };
@@ -951,7 +950,7 @@ namespace Solleren.TSS.RPC
                     {
                         success(x);
 
-                        this.RaiseResponded(JsonMapper.ToObject(x.ToJson()));
+                        ((IResponseRaiser)this).RaiseResponded(JsonMapper.ToObject(x.ToJson()));
                     },
                     Error = error ?? ErrorHandler,
                 };
@@ -1001,7 +1000,7 @@ namespace Solleren.TSS.RPC
                     {
                         success(x);
 
-                        this.RaiseResponded(JsonMapper.ToObject(x.ToJson()));
+                        ((IResponseRaiser)this).RaiseResponded(JsonMapper.ToObject(x.ToJson()));
                     },
                     Error = error ?? ErrorHandler,
                 };
@@ -1048,7 +1047,7 @@ namespace Solleren.TSS.RPC
 
                         // A successful dissolve is raised like any other response, with no special
                         // handling for actions compared with data fetches.
-                        this.RaiseResponded(JsonMapper.ToObject(x.ToJson()));
+                        ((IResponseRaiser)this).RaiseResponded(JsonMapper.ToObject(x.ToJson()));
                     },
                     Error = error ?? ErrorHandler,
                 };
@@ -1096,7 +1095,7 @@ namespace Solleren.TSS.RPC
                     {
                         success(x);
 
-                        this.RaiseResponded(JsonMapper.ToObject(x.ToJson()));
+                        ((IResponseRaiser)this).RaiseResponded(JsonMapper.ToObject(x.ToJson()));
                     },
                     Error = error ?? ErrorHandler,
                 };

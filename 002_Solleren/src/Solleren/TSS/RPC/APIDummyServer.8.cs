@@ -1,4 +1,5 @@
 #pragma warning disable 1591
+using Rpcoder = Solleren.TSS.RPC;
 
 namespace Solleren.TSS.RPC
 {

@@ -393,7 +393,7 @@ namespace Solleren.TSS.RPC
 					GameModel.Current.IndicatorController.EndIndicator();
 					if (_.Error == null)
 					{
-						User user = GameModel.Current.User;
+						UserModel user = GameModel.Current.User;
 						// The cost is subtracted locally from the user's SP, mirroring a charge
 						// that this code assumes the server has made; this runs even when
 						// chargeFlg is false.

@@ -217,14 +217,14 @@ namespace Solleren.TSS.RPC
 			global::LitJson.Solleren.JsonData json4;
 			// default(Rarity) here, and Element.None below, only pick the enum overloads of Create
 			// by their static type.
-			if (jsonData.TryGetValue("rarity", out json4)) model.Rarity = json4.Create(default(global::Solleren.TSS.Common.Rarity));
+			if (jsonData.TryGetValue("rarity", out json4)) model.Rarity = json4.Create(default(global::Solleren.TSS.RPC.Rarity));
 			global::LitJson.Solleren.JsonData json5;
 			// The server may send cost as a fractional or a whole number, so the stored JSON type
 			// is checked before casting. "cost": 2.5 takes the double branch and stays 2.5.
 			// "cost": 3 is not IsDouble, so it is read as an int and widened to 3.0 on assignment.
 			if (jsonData.TryGetValue("cost", out json5)) { if (json5 != null && json5.IsDouble) model.Cost = (double)json5; else model.Cost = (int)json5; }
 			global::LitJson.Solleren.JsonData json6;
-			if (jsonData.TryGetValue("element", out json6)) model.Element = json6.Create(global::Solleren.TSS.Common.Element.None);
+			if (jsonData.TryGetValue("element", out json6)) model.Element = json6.Create(global::Solleren.TSS.RPC.Element.None);
 			return model;
 		}
 

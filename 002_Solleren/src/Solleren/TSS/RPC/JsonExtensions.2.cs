@@ -1,6 +1,4 @@
 using System.Collections.Generic;
-using CommonGame;
-using CommonGame.Parameters;
 using LitJson.Solleren;
 
 namespace Solleren.TSS.RPC

@@ -9,7 +9,7 @@ namespace Solleren.TSS.RPC
 	/// text, and Create builds it from a parsed JsonData tree. New response types follow the same
 	/// pattern so that overload resolution can pick them up.
 	/// </summary>
-	public static class JsonExtensions
+	public static partial class JsonExtensions
 	{
 		/// <summary>
 		/// A null response is written as the JSON literal null, so the output is still valid JSON.

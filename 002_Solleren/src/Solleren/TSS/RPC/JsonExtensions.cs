@@ -18,7 +18,7 @@ namespace Solleren.TSS.RPC
 		public static JsonData ToJsonData(this bool item) { return item; }
 		public static string ToJson(this bool item) { return item.ToString().ToLower(); }
 		public static string ToJson(this bool? item) { return (item == null) ? "null" : item.Value.ToJson(); }
-		public static JsonData ToJsonData<T>(this IEnumerable<T> list, Func<T, JsonData> decorator)
+		public static JsonData ToJsonData<T>(this IEnumerable<T> list, Func<T, JsonData> decorator = null)
 		{
 			var jsonData = new JsonData();
 			// Count() and the foreach each walk the list once, and a null list throws here.
@@ -54,6 +54,35 @@ namespace Solleren.TSS.RPC
 			// A null list gives "null", and null elements give "null" without calling the
 			// decorator, so {1, null, 3} writes as "[1,null,3]".
 			return list != null ? "[" + string.Join(",", list.Select(x => x != null ? decorator(x) : "null").ToArray()) + "]" : "null";
+		}
+		/// <summary>
+		/// An enum value passed as System.Enum is written as its number, as the typed enum overloads do.
+		/// </summary>
+		public static string ToJson(this Enum item) { return item == null ? "null" : Convert.ToInt32(item).ToJson(); }
+		/// <summary>
+		/// Generic form of the typed Create overloads (jsonData.Create&lt;Position&gt;(null)): hands on to
+		/// this class's Create(JsonData, T) for T. As there, the dummy only names the type.
+		/// </summary>
+		public static T Create<T>(this JsonData jsonData, T dummy = default(T))
+		{
+			if (CreateOverload<T>.Create == null)
+				throw new NotSupportedException("JsonExtensions has no Create overload for " + typeof(T));
+			return CreateOverload<T>.Create(jsonData, dummy);
+		}
+		static class CreateOverload<T>
+		{
+			public static readonly Func<JsonData, T, T> Create = Find();
+			static Func<JsonData, T, T> Find()
+			{
+				foreach (var method in typeof(JsonExtensions).GetMethods(System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Static))
+				{
+					if (method.Name != "Create" || method.IsGenericMethodDefinition) continue;
+					var parameters = method.GetParameters();
+					if (parameters.Length == 2 && parameters[0].ParameterType == typeof(JsonData) && parameters[1].ParameterType == typeof(T) && method.ReturnType == typeof(T))
+						return (Func<JsonData, T, T>)Delegate.CreateDelegate(typeof(Func<JsonData, T, T>), method);
+				}
+				return null;
+			}
 		}
 		public static string GetDescription(this Rarity item) {
 			switch (item) {

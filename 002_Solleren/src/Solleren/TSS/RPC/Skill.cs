@@ -39,7 +39,7 @@ namespace Solleren.TSS.RPC
 			return MemberwiseClone() as Skill;
 		}
 		
-		public Solleren.TSS.Models.SkillMaster GetSkillMaster()
+		public Solleren.TSS.RPC.SkillMaster GetSkillMaster()
 		{
             return GameModel.Current.Master.GetSkillMaster( SkillId );
 		}

@@ -4,7 +4,7 @@ using System.Linq;
 
 using LitJson.Solleren;
 
-using Solleren.TSS.Extensions;
+using Solleren.Extensions;
 using Solleren.TSS.Models;
 
 

@@ -632,7 +632,7 @@ namespace Solleren.TSS.ViewModels
             {
                 // Zip stops at the shorter sequence, so any extra entries in the longer one are
                 // ignored.
-                zip_list = cardMaster.BaseElementResistance.Zip(card.ElementResistance,
+                zip_list = IEnumerableExtensions.Zip(cardMaster.BaseElementResistance, card.ElementResistance,
                     (int? x1, int? y1) => (x1.HasValue ? x1.Value : 0) + (y1.HasValue ? y1.Value : 0));
             }
 

@@ -4,7 +4,6 @@ using Solleren.TSS.Constant;
 using Solleren.TSS.Map;
 using Solleren.TSS.Models;
 using Solleren.TSS.RPC;
-using Dynamite;
 using UnityEngine;
 using Object = System.Object;
 

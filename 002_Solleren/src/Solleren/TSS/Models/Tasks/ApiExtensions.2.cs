@@ -25,7 +25,7 @@ namespace Solleren.TSS.Models.Tasks
 		/// Unlike the other calls in this class, this one has no overload without progress, so
 		/// callers must pass null explicitly when they have no progress sink.
 		/// </summary>
-		public static Task<GetKakaoGreetingCountResponse> GetKakaoGreetingCountAsync(this APIInterface api, int userId, int greetingType, IProgress<float> progress)
+		public static Task<GetKakaoGreetingCountResponse> GetKakaoGreetingCountAsync(this APIInterface api, int userId, int greetingType, Solleren.IteratorTasks.IProgress<float> progress)
 		{
 			// A fresh token source per call means each task is cancelled on its own; cancelling
 			// one request never affects another in flight.
@@ -65,7 +65,7 @@ namespace Solleren.TSS.Models.Tasks
 		/// server errors go through ThrowOnError, and cancellation is checked through the token
 		/// closure.
 		/// </summary>
-		public static Task<IsSendKakaoGreetingResponse> IsSendKakaoGreetingAsync(this APIInterface api, int userId, string toKakaoId, int greetingType, IProgress<float> progress)
+		public static Task<IsSendKakaoGreetingResponse> IsSendKakaoGreetingAsync(this APIInterface api, int userId, string toKakaoId, int greetingType, Solleren.IteratorTasks.IProgress<float> progress)
 		{
 			var cts = new CancellationTokenSource();
 			Action throwIfCancellationRequested = () => cts.Token.ThrowIfCancellationRequested();
@@ -88,7 +88,7 @@ namespace Solleren.TSS.Models.Tasks
 			return SetKakaoGreetingNoticeAsync(api, userId, toKakaoId, greetingType, null);
 		}
 		
-		public static Task<SetKakaoGreetingNoticeResponse> SetKakaoGreetingNoticeAsync(this APIInterface api, int userId, string toKakaoId, int greetingType, IProgress<float> progress)
+		public static Task<SetKakaoGreetingNoticeResponse> SetKakaoGreetingNoticeAsync(this APIInterface api, int userId, string toKakaoId, int greetingType, Solleren.IteratorTasks.IProgress<float> progress)
 		{
 			var cts = new CancellationTokenSource();
 			Action throwIfCancellationRequested = () => cts.Token.ThrowIfCancellationRequested();
@@ -109,7 +109,7 @@ namespace Solleren.TSS.Models.Tasks
 			return KakaoMessageBlockAsync(api, userId, isMessageBlocked, isUpdate, null);
 		}
 		
-		public static Task<KakaoMessageBlockResponse> KakaoMessageBlockAsync(this APIInterface api, int userId, bool isMessageBlocked, bool isUpdate, IProgress<float> progress)
+		public static Task<KakaoMessageBlockResponse> KakaoMessageBlockAsync(this APIInterface api, int userId, bool isMessageBlocked, bool isUpdate, Solleren.IteratorTasks.IProgress<float> progress)
 		{
 			var cts = new CancellationTokenSource();
 			Action throwIfCancellationRequested = () => cts.Token.ThrowIfCancellationRequested();
@@ -135,7 +135,7 @@ namespace Solleren.TSS.Models.Tasks
 			return Get1758playLoginTokenAsync(api, otPassword, userIp, null);
 		}
 		
-		public static Task<Get1758playLoginTokenResponse> Get1758playLoginTokenAsync(this APIInterface api, string otPassword, string userIp, IProgress<float> progress)
+		public static Task<Get1758playLoginTokenResponse> Get1758playLoginTokenAsync(this APIInterface api, string otPassword, string userIp, Solleren.IteratorTasks.IProgress<float> progress)
 		{
 			var cts = new CancellationTokenSource();
 			Action throwIfCancellationRequested = () => cts.Token.ThrowIfCancellationRequested();
@@ -157,7 +157,7 @@ namespace Solleren.TSS.Models.Tasks
 			return Create1758playTransactionIDAsync(api, userId, worldId, itemId, null);
 		}
 		
-		public static Task<Create1758playTransactionIDResponse> Create1758playTransactionIDAsync(this APIInterface api, int userId, int worldId, string itemId, IProgress<float> progress)
+		public static Task<Create1758playTransactionIDResponse> Create1758playTransactionIDAsync(this APIInterface api, int userId, int worldId, string itemId, Solleren.IteratorTasks.IProgress<float> progress)
 		{
 			var cts = new CancellationTokenSource();
 			Action throwIfCancellationRequested = () => cts.Token.ThrowIfCancellationRequested();
@@ -179,7 +179,7 @@ namespace Solleren.TSS.Models.Tasks
 			return GetNoticeUpdateDateAsync(api, null);
 		}
 		
-		public static Task<GetNoticeUpdateDateResponse> GetNoticeUpdateDateAsync(this APIInterface api, IProgress<float> progress)
+		public static Task<GetNoticeUpdateDateResponse> GetNoticeUpdateDateAsync(this APIInterface api, Solleren.IteratorTasks.IProgress<float> progress)
 		{
 			var cts = new CancellationTokenSource();
 			Action throwIfCancellationRequested = () => cts.Token.ThrowIfCancellationRequested();
@@ -200,7 +200,7 @@ namespace Solleren.TSS.Models.Tasks
 			return GetRecommendedAllianceAsync(api, null);
 		}
 		
-		public static Task<GetRecommendedAllianceResponse> GetRecommendedAllianceAsync(this APIInterface api, IProgress<float> progress)
+		public static Task<GetRecommendedAllianceResponse> GetRecommendedAllianceAsync(this APIInterface api, Solleren.IteratorTasks.IProgress<float> progress)
 		{
 			var cts = new CancellationTokenSource();
 			Action throwIfCancellationRequested = () => cts.Token.ThrowIfCancellationRequested();
@@ -221,7 +221,7 @@ namespace Solleren.TSS.Models.Tasks
 			return RequestJoinAllianceAsync(api, allianceId, null);
 		}
 		
-		public static Task<RequestJoinAllianceResponse> RequestJoinAllianceAsync(this APIInterface api, int allianceId, IProgress<float> progress)
+		public static Task<RequestJoinAllianceResponse> RequestJoinAllianceAsync(this APIInterface api, int allianceId, Solleren.IteratorTasks.IProgress<float> progress)
 		{
 			var cts = new CancellationTokenSource();
 			Action throwIfCancellationRequested = () => cts.Token.ThrowIfCancellationRequested();
@@ -247,7 +247,7 @@ namespace Solleren.TSS.Models.Tasks
 			return GetGameWorldAsync(api, loginToken, clientVersion, contractVersion, null);
 		}
 		
-		public static Task<GetGameWorldResponse> GetGameWorldAsync(this APIInterface api, string loginToken, string clientVersion, string contractVersion, IProgress<float> progress)
+		public static Task<GetGameWorldResponse> GetGameWorldAsync(this APIInterface api, string loginToken, string clientVersion, string contractVersion, Solleren.IteratorTasks.IProgress<float> progress)
 		{
 			var cts = new CancellationTokenSource();
 			Action throwIfCancellationRequested = () => cts.Token.ThrowIfCancellationRequested();
@@ -270,7 +270,7 @@ namespace Solleren.TSS.Models.Tasks
 			return UserLoginWorldAsync(api, contractVersion, loginToken, worldId, deviceName, deviceToken, canOffer, null);
 		}
 		
-		public static Task<UserLoginWorldResponse> UserLoginWorldAsync(this APIInterface api, string contractVersion, string loginToken, int worldId, string deviceName, string deviceToken, bool? canOffer, IProgress<float> progress)
+		public static Task<UserLoginWorldResponse> UserLoginWorldAsync(this APIInterface api, string contractVersion, string loginToken, int worldId, string deviceName, string deviceToken, bool? canOffer, Solleren.IteratorTasks.IProgress<float> progress)
 		{
 			var cts = new CancellationTokenSource();
 			Action throwIfCancellationRequested = () => cts.Token.ThrowIfCancellationRequested();
@@ -293,7 +293,7 @@ namespace Solleren.TSS.Models.Tasks
 			return GetDirectionInfoAsync(api, null);
 		}
 		
-		public static Task<GetDirectionInfoResponse> GetDirectionInfoAsync(this APIInterface api, IProgress<float> progress)
+		public static Task<GetDirectionInfoResponse> GetDirectionInfoAsync(this APIInterface api, Solleren.IteratorTasks.IProgress<float> progress)
 		{
 			var cts = new CancellationTokenSource();
 			Action throwIfCancellationRequested = () => cts.Token.ThrowIfCancellationRequested();
@@ -317,7 +317,7 @@ namespace Solleren.TSS.Models.Tasks
 			return CheckElnotixTransferCodeAsync(api, firstOwnerId, elnotixTransferCode, null);
 		}
 		
-		public static Task<CheckElnotixTransferCodeResponse> CheckElnotixTransferCodeAsync(this APIInterface api, string firstOwnerId, string elnotixTransferCode, IProgress<float> progress)
+		public static Task<CheckElnotixTransferCodeResponse> CheckElnotixTransferCodeAsync(this APIInterface api, string firstOwnerId, string elnotixTransferCode, Solleren.IteratorTasks.IProgress<float> progress)
 		{
 			var cts = new CancellationTokenSource();
 			Action throwIfCancellationRequested = () => cts.Token.ThrowIfCancellationRequested();
@@ -341,7 +341,7 @@ namespace Solleren.TSS.Models.Tasks
 			return UserRegistAsync(api, invitationCode, loginToken, userName, cardNumber, worldId, directionId, deviceName, deviceToken, firstOwnerId, elnotixTransferCode, null);
 		}
 		
-		public static Task<UserRegistResponse> UserRegistAsync(this APIInterface api, string invitationCode, string loginToken, string userName, int cardNumber, int worldId, int directionId, string deviceName, string deviceToken, string firstOwnerId, string elnotixTransferCode, IProgress<float> progress)
+		public static Task<UserRegistResponse> UserRegistAsync(this APIInterface api, string invitationCode, string loginToken, string userName, int cardNumber, int worldId, int directionId, string deviceName, string deviceToken, string firstOwnerId, string elnotixTransferCode, Solleren.IteratorTasks.IProgress<float> progress)
 		{
 			var cts = new CancellationTokenSource();
 			Action throwIfCancellationRequested = () => cts.Token.ThrowIfCancellationRequested();
@@ -366,7 +366,7 @@ namespace Solleren.TSS.Models.Tasks
 			return GetTakingOverWorldAsync(api, loginToken, worldId, null);
 		}
 		
-		public static Task<GetTakingOverWorldResponse> GetTakingOverWorldAsync(this APIInterface api, string loginToken, int worldId, IProgress<float> progress)
+		public static Task<GetTakingOverWorldResponse> GetTakingOverWorldAsync(this APIInterface api, string loginToken, int worldId, Solleren.IteratorTasks.IProgress<float> progress)
 		{
 			var cts = new CancellationTokenSource();
 			Action throwIfCancellationRequested = () => cts.Token.ThrowIfCancellationRequested();
@@ -387,7 +387,7 @@ namespace Solleren.TSS.Models.Tasks
 			return GetSubWorldCardCharacterAsync(api, loginToken, subWorldId, null);
 		}
 		
-		public static Task<GetSubWorldCardCharacterResponse> GetSubWorldCardCharacterAsync(this APIInterface api, string loginToken, int subWorldId, IProgress<float> progress)
+		public static Task<GetSubWorldCardCharacterResponse> GetSubWorldCardCharacterAsync(this APIInterface api, string loginToken, int subWorldId, Solleren.IteratorTasks.IProgress<float> progress)
 		{
 			var cts = new CancellationTokenSource();
 			Action throwIfCancellationRequested = () => cts.Token.ThrowIfCancellationRequested();
@@ -411,7 +411,7 @@ namespace Solleren.TSS.Models.Tasks
 			return TakeOverUserRegistAsync(api, loginToken, userName, worldId, selectWorldId, directionId, deviceName, deviceToken, subWorldCards, null);
 		}
 		
-		public static Task<TakeOverUserRegistResponse> TakeOverUserRegistAsync(this APIInterface api, string loginToken, string userName, int worldId, int selectWorldId, int directionId, string deviceName, string deviceToken, IEnumerable<string> subWorldCards, IProgress<float> progress)
+		public static Task<TakeOverUserRegistResponse> TakeOverUserRegistAsync(this APIInterface api, string loginToken, string userName, int worldId, int selectWorldId, int directionId, string deviceName, string deviceToken, IEnumerable<string> subWorldCards, Solleren.IteratorTasks.IProgress<float> progress)
 		{
 			var cts = new CancellationTokenSource();
 			Action throwIfCancellationRequested = () => cts.Token.ThrowIfCancellationRequested();
@@ -436,7 +436,7 @@ namespace Solleren.TSS.Models.Tasks
 			return SetBirthdateAsync(api, birthdate, null);
 		}
 		
-		public static Task<SetBirthdateResponse> SetBirthdateAsync(this APIInterface api, string birthdate, IProgress<float> progress)
+		public static Task<SetBirthdateResponse> SetBirthdateAsync(this APIInterface api, string birthdate, Solleren.IteratorTasks.IProgress<float> progress)
 		{
 			var cts = new CancellationTokenSource();
 			Action throwIfCancellationRequested = () => cts.Token.ThrowIfCancellationRequested();
@@ -460,7 +460,7 @@ namespace Solleren.TSS.Models.Tasks
 			return DispatchUnitAsync(api, unitId, moveType, targetX, targetY, null);
 		}
 		
-		public static Task<DispatchUnitResponse> DispatchUnitAsync(this APIInterface api, int unitId, int moveType, int targetX, int targetY, IProgress<float> progress)
+		public static Task<DispatchUnitResponse> DispatchUnitAsync(this APIInterface api, int unitId, int moveType, int targetX, int targetY, Solleren.IteratorTasks.IProgress<float> progress)
 		{
 			var cts = new CancellationTokenSource();
 			Action throwIfCancellationRequested = () => cts.Token.ThrowIfCancellationRequested();

@@ -13,7 +13,7 @@ namespace Solleren.TSS.Models.Tasks
 		/// success as the callback that completes the task with the response. Failures go to
 		/// ThrowOnError through a new RpcoderErrorHandler on each call.
 		/// </summary>
-		public static Task<DispatchWarUnitResponse> DispatchWarUnitAsync (this APIInterface api, int unitId, int moveType, int targetX, int targetY, IProgress<float> progress)
+		public static Task<DispatchWarUnitResponse> DispatchWarUnitAsync (this APIInterface api, int unitId, int moveType, int targetX, int targetY, Solleren.IteratorTasks.IProgress<float> progress)
 		{
 			// A new source is made on each call and never shared, so cancelling one returned task
 			// cannot cancel another request.
@@ -40,10 +40,10 @@ namespace Solleren.TSS.Models.Tasks
 			// The cast binds the call to the progress overload explicitly. A bare null could
 			// become ambiguous if another overload with a reference-type parameter in that
 			// position is added.
-			return DispatchStrifeUnitAsync (api, unitId, moveType, targetX, targetY, (IProgress<float>) null);
+			return DispatchStrifeUnitAsync (api, unitId, moveType, targetX, targetY, (Solleren.IteratorTasks.IProgress<float>) null);
 		}
 
-		public static Task<DispatchStrifeUnitResponse> DispatchStrifeUnitAsync (this APIInterface api, int unitId, int moveType, int targetX, int targetY, IProgress<float> progress)
+		public static Task<DispatchStrifeUnitResponse> DispatchStrifeUnitAsync (this APIInterface api, int unitId, int moveType, int targetX, int targetY, Solleren.IteratorTasks.IProgress<float> progress)
 		{
 			var cts = new CancellationTokenSource ();
 			Action throwIfCancellationRequested = () => cts.Token.ThrowIfCancellationRequested ();
@@ -53,10 +53,10 @@ namespace Solleren.TSS.Models.Tasks
 
 		public static Task<GetUnitTroopStatusResponse> GetUnitTroopStatusAsync (this APIInterface api, int villageId, int targetX, int targetY)
 		{
-			return GetUnitTroopStatusAsync (api, villageId, targetX, targetY, (IProgress<float>) null);
+			return GetUnitTroopStatusAsync (api, villageId, targetX, targetY, (Solleren.IteratorTasks.IProgress<float>) null);
 		}
 
-		public static Task<GetUnitTroopStatusResponse> GetUnitTroopStatusAsync (this APIInterface api, int villageId, int targetX, int targetY, IProgress<float> progress)
+		public static Task<GetUnitTroopStatusResponse> GetUnitTroopStatusAsync (this APIInterface api, int villageId, int targetX, int targetY, Solleren.IteratorTasks.IProgress<float> progress)
 		{
 			var cts = new CancellationTokenSource ();
 			Action throwIfCancellationRequested = () => cts.Token.ThrowIfCancellationRequested ();
@@ -68,10 +68,10 @@ namespace Solleren.TSS.Models.Tasks
 
 		public static Task<GetWarUnitTroopStatusResponse> GetWarUnitTroopStatusAsync (this APIInterface api, int villageId, int targetX, int targetY)
 		{
-			return GetWarUnitTroopStatusAsync (api, villageId, targetX, targetY, (IProgress<float>) null);
+			return GetWarUnitTroopStatusAsync (api, villageId, targetX, targetY, (Solleren.IteratorTasks.IProgress<float>) null);
 		}
 
-		public static Task<GetWarUnitTroopStatusResponse> GetWarUnitTroopStatusAsync (this APIInterface api, int villageId, int targetX, int targetY, IProgress<float> progress)
+		public static Task<GetWarUnitTroopStatusResponse> GetWarUnitTroopStatusAsync (this APIInterface api, int villageId, int targetX, int targetY, Solleren.IteratorTasks.IProgress<float> progress)
 		{
 			var cts = new CancellationTokenSource ();
 			Action throwIfCancellationRequested = () => cts.Token.ThrowIfCancellationRequested ();
@@ -81,10 +81,10 @@ namespace Solleren.TSS.Models.Tasks
 
 		public static Task<GetStrifeUnitTroopStatusResponse> GetStrifeUnitTroopStatusAsync (this APIInterface api, int villageId, int targetX, int targetY)
 		{
-			return GetStrifeUnitTroopStatusAsync (api, villageId, targetX, targetY, (IProgress<float>) null);
+			return GetStrifeUnitTroopStatusAsync (api, villageId, targetX, targetY, (Solleren.IteratorTasks.IProgress<float>) null);
 		}
 
-		public static Task<GetStrifeUnitTroopStatusResponse> GetStrifeUnitTroopStatusAsync (this APIInterface api, int villageId, int targetX, int targetY, IProgress<float> progress)
+		public static Task<GetStrifeUnitTroopStatusResponse> GetStrifeUnitTroopStatusAsync (this APIInterface api, int villageId, int targetX, int targetY, Solleren.IteratorTasks.IProgress<float> progress)
 		{
 			var cts = new CancellationTokenSource ();
 			Action throwIfCancellationRequested = () => cts.Token.ThrowIfCancellationRequested ();
@@ -94,10 +94,10 @@ namespace Solleren.TSS.Models.Tasks
 
 		public static Task<CancelQueueBattleResponse> CancelQueueBattleAsync (this APIInterface api, int queueId)
 		{
-			return CancelQueueBattleAsync (api, queueId, (IProgress<float>) null);
+			return CancelQueueBattleAsync (api, queueId, (Solleren.IteratorTasks.IProgress<float>) null);
 		}
 
-		public static Task<CancelQueueBattleResponse> CancelQueueBattleAsync (this APIInterface api, int queueId, IProgress<float> progress)
+		public static Task<CancelQueueBattleResponse> CancelQueueBattleAsync (this APIInterface api, int queueId, Solleren.IteratorTasks.IProgress<float> progress)
 		{
 			var cts = new CancellationTokenSource ();
 			Action throwIfCancellationRequested = () => cts.Token.ThrowIfCancellationRequested ();
@@ -109,10 +109,10 @@ namespace Solleren.TSS.Models.Tasks
 
 		public static Task<CancelWarQueueBattleResponse> CancelWarQueueBattleAsync (this APIInterface api, int queueId)
 		{
-			return CancelWarQueueBattleAsync (api, queueId, (IProgress<float>) null);
+			return CancelWarQueueBattleAsync (api, queueId, (Solleren.IteratorTasks.IProgress<float>) null);
 		}
 
-		public static Task<CancelWarQueueBattleResponse> CancelWarQueueBattleAsync (this APIInterface api, int queueId, IProgress<float> progress)
+		public static Task<CancelWarQueueBattleResponse> CancelWarQueueBattleAsync (this APIInterface api, int queueId, Solleren.IteratorTasks.IProgress<float> progress)
 		{
 			var cts = new CancellationTokenSource ();
 			Action throwIfCancellationRequested = () => cts.Token.ThrowIfCancellationRequested ();
@@ -122,10 +122,10 @@ namespace Solleren.TSS.Models.Tasks
 
 		public static Task<CancelStrifeQueueBattleResponse> CancelStrifeQueueBattleAsync (this APIInterface api, int queueId)
 		{
-			return CancelStrifeQueueBattleAsync (api, queueId, (IProgress<float>) null);
+			return CancelStrifeQueueBattleAsync (api, queueId, (Solleren.IteratorTasks.IProgress<float>) null);
 		}
 
-		public static Task<CancelStrifeQueueBattleResponse> CancelStrifeQueueBattleAsync (this APIInterface api, int queueId, IProgress<float> progress)
+		public static Task<CancelStrifeQueueBattleResponse> CancelStrifeQueueBattleAsync (this APIInterface api, int queueId, Solleren.IteratorTasks.IProgress<float> progress)
 		{
 			var cts = new CancellationTokenSource ();
 			Action throwIfCancellationRequested = () => cts.Token.ThrowIfCancellationRequested ();
@@ -135,10 +135,10 @@ namespace Solleren.TSS.Models.Tasks
 
 		public static Task<TrainTroopResponse> TrainTroopAsync (this APIInterface api, int cardId, int trainCount)
 		{
-			return TrainTroopAsync (api, cardId, trainCount, (IProgress<float>) null);
+			return TrainTroopAsync (api, cardId, trainCount, (Solleren.IteratorTasks.IProgress<float>) null);
 		}
 
-		public static Task<TrainTroopResponse> TrainTroopAsync (this APIInterface api, int cardId, int trainCount, IProgress<float> progress)
+		public static Task<TrainTroopResponse> TrainTroopAsync (this APIInterface api, int cardId, int trainCount, Solleren.IteratorTasks.IProgress<float> progress)
 		{
 			var cts = new CancellationTokenSource ();
 			Action throwIfCancellationRequested = () => cts.Token.ThrowIfCancellationRequested ();
@@ -150,10 +150,10 @@ namespace Solleren.TSS.Models.Tasks
 
 		public static Task<CancelTrainTroopResponse> CancelTrainTroopAsync (this APIInterface api, int queueId)
 		{
-			return CancelTrainTroopAsync (api, queueId, (IProgress<float>) null);
+			return CancelTrainTroopAsync (api, queueId, (Solleren.IteratorTasks.IProgress<float>) null);
 		}
 
-		public static Task<CancelTrainTroopResponse> CancelTrainTroopAsync (this APIInterface api, int queueId, IProgress<float> progress)
+		public static Task<CancelTrainTroopResponse> CancelTrainTroopAsync (this APIInterface api, int queueId, Solleren.IteratorTasks.IProgress<float> progress)
 		{
 			var cts = new CancellationTokenSource ();
 			Action throwIfCancellationRequested = () => cts.Token.ThrowIfCancellationRequested ();
@@ -163,14 +163,14 @@ namespace Solleren.TSS.Models.Tasks
 
 		public static Task<GetCardCharacterResponse> GetCardCharacterAsync (this APIInterface api, System.Collections.Generic.IEnumerable<int?> cardId, int? deckType)
 		{
-			return GetCardCharacterAsync (api, cardId, deckType, (IProgress<float>) null);
+			return GetCardCharacterAsync (api, cardId, deckType, (Solleren.IteratorTasks.IProgress<float>) null);
 		}
 
 		/// <summary>
 		/// cardId and deckType are forwarded as given, including null entries or a null deckType.
 		/// This method gives no meaning to null.
 		/// </summary>
-		public static Task<GetCardCharacterResponse> GetCardCharacterAsync (this APIInterface api, System.Collections.Generic.IEnumerable<int?> cardId, int? deckType, IProgress<float> progress)
+		public static Task<GetCardCharacterResponse> GetCardCharacterAsync (this APIInterface api, System.Collections.Generic.IEnumerable<int?> cardId, int? deckType, Solleren.IteratorTasks.IProgress<float> progress)
 		{
 			var cts = new CancellationTokenSource ();
 			Action throwIfCancellationRequested = () => cts.Token.ThrowIfCancellationRequested ();
@@ -182,10 +182,10 @@ namespace Solleren.TSS.Models.Tasks
 
 		public static Task<SellCardCharacterResponse> SellCardCharacterAsync (this APIInterface api, System.Collections.Generic.IEnumerable<int> cardId)
 		{
-			return SellCardCharacterAsync (api, cardId, (IProgress<float>) null);
+			return SellCardCharacterAsync (api, cardId, (Solleren.IteratorTasks.IProgress<float>) null);
 		}
 
-		public static Task<SellCardCharacterResponse> SellCardCharacterAsync (this APIInterface api, System.Collections.Generic.IEnumerable<int> cardId, IProgress<float> progress)
+		public static Task<SellCardCharacterResponse> SellCardCharacterAsync (this APIInterface api, System.Collections.Generic.IEnumerable<int> cardId, Solleren.IteratorTasks.IProgress<float> progress)
 		{
 			var cts = new CancellationTokenSource ();
 			Action throwIfCancellationRequested = () => cts.Token.ThrowIfCancellationRequested ();
@@ -197,10 +197,10 @@ namespace Solleren.TSS.Models.Tasks
 
 		public static Task<ProtectCardCharacterResponse> ProtectCardCharacterAsync (this APIInterface api, System.Collections.Generic.IEnumerable<int> cardId, bool protectFlg)
 		{
-			return ProtectCardCharacterAsync (api, cardId, protectFlg, (IProgress<float>) null);
+			return ProtectCardCharacterAsync (api, cardId, protectFlg, (Solleren.IteratorTasks.IProgress<float>) null);
 		}
 
-		public static Task<ProtectCardCharacterResponse> ProtectCardCharacterAsync (this APIInterface api, System.Collections.Generic.IEnumerable<int> cardId, bool protectFlg, IProgress<float> progress)
+		public static Task<ProtectCardCharacterResponse> ProtectCardCharacterAsync (this APIInterface api, System.Collections.Generic.IEnumerable<int> cardId, bool protectFlg, Solleren.IteratorTasks.IProgress<float> progress)
 		{
 			var cts = new CancellationTokenSource ();
 			Action throwIfCancellationRequested = () => cts.Token.ThrowIfCancellationRequested ();
@@ -212,10 +212,10 @@ namespace Solleren.TSS.Models.Tasks
 
 		public static Task<ReserveSkillStockResponse> ReserveSkillStockAsync (this APIInterface api, int cardId, int skillId)
 		{
-			return ReserveSkillStockAsync (api, cardId, skillId, (IProgress<float>) null);
+			return ReserveSkillStockAsync (api, cardId, skillId, (Solleren.IteratorTasks.IProgress<float>) null);
 		}
 
-		public static Task<ReserveSkillStockResponse> ReserveSkillStockAsync (this APIInterface api, int cardId, int skillId, IProgress<float> progress)
+		public static Task<ReserveSkillStockResponse> ReserveSkillStockAsync (this APIInterface api, int cardId, int skillId, Solleren.IteratorTasks.IProgress<float> progress)
 		{
 			var cts = new CancellationTokenSource ();
 			Action throwIfCancellationRequested = () => cts.Token.ThrowIfCancellationRequested ();
@@ -227,10 +227,10 @@ namespace Solleren.TSS.Models.Tasks
 
 		public static Task<UnionAddSkillStockResponse> UnionAddSkillStockAsync (this APIInterface api, int cardId, int stockId)
 		{
-			return UnionAddSkillStockAsync (api, cardId, stockId, (IProgress<float>) null);
+			return UnionAddSkillStockAsync (api, cardId, stockId, (Solleren.IteratorTasks.IProgress<float>) null);
 		}
 
-		public static Task<UnionAddSkillStockResponse> UnionAddSkillStockAsync (this APIInterface api, int cardId, int stockId, IProgress<float> progress)
+		public static Task<UnionAddSkillStockResponse> UnionAddSkillStockAsync (this APIInterface api, int cardId, int stockId, Solleren.IteratorTasks.IProgress<float> progress)
 		{
 			var cts = new CancellationTokenSource ();
 			Action throwIfCancellationRequested = () => cts.Token.ThrowIfCancellationRequested ();
@@ -242,10 +242,10 @@ namespace Solleren.TSS.Models.Tasks
 
 		public static Task<UnionSkillLimitBreakResponse> UnionSkillLimitBreakAsync (this APIInterface api, int skillId, int baseCardId, int materialCardId)
 		{
-			return UnionSkillLimitBreakAsync (api, skillId, baseCardId, materialCardId, (IProgress<float>) null);
+			return UnionSkillLimitBreakAsync (api, skillId, baseCardId, materialCardId, (Solleren.IteratorTasks.IProgress<float>) null);
 		}
 
-		public static Task<UnionSkillLimitBreakResponse> UnionSkillLimitBreakAsync (this APIInterface api, int skillId, int baseCardId, int materialCardId, IProgress<float> progress)
+		public static Task<UnionSkillLimitBreakResponse> UnionSkillLimitBreakAsync (this APIInterface api, int skillId, int baseCardId, int materialCardId, Solleren.IteratorTasks.IProgress<float> progress)
 		{
 			var cts = new CancellationTokenSource ();
 			Action throwIfCancellationRequested = () => cts.Token.ThrowIfCancellationRequested ();
@@ -257,10 +257,10 @@ namespace Solleren.TSS.Models.Tasks
 
 		public static Task<GetSkillStockResponse> GetSkillStockAsync (this APIInterface api)
 		{
-			return GetSkillStockAsync (api, (IProgress<float>) null);
+			return GetSkillStockAsync (api, (Solleren.IteratorTasks.IProgress<float>) null);
 		}
 
-		public static Task<GetSkillStockResponse> GetSkillStockAsync (this APIInterface api, IProgress<float> progress)
+		public static Task<GetSkillStockResponse> GetSkillStockAsync (this APIInterface api, Solleren.IteratorTasks.IProgress<float> progress)
 		{
 			var cts = new CancellationTokenSource ();
 			Action throwIfCancellationRequested = () => cts.Token.ThrowIfCancellationRequested ();
@@ -271,10 +271,10 @@ namespace Solleren.TSS.Models.Tasks
 
 		public static Task<CheckSkillStockResponse> CheckSkillStockAsync (this APIInterface api, int cardId, int skillId)
 		{
-			return CheckSkillStockAsync (api, cardId, skillId, (IProgress<float>) null);
+			return CheckSkillStockAsync (api, cardId, skillId, (Solleren.IteratorTasks.IProgress<float>) null);
 		}
 
-		public static Task<CheckSkillStockResponse> CheckSkillStockAsync (this APIInterface api, int cardId, int skillId, IProgress<float> progress)
+		public static Task<CheckSkillStockResponse> CheckSkillStockAsync (this APIInterface api, int cardId, int skillId, Solleren.IteratorTasks.IProgress<float> progress)
 		{
 			var cts = new CancellationTokenSource ();
 			Action throwIfCancellationRequested = () => cts.Token.ThrowIfCancellationRequested ();
@@ -285,10 +285,10 @@ namespace Solleren.TSS.Models.Tasks
 
 		public static Task<DeleteSkillStockResponse> DeleteSkillStockAsync (this APIInterface api, int stockId)
 		{
-			return DeleteSkillStockAsync (api, stockId, (IProgress<float>) null);
+			return DeleteSkillStockAsync (api, stockId, (Solleren.IteratorTasks.IProgress<float>) null);
 		}
 
-		public static Task<DeleteSkillStockResponse> DeleteSkillStockAsync (this APIInterface api, int stockId, IProgress<float> progress)
+		public static Task<DeleteSkillStockResponse> DeleteSkillStockAsync (this APIInterface api, int stockId, Solleren.IteratorTasks.IProgress<float> progress)
 		{
 			var cts = new CancellationTokenSource ();
 			Action throwIfCancellationRequested = () => cts.Token.ThrowIfCancellationRequested ();
@@ -300,10 +300,10 @@ namespace Solleren.TSS.Models.Tasks
 
 		public static Task<DeleteSkillResponse> DeleteSkillAsync (this APIInterface api, int skillId, int cardId, bool chargeFlg)
 		{
-			return DeleteSkillAsync (api, skillId, cardId, chargeFlg, (IProgress<float>) null);
+			return DeleteSkillAsync (api, skillId, cardId, chargeFlg, (Solleren.IteratorTasks.IProgress<float>) null);
 		}
 
-		public static Task<DeleteSkillResponse> DeleteSkillAsync (this APIInterface api, int skillId, int cardId, bool chargeFlg, IProgress<float> progress)
+		public static Task<DeleteSkillResponse> DeleteSkillAsync (this APIInterface api, int skillId, int cardId, bool chargeFlg, Solleren.IteratorTasks.IProgress<float> progress)
 		{
 			var cts = new CancellationTokenSource ();
 			Action throwIfCancellationRequested = () => cts.Token.ThrowIfCancellationRequested ();
@@ -317,7 +317,7 @@ namespace Solleren.TSS.Models.Tasks
 		{
 			// cardIds is passed as given, nullable entries included. Like the other overloads
 			// without progress, this forwards a typed null for progress.
-			return SetWarCardsAsync (api, cardIds, (IProgress<float>) null);
+			return SetWarCardsAsync (api, cardIds, (Solleren.IteratorTasks.IProgress<float>) null);
 		}
 	}
 }

@@ -11,7 +11,7 @@ namespace Solleren.TSS.Models.Tasks
 		/// cardIds is passed on without being enumerated, copied or checked here. The API sees
 		/// whatever the sequence yields when it reads it, and null entries reach it unchanged.
 		/// </summary>
-		public static Task<SetWarCardsResponse> SetWarCardsAsync(this APIInterface api, global::System.Collections.Generic.IEnumerable<global::System.Nullable<int>> cardIds, IProgress<float> progress)
+		public static Task<SetWarCardsResponse> SetWarCardsAsync(this APIInterface api, global::System.Collections.Generic.IEnumerable<global::System.Nullable<int>> cardIds, Solleren.IteratorTasks.IProgress<float> progress)
 		{
 			// The source is fresh on every call, so cancelling one returned task never touches
 			// another request, even one made with the same arguments.
@@ -40,7 +40,7 @@ namespace Solleren.TSS.Models.Tasks
 		/// This follows the same pattern as SetWarCardsAsync. cardIds is forwarded as a live
 		/// sequence, not a snapshot.
 		/// </summary>
-		public static Task<SetStrifeCardsResponse> SetStrifeCardsAsync(this APIInterface api, global::System.Collections.Generic.IEnumerable<global::System.Nullable<int>> cardIds, IProgress<float> progress)
+		public static Task<SetStrifeCardsResponse> SetStrifeCardsAsync(this APIInterface api, global::System.Collections.Generic.IEnumerable<global::System.Nullable<int>> cardIds, Solleren.IteratorTasks.IProgress<float> progress)
 		{
 			var cts = new CancellationTokenSource();
 			var throwIfCancellationRequested = new global::System.Action(() => cts.Token.ThrowIfCancellationRequested());
@@ -52,7 +52,7 @@ namespace Solleren.TSS.Models.Tasks
 		{
 			return GetWarCardsAsync(api, null);
 		}
-		public static Task<GetWarCardsResponse> GetWarCardsAsync(this APIInterface api, IProgress<float> progress)
+		public static Task<GetWarCardsResponse> GetWarCardsAsync(this APIInterface api, Solleren.IteratorTasks.IProgress<float> progress)
 		{
 			var cts = new CancellationTokenSource();
 			var throwIfCancellationRequested = new global::System.Action(() => cts.Token.ThrowIfCancellationRequested());
@@ -66,7 +66,7 @@ namespace Solleren.TSS.Models.Tasks
 		{
 			return GetStrifeCardsAsync(api, null);
 		}
-		public static Task<GetStrifeCardsResponse> GetStrifeCardsAsync(this APIInterface api, IProgress<float> progress)
+		public static Task<GetStrifeCardsResponse> GetStrifeCardsAsync(this APIInterface api, Solleren.IteratorTasks.IProgress<float> progress)
 		{
 			var cts = new CancellationTokenSource();
 			var throwIfCancellationRequested = new global::System.Action(() => cts.Token.ThrowIfCancellationRequested());
@@ -78,7 +78,7 @@ namespace Solleren.TSS.Models.Tasks
 		{
 			return GetCardsForWarDeckBuildingAsync(api, null);
 		}
-		public static Task<GetCardsForWarDeckBuildingResponse> GetCardsForWarDeckBuildingAsync(this APIInterface api, IProgress<float> progress)
+		public static Task<GetCardsForWarDeckBuildingResponse> GetCardsForWarDeckBuildingAsync(this APIInterface api, Solleren.IteratorTasks.IProgress<float> progress)
 		{
 			var cts = new CancellationTokenSource();
 			var throwIfCancellationRequested = new global::System.Action(() => cts.Token.ThrowIfCancellationRequested());
@@ -90,7 +90,7 @@ namespace Solleren.TSS.Models.Tasks
 		{
 			return GetCardsForStrifeDeckBuildingAsync(api, null);
 		}
-		public static Task<GetCardsForStrifeDeckBuildingResponse> GetCardsForStrifeDeckBuildingAsync(this APIInterface api, IProgress<float> progress)
+		public static Task<GetCardsForStrifeDeckBuildingResponse> GetCardsForStrifeDeckBuildingAsync(this APIInterface api, Solleren.IteratorTasks.IProgress<float> progress)
 		{
 			var cts = new CancellationTokenSource();
 			var throwIfCancellationRequested = new global::System.Action(() => cts.Token.ThrowIfCancellationRequested());
@@ -102,7 +102,7 @@ namespace Solleren.TSS.Models.Tasks
 		{
 			return GetTransitionFromWarFooterAsync(api, null);
 		}
-		public static Task<GetTransitionFromWarFooterResponse> GetTransitionFromWarFooterAsync(this APIInterface api, IProgress<float> progress)
+		public static Task<GetTransitionFromWarFooterResponse> GetTransitionFromWarFooterAsync(this APIInterface api, Solleren.IteratorTasks.IProgress<float> progress)
 		{
 			var cts = new CancellationTokenSource();
 			var throwIfCancellationRequested = new global::System.Action(() => cts.Token.ThrowIfCancellationRequested());
@@ -118,7 +118,7 @@ namespace Solleren.TSS.Models.Tasks
 		/// facilityId may be null, and it is forwarded together with useCp exactly as given. None
 		/// of these arguments is validated before the call.
 		/// </summary>
-		public static Task<BuildFacilityResponse> BuildFacilityAsync(this APIInterface api, int villageId, int panelId, global::System.Nullable<int> facilityId, bool useCp, IProgress<float> progress)
+		public static Task<BuildFacilityResponse> BuildFacilityAsync(this APIInterface api, int villageId, int panelId, global::System.Nullable<int> facilityId, bool useCp, Solleren.IteratorTasks.IProgress<float> progress)
 		{
 			var cts = new CancellationTokenSource();
 			var throwIfCancellationRequested = new global::System.Action(() => cts.Token.ThrowIfCancellationRequested());
@@ -134,7 +134,7 @@ namespace Solleren.TSS.Models.Tasks
 		/// villageId and panelId are passed through with no range check, so zero or negative values
 		/// reach the API.
 		/// </summary>
-		public static Task<RemoveFacilityResponse> RemoveFacilityAsync(this APIInterface api, int villageId, int panelId, IProgress<float> progress)
+		public static Task<RemoveFacilityResponse> RemoveFacilityAsync(this APIInterface api, int villageId, int panelId, Solleren.IteratorTasks.IProgress<float> progress)
 		{
 			var cts = new CancellationTokenSource();
 			var throwIfCancellationRequested = new global::System.Action(() => cts.Token.ThrowIfCancellationRequested());
@@ -150,7 +150,7 @@ namespace Solleren.TSS.Models.Tasks
 		/// queueId is forwarded unchanged. Cancelling the returned task stops only this client call
 		/// at its next check, not the queued facility it names.
 		/// </summary>
-		public static Task<CancelQueueFacilityResponse> CancelQueueFacilityAsync(this APIInterface api, int queueId, IProgress<float> progress)
+		public static Task<CancelQueueFacilityResponse> CancelQueueFacilityAsync(this APIInterface api, int queueId, Solleren.IteratorTasks.IProgress<float> progress)
 		{
 			var cts = new CancellationTokenSource();
 			var throwIfCancellationRequested = new global::System.Action(() => cts.Token.ThrowIfCancellationRequested());
@@ -167,7 +167,7 @@ namespace Solleren.TSS.Models.Tasks
 		/// unitId. Both are plain ints, so the compiler cannot catch one passed in place of the
 		/// other.
 		/// </summary>
-		public static Task<ReturnTroopsNowResponse> ReturnTroopsNowAsync(this APIInterface api, int queueId, IProgress<float> progress)
+		public static Task<ReturnTroopsNowResponse> ReturnTroopsNowAsync(this APIInterface api, int queueId, Solleren.IteratorTasks.IProgress<float> progress)
 		{
 			var cts = new CancellationTokenSource();
 			var throwIfCancellationRequested = new global::System.Action(() => cts.Token.ThrowIfCancellationRequested());
@@ -183,7 +183,7 @@ namespace Solleren.TSS.Models.Tasks
 		/// This has the same shape as ReturnTroopsNowAsync but targets a separate API method and
 		/// response type.
 		/// </summary>
-		public static Task<ReturnWarTroopsNowResponse> ReturnWarTroopsNowAsync(this APIInterface api, int queueId, IProgress<float> progress)
+		public static Task<ReturnWarTroopsNowResponse> ReturnWarTroopsNowAsync(this APIInterface api, int queueId, Solleren.IteratorTasks.IProgress<float> progress)
 		{
 			var cts = new CancellationTokenSource();
 			var throwIfCancellationRequested = new global::System.Action(() => cts.Token.ThrowIfCancellationRequested());
@@ -199,7 +199,7 @@ namespace Solleren.TSS.Models.Tasks
 		/// unitId is forwarded unchanged. Each troop variant returns its own response type, so
 		/// callers cannot treat the results as one.
 		/// </summary>
-		public static Task<ReturnReinforceTroopsWaitingResponse> ReturnReinforceTroopsWaitingAsync(this APIInterface api, int unitId, IProgress<float> progress)
+		public static Task<ReturnReinforceTroopsWaitingResponse> ReturnReinforceTroopsWaitingAsync(this APIInterface api, int unitId, Solleren.IteratorTasks.IProgress<float> progress)
 		{
 			var cts = new CancellationTokenSource();
 			var throwIfCancellationRequested = new global::System.Action(() => cts.Token.ThrowIfCancellationRequested());
@@ -211,7 +211,7 @@ namespace Solleren.TSS.Models.Tasks
 		{
 			return ReturnWarReinforceTroopsWaitingAsync(api, unitId, null);
 		}
-		public static Task<ReturnWarReinforceTroopsWaitingResponse> ReturnWarReinforceTroopsWaitingAsync(this APIInterface api, int unitId, IProgress<float> progress)
+		public static Task<ReturnWarReinforceTroopsWaitingResponse> ReturnWarReinforceTroopsWaitingAsync(this APIInterface api, int unitId, Solleren.IteratorTasks.IProgress<float> progress)
 		{
 			var cts = new CancellationTokenSource();
 			var throwIfCancellationRequested = new global::System.Action(() => cts.Token.ThrowIfCancellationRequested());
@@ -223,7 +223,7 @@ namespace Solleren.TSS.Models.Tasks
 		{
 			return ReturnStrifeReinforceTroopsWaitingAsync(api, unitId, null);
 		}
-		public static Task<ReturnStrifeReinforceTroopsWaitingResponse> ReturnStrifeReinforceTroopsWaitingAsync(this APIInterface api, int unitId, IProgress<float> progress)
+		public static Task<ReturnStrifeReinforceTroopsWaitingResponse> ReturnStrifeReinforceTroopsWaitingAsync(this APIInterface api, int unitId, Solleren.IteratorTasks.IProgress<float> progress)
 		{
 			var cts = new CancellationTokenSource();
 			var throwIfCancellationRequested = new global::System.Action(() => cts.Token.ThrowIfCancellationRequested());
@@ -239,7 +239,7 @@ namespace Solleren.TSS.Models.Tasks
 		/// A cancel that arrives after the API has passed its last cancellation check does not undo
 		/// the request.
 		/// </summary>
-		public static Task<FinishConstructionNowResponse> FinishConstructionNowAsync(this APIInterface api, int villageId, IProgress<float> progress)
+		public static Task<FinishConstructionNowResponse> FinishConstructionNowAsync(this APIInterface api, int villageId, Solleren.IteratorTasks.IProgress<float> progress)
 		{
 			var cts = new CancellationTokenSource();
 			var throwIfCancellationRequested = new global::System.Action(() => cts.Token.ThrowIfCancellationRequested());
@@ -255,7 +255,7 @@ namespace Solleren.TSS.Models.Tasks
 		/// villageName is passed exactly as given. Null, empty or overlong names are not filtered
 		/// here and reach the API unchanged.
 		/// </summary>
-		public static Task<SetVillageNameResponse> SetVillageNameAsync(this APIInterface api, int villageId, string villageName, IProgress<float> progress)
+		public static Task<SetVillageNameResponse> SetVillageNameAsync(this APIInterface api, int villageId, string villageName, Solleren.IteratorTasks.IProgress<float> progress)
 		{
 			var cts = new CancellationTokenSource();
 			var throwIfCancellationRequested = new global::System.Action(() => cts.Token.ThrowIfCancellationRequested());
@@ -267,7 +267,7 @@ namespace Solleren.TSS.Models.Tasks
 		{
 			return CheckNewInfoAsync(api, null);
 		}
-		public static Task<CheckNewInfoResponse> CheckNewInfoAsync(this APIInterface api, IProgress<float> progress)
+		public static Task<CheckNewInfoResponse> CheckNewInfoAsync(this APIInterface api, Solleren.IteratorTasks.IProgress<float> progress)
 		{
 			var cts = new CancellationTokenSource();
 			var throwIfCancellationRequested = new global::System.Action(() => cts.Token.ThrowIfCancellationRequested());
@@ -282,7 +282,7 @@ namespace Solleren.TSS.Models.Tasks
 		/// <summary>
 		/// messageIdC may be null and is forwarded as is.
 		/// </summary>
-		public static Task<CheckOneLineMessageResponse> CheckOneLineMessageAsync(this APIInterface api, global::System.Nullable<int> messageIdC, IProgress<float> progress)
+		public static Task<CheckOneLineMessageResponse> CheckOneLineMessageAsync(this APIInterface api, global::System.Nullable<int> messageIdC, Solleren.IteratorTasks.IProgress<float> progress)
 		{
 			var cts = new CancellationTokenSource();
 			var throwIfCancellationRequested = new global::System.Action(() => cts.Token.ThrowIfCancellationRequested());
@@ -298,7 +298,7 @@ namespace Solleren.TSS.Models.Tasks
 		/// messageCount is not range-checked, so zero or negative counts are forwarded.
 		/// latestMessageId may be null and is passed through unchanged.
 		/// </summary>
-		public static Task<GetOneLineMessagesResponse> GetOneLineMessagesAsync(this APIInterface api, global::System.Nullable<int> latestMessageId, int messageCount, IProgress<float> progress)
+		public static Task<GetOneLineMessagesResponse> GetOneLineMessagesAsync(this APIInterface api, global::System.Nullable<int> latestMessageId, int messageCount, Solleren.IteratorTasks.IProgress<float> progress)
 		{
 			var cts = new CancellationTokenSource();
 			var throwIfCancellationRequested = new global::System.Action(() => cts.Token.ThrowIfCancellationRequested());

@@ -4,12 +4,11 @@ using System.Collections.Generic;
 using Solleren.IteratorTasks;
 using Solleren.TSS.RPC;
 using Solleren.TSS.RPC.Channel;
-using JetBrains.Annotations;
 
 namespace Solleren.TSS.Models.Tasks {
   public static partial class ApiExtensions {
     // ユーザの端末に紐づけられた永続データ取得APIのタスク生成メソッドです。
-    public static Task<GetUserPrefsResponse> GetUserPrefsAsync(this APIInterface api, IProgress<float> progress) {
+    public static Task<GetUserPrefsResponse> GetUserPrefsAsync(this APIInterface api, Solleren.IteratorTasks.IProgress<float> progress) {
       // Each call gets its own source, so cancelling one returned task never reaches another
       // request built by these methods. The same pattern repeats in every overload below.
       var cancellation = new CancellationTokenSource();
@@ -31,12 +30,12 @@ namespace Solleren.TSS.Models.Tasks {
     public static Task<SetUserPrefsResponse> SetUserPrefsAsync(this APIInterface api, string data, bool? partialUpdate) {
       // Passing an explicitly typed null selects the progress overload and reaches the API with a
       // null report delegate.
-      return api.SetUserPrefsAsync(data, partialUpdate, (IProgress<float>) null);
+      return api.SetUserPrefsAsync(data, partialUpdate, (Solleren.IteratorTasks.IProgress<float>) null);
     }
     /// <summary>
     /// A null partialUpdate is passed through unchanged rather than defaulted here.
     /// </summary>
-    public static Task<SetUserPrefsResponse> SetUserPrefsAsync(this APIInterface api, string data, bool? partialUpdate, IProgress<float> progress) {
+    public static Task<SetUserPrefsResponse> SetUserPrefsAsync(this APIInterface api, string data, bool? partialUpdate, Solleren.IteratorTasks.IProgress<float> progress) {
       var cancellation = new CancellationTokenSource();
 
       Action whenCanceled = () => cancellation.Token.ThrowIfCancellationRequested();
@@ -47,12 +46,12 @@ namespace Solleren.TSS.Models.Tasks {
     public static Task<GetMapResponse> GetMapAsync(this APIInterface api, int mapX, int mapY, int? sideLength) {
       // Unlike GetUserPrefsAsync, which has no overload without progress, each call from here on
       // has one.
-      return api.GetMapAsync(mapX, mapY, sideLength, (IProgress<float>) null);
+      return api.GetMapAsync(mapX, mapY, sideLength, (Solleren.IteratorTasks.IProgress<float>) null);
     }
     /// <summary>
     /// A null sideLength is forwarded as null; no default length is chosen in this method.
     /// </summary>
-    public static Task<GetMapResponse> GetMapAsync(this APIInterface api, int mapX, int mapY, int? sideLength, IProgress<float> progress) {
+    public static Task<GetMapResponse> GetMapAsync(this APIInterface api, int mapX, int mapY, int? sideLength, Solleren.IteratorTasks.IProgress<float> progress) {
       var cancellation = new CancellationTokenSource();
 
       Action whenCanceled = () => cancellation.Token.ThrowIfCancellationRequested();
@@ -63,9 +62,9 @@ namespace Solleren.TSS.Models.Tasks {
     }
     // 戦場のマップを取得するAPIのタスク生成メソッドです。
     public static Task<GetWarMapResponse> GetWarMapAsync(this APIInterface api, int mapX, int mapY, int? sideLength) {
-      return api.GetWarMapAsync(mapX, mapY, sideLength, (IProgress<float>) null);
+      return api.GetWarMapAsync(mapX, mapY, sideLength, (Solleren.IteratorTasks.IProgress<float>) null);
     }
-    public static Task<GetWarMapResponse> GetWarMapAsync(this APIInterface api, int mapX, int mapY, int? sideLength, IProgress<float> progress) {
+    public static Task<GetWarMapResponse> GetWarMapAsync(this APIInterface api, int mapX, int mapY, int? sideLength, Solleren.IteratorTasks.IProgress<float> progress) {
       var cancellation = new CancellationTokenSource();
 
       Action whenCanceled = () => cancellation.Token.ThrowIfCancellationRequested();
@@ -74,9 +73,9 @@ namespace Solleren.TSS.Models.Tasks {
     }
     // 戦乱の跡地のマップを取得するAPIのタスク生成メソッドです。
     public static Task<GetStrifeMapResponse> GetStrifeMapAsync(this APIInterface api, int mapX, int mapY, int? sideLength) {
-      return api.GetStrifeMapAsync(mapX, mapY, sideLength, (IProgress<float>) null);
+      return api.GetStrifeMapAsync(mapX, mapY, sideLength, (Solleren.IteratorTasks.IProgress<float>) null);
     }
-    public static Task<GetStrifeMapResponse> GetStrifeMapAsync(this APIInterface api, int mapX, int mapY, int? sideLength, IProgress<float> progress) {
+    public static Task<GetStrifeMapResponse> GetStrifeMapAsync(this APIInterface api, int mapX, int mapY, int? sideLength, Solleren.IteratorTasks.IProgress<float> progress) {
       var cancellation = new CancellationTokenSource();
 
       Action whenCanceled = () => cancellation.Token.ThrowIfCancellationRequested();
@@ -89,10 +88,10 @@ namespace Solleren.TSS.Models.Tasks {
     /// coordinates.
     /// </summary>
     public static Task<GetMapOutlineResponse> GetMapOutlineAsync(this APIInterface api, int ix, int iy) {
-      return api.GetMapOutlineAsync(ix, iy, (IProgress<float>) null);
+      return api.GetMapOutlineAsync(ix, iy, (Solleren.IteratorTasks.IProgress<float>) null);
     }
 
-    public static Task<GetMapOutlineResponse> GetMapOutlineAsync(this APIInterface api, int ix, int iy, IProgress<float> progress) {
+    public static Task<GetMapOutlineResponse> GetMapOutlineAsync(this APIInterface api, int ix, int iy, Solleren.IteratorTasks.IProgress<float> progress) {
       var cancellation = new CancellationTokenSource();
 
       Action whenCanceled = () => cancellation.Token.ThrowIfCancellationRequested();
@@ -101,10 +100,10 @@ namespace Solleren.TSS.Models.Tasks {
     }
 
     public static Task<GetWarMapOutlineResponse> GetWarMapOutlineAsync(this APIInterface api, int ix, int iy) {
-      return api.GetWarMapOutlineAsync(ix, iy, (IProgress<float>) null);
+      return api.GetWarMapOutlineAsync(ix, iy, (Solleren.IteratorTasks.IProgress<float>) null);
     }
 
-    public static Task<GetWarMapOutlineResponse> GetWarMapOutlineAsync(this APIInterface api, int ix, int iy, IProgress<float> progress) {
+    public static Task<GetWarMapOutlineResponse> GetWarMapOutlineAsync(this APIInterface api, int ix, int iy, Solleren.IteratorTasks.IProgress<float> progress) {
       var cancellation = new CancellationTokenSource();
 
       Action whenCanceled = () => cancellation.Token.ThrowIfCancellationRequested();
@@ -113,10 +112,10 @@ namespace Solleren.TSS.Models.Tasks {
     }
 
     public static Task<GetStrifeMapOutlineResponse> GetStrifeMapOutlineAsync(this APIInterface api, int ix, int iy) {
-      return api.GetStrifeMapOutlineAsync(ix, iy, (IProgress<float>) null);
+      return api.GetStrifeMapOutlineAsync(ix, iy, (Solleren.IteratorTasks.IProgress<float>) null);
     }
 
-    public static Task<GetStrifeMapOutlineResponse> GetStrifeMapOutlineAsync(this APIInterface api, int ix, int iy, IProgress<float> progress) {
+    public static Task<GetStrifeMapOutlineResponse> GetStrifeMapOutlineAsync(this APIInterface api, int ix, int iy, Solleren.IteratorTasks.IProgress<float> progress) {
       var cancellation = new CancellationTokenSource();
 
       Action whenCanceled = () => cancellation.Token.ThrowIfCancellationRequested();
@@ -126,12 +125,12 @@ namespace Solleren.TSS.Models.Tasks {
 
     // 拠点占領リスト取得APIのタスク生成メソッドです。
     public static Task<GetBaseCaptureListResponse> GetBaseCaptureListAsync(this APIInterface api, bool requireNotification) {
-      return api.GetBaseCaptureListAsync(requireNotification, (IProgress<float>) null);
+      return api.GetBaseCaptureListAsync(requireNotification, (Solleren.IteratorTasks.IProgress<float>) null);
     }
     /// <summary>
     /// requireNotification is captured by value when the task is built.
     /// </summary>
-    public static Task<GetBaseCaptureListResponse> GetBaseCaptureListAsync(this APIInterface api, bool requireNotification, IProgress<float> progress) {
+    public static Task<GetBaseCaptureListResponse> GetBaseCaptureListAsync(this APIInterface api, bool requireNotification, Solleren.IteratorTasks.IProgress<float> progress) {
       var cancellation = new CancellationTokenSource();
 
       Action whenCanceled = () => cancellation.Token.ThrowIfCancellationRequested();
@@ -140,12 +139,12 @@ namespace Solleren.TSS.Models.Tasks {
     }
     // 拠点占領詳細取得APIのタスク生成メソッドです。
     public static Task<GetBaseCaptureDetailResponse> GetBaseCaptureDetailAsync(this APIInterface api, Position mapPos) {
-      return api.GetBaseCaptureDetailAsync(mapPos, (IProgress<float>) null);
+      return api.GetBaseCaptureDetailAsync(mapPos, (Solleren.IteratorTasks.IProgress<float>) null);
     }
     /// <summary>
     /// mapPos is captured as passed; nothing here validates it against map bounds.
     /// </summary>
-    public static Task<GetBaseCaptureDetailResponse> GetBaseCaptureDetailAsync(this APIInterface api, Position mapPos, IProgress<float> progress) {
+    public static Task<GetBaseCaptureDetailResponse> GetBaseCaptureDetailAsync(this APIInterface api, Position mapPos, Solleren.IteratorTasks.IProgress<float> progress) {
       var cancellation = new CancellationTokenSource();
 
       Action whenCanceled = () => cancellation.Token.ThrowIfCancellationRequested();
@@ -154,9 +153,9 @@ namespace Solleren.TSS.Models.Tasks {
     }
     // 拠点占領指揮官登録APIのタスク生成メソッドです。
     public static Task<RegisterBaseCaptureResponse> RegisterBaseCaptureAsync(this APIInterface api, Position mapPos) {
-      return api.RegisterBaseCaptureAsync(mapPos, (IProgress<float>) null);
+      return api.RegisterBaseCaptureAsync(mapPos, (Solleren.IteratorTasks.IProgress<float>) null);
     }
-    public static Task<RegisterBaseCaptureResponse> RegisterBaseCaptureAsync(this APIInterface api, Position mapPos, IProgress<float> progress) {
+    public static Task<RegisterBaseCaptureResponse> RegisterBaseCaptureAsync(this APIInterface api, Position mapPos, Solleren.IteratorTasks.IProgress<float> progress) {
       var cancellation = new CancellationTokenSource();
 
       Action whenCanceled = () => cancellation.Token.ThrowIfCancellationRequested();
@@ -165,12 +164,12 @@ namespace Solleren.TSS.Models.Tasks {
     }
     // 拠点占領登録解除APIのタスク生成メソッドです。
     public static Task<DeleteBaseCaptureResponse> DeleteBaseCaptureAsync(this APIInterface api, int baseCaptureId) {
-      return api.DeleteBaseCaptureAsync(baseCaptureId, (IProgress<float>) null);
+      return api.DeleteBaseCaptureAsync(baseCaptureId, (Solleren.IteratorTasks.IProgress<float>) null);
     }
     /// <summary>
     /// baseCaptureId is a plain int, so this overload cannot express an absent id.
     /// </summary>
-    public static Task<DeleteBaseCaptureResponse> DeleteBaseCaptureAsync(this APIInterface api, int baseCaptureId, IProgress<float> progress) {
+    public static Task<DeleteBaseCaptureResponse> DeleteBaseCaptureAsync(this APIInterface api, int baseCaptureId, Solleren.IteratorTasks.IProgress<float> progress) {
       var cancellation = new CancellationTokenSource();
 
       Action whenCanceled = () => cancellation.Token.ThrowIfCancellationRequested();
@@ -179,13 +178,13 @@ namespace Solleren.TSS.Models.Tasks {
     }
     // ブックマーク地点登録APIのタスク生成メソッドです。
     public static Task<SetBookmarkMapResponse> SetBookmarkMapAsync(this APIInterface api, int mapX, int mapY, string bookmarkMapName, int? bookmarkMapId) {
-      return api.SetBookmarkMapAsync(mapX, mapY, bookmarkMapName, bookmarkMapId, (IProgress<float>) null);
+      return api.SetBookmarkMapAsync(mapX, mapY, bookmarkMapName, bookmarkMapId, (Solleren.IteratorTasks.IProgress<float>) null);
     }
     /// <summary>
     /// bookmarkMapId may be null here, while the delete overloads require a concrete id. Both the
     /// null and the value are forwarded untouched.
     /// </summary>
-    public static Task<SetBookmarkMapResponse> SetBookmarkMapAsync(this APIInterface api, int mapX, int mapY, string bookmarkMapName, int? bookmarkMapId, IProgress<float> progress) {
+    public static Task<SetBookmarkMapResponse> SetBookmarkMapAsync(this APIInterface api, int mapX, int mapY, string bookmarkMapName, int? bookmarkMapId, Solleren.IteratorTasks.IProgress<float> progress) {
       // A null bookmarkMapName is not replaced or checked before it is sent.
       var cancellation = new CancellationTokenSource();
 
@@ -195,9 +194,9 @@ namespace Solleren.TSS.Models.Tasks {
     }
     // ブックマーク地点取得APIのタスク生成メソッドです。
     public static Task<GetBookmarkMapResponse> GetBookmarkMapAsync(this APIInterface api, int? bookmarkMapId) {
-      return api.GetBookmarkMapAsync(bookmarkMapId, (IProgress<float>) null);
+      return api.GetBookmarkMapAsync(bookmarkMapId, (Solleren.IteratorTasks.IProgress<float>) null);
     }
-    public static Task<GetBookmarkMapResponse> GetBookmarkMapAsync(this APIInterface api, int? bookmarkMapId, IProgress<float> progress) {
+    public static Task<GetBookmarkMapResponse> GetBookmarkMapAsync(this APIInterface api, int? bookmarkMapId, Solleren.IteratorTasks.IProgress<float> progress) {
       var cancellation = new CancellationTokenSource();
 
       Action whenCanceled = () => cancellation.Token.ThrowIfCancellationRequested();
@@ -206,9 +205,9 @@ namespace Solleren.TSS.Models.Tasks {
     }
     // ブックマーク地点破棄APIのタスク生成メソッドです。
     public static Task<DeleteBookmarkMapResponse> DeleteBookmarkMapAsync(this APIInterface api, int bookmarkMapId) {
-      return api.DeleteBookmarkMapAsync(bookmarkMapId, (IProgress<float>) null);
+      return api.DeleteBookmarkMapAsync(bookmarkMapId, (Solleren.IteratorTasks.IProgress<float>) null);
     }
-    public static Task<DeleteBookmarkMapResponse> DeleteBookmarkMapAsync(this APIInterface api, int bookmarkMapId, IProgress<float> progress) {
+    public static Task<DeleteBookmarkMapResponse> DeleteBookmarkMapAsync(this APIInterface api, int bookmarkMapId, Solleren.IteratorTasks.IProgress<float> progress) {
       var cancellation = new CancellationTokenSource();
 
       Action whenCanceled = () => cancellation.Token.ThrowIfCancellationRequested();
@@ -217,13 +216,13 @@ namespace Solleren.TSS.Models.Tasks {
     }
     // 同盟ブックマーク地点登録APIのタスク生成メソッドです。
     public static Task<SetAllianceBookmarkMapResponse> SetAllianceBookmarkMapAsync(this APIInterface api, int mapX, int mapY, string bookmarkMapName, int? bookmarkMapId) {
-      return api.SetAllianceBookmarkMapAsync(mapX, mapY, bookmarkMapName, bookmarkMapId, (IProgress<float>) null);
+      return api.SetAllianceBookmarkMapAsync(mapX, mapY, bookmarkMapName, bookmarkMapId, (Solleren.IteratorTasks.IProgress<float>) null);
     }
     /// <summary>
     /// This has the same argument shape as SetBookmarkMapAsync but goes to a different API call, so
     /// swapping the two changes which store is written.
     /// </summary>
-    public static Task<SetAllianceBookmarkMapResponse> SetAllianceBookmarkMapAsync(this APIInterface api, int mapX, int mapY, string bookmarkMapName, int? bookmarkMapId, IProgress<float> progress) {
+    public static Task<SetAllianceBookmarkMapResponse> SetAllianceBookmarkMapAsync(this APIInterface api, int mapX, int mapY, string bookmarkMapName, int? bookmarkMapId, Solleren.IteratorTasks.IProgress<float> progress) {
       var cancellation = new CancellationTokenSource();
 
       Action whenCanceled = () => cancellation.Token.ThrowIfCancellationRequested();
@@ -232,9 +231,9 @@ namespace Solleren.TSS.Models.Tasks {
     }
     // 同盟ブックマーク地点破棄APIのタスク生成メソッドです。
     public static Task<DeleteAllianceBookmarkMapResponse> DeleteAllianceBookmarkMapAsync(this APIInterface api, int bookmarkMapId) {
-      return api.DeleteAllianceBookmarkMapAsync(bookmarkMapId, (IProgress<float>) null);
+      return api.DeleteAllianceBookmarkMapAsync(bookmarkMapId, (Solleren.IteratorTasks.IProgress<float>) null);
     }
-    public static Task<DeleteAllianceBookmarkMapResponse> DeleteAllianceBookmarkMapAsync(this APIInterface api, int bookmarkMapId, IProgress<float> progress) {
+    public static Task<DeleteAllianceBookmarkMapResponse> DeleteAllianceBookmarkMapAsync(this APIInterface api, int bookmarkMapId, Solleren.IteratorTasks.IProgress<float> progress) {
       var cancellation = new CancellationTokenSource();
 
       Action whenCanceled = () => cancellation.Token.ThrowIfCancellationRequested();
@@ -244,7 +243,7 @@ namespace Solleren.TSS.Models.Tasks {
     // 予約キュー取得APIのタスク生成メソッドです。
     public static Task<GetDelayQueueResponse> GetDelayQueueAsync(this APIInterface api,
       IEnumerable<int?> cityQueueId, IEnumerable<int?> battleQueueId) {
-      return api.GetDelayQueueAsync(cityQueueId, battleQueueId, (IProgress<float>) null);
+      return api.GetDelayQueueAsync(cityQueueId, battleQueueId, (Solleren.IteratorTasks.IProgress<float>) null);
     }
     /// <summary>
     /// Both sequences are captured as given, not copied or enumerated here. A lazy or later-mutated
@@ -252,7 +251,7 @@ namespace Solleren.TSS.Models.Tasks {
     /// null element or an empty sequence reaches the API unchanged.
     /// </summary>
     public static Task<GetDelayQueueResponse> GetDelayQueueAsync(this APIInterface api,
-      IEnumerable<int?> cityQueueId, IEnumerable<int?> battleQueueId, IProgress<float> progress) {
+      IEnumerable<int?> cityQueueId, IEnumerable<int?> battleQueueId, Solleren.IteratorTasks.IProgress<float> progress) {
       var cancellation = new CancellationTokenSource();
 
       Action whenCanceled = () => cancellation.Token.ThrowIfCancellationRequested();
@@ -262,14 +261,14 @@ namespace Solleren.TSS.Models.Tasks {
     // 盤面ユニオンレベルアップAPIのタスク生成メソッドです。
     public static Task<UnionLevelUpResponse> UnionLevelUpAsync(this APIInterface api,
       int baseCardId, IEnumerable<int> materialCardId, bool chargeFlg, bool dryRun) {
-      return api.UnionLevelUpAsync(baseCardId, materialCardId, chargeFlg, dryRun, (IProgress<float>) null);
+      return api.UnionLevelUpAsync(baseCardId, materialCardId, chargeFlg, dryRun, (Solleren.IteratorTasks.IProgress<float>) null);
     }
     /// <summary>
     /// materialCardId is captured without being enumerated, so the caller should not mutate it
     /// before the task has run. An empty sequence is forwarded as is.
     /// </summary>
     public static Task<UnionLevelUpResponse> UnionLevelUpAsync(this APIInterface api,
-      int baseCardId, IEnumerable<int> materialCardId, bool chargeFlg, bool dryRun, IProgress<float> progress) {
+      int baseCardId, IEnumerable<int> materialCardId, bool chargeFlg, bool dryRun, Solleren.IteratorTasks.IProgress<float> progress) {
       var cancellation = new CancellationTokenSource();
 
       Action whenCanceled = () => cancellation.Token.ThrowIfCancellationRequested();
@@ -283,13 +282,13 @@ namespace Solleren.TSS.Models.Tasks {
     // 盤面ユニオン技追加APIのタスク生成メソッドです。
     public static Task<UnionAddSkillResponse> UnionAddSkillAsync(this APIInterface api,
       int skillId, int baseCardId, int materialCardId, bool chargeFlg) {
-      return api.UnionAddSkillAsync(skillId, baseCardId, materialCardId, chargeFlg, (IProgress<float>) null);
+      return api.UnionAddSkillAsync(skillId, baseCardId, materialCardId, chargeFlg, (Solleren.IteratorTasks.IProgress<float>) null);
     }
     /// <summary>
     /// Unlike UnionLevelUpAsync, this takes exactly one material card id rather than a sequence.
     /// </summary>
     public static Task<UnionAddSkillResponse> UnionAddSkillAsync(this APIInterface api,
-      int skillId, int baseCardId, int materialCardId, bool chargeFlg, IProgress<float> progress) {
+      int skillId, int baseCardId, int materialCardId, bool chargeFlg, Solleren.IteratorTasks.IProgress<float> progress) {
       var cancellation = new CancellationTokenSource();
 
       Action whenCanceled = () => cancellation.Token.ThrowIfCancellationRequested();

@@ -14,7 +14,7 @@ namespace Solleren.TSS.Models.Tasks
 		/// with ThrowOnError as the error callback. This method has no overload without progress,
 		/// so callers must pass null explicitly when they want none.
 		/// </summary>
-		public static Task<DissolveChainDuelResponse> DissolveChainDuelAsync(this APIInterface api, IProgress<float> progress)
+		public static Task<DissolveChainDuelResponse> DissolveChainDuelAsync(this APIInterface api, Solleren.IteratorTasks.IProgress<float> progress)
 		{
 			// There is one source per call and it becomes the returned task's Cancellation.
 			// Cancelling one task therefore never touches the token of another request.
@@ -51,7 +51,7 @@ namespace Solleren.TSS.Models.Tasks
 		/// <summary>
 		/// duelId is handed to the api as is. This wrapper neither enumerates nor copies it.
 		/// </summary>
-		public static Task<AcquireRewardResponse> AcquireRewardAsync(this APIInterface api, IEnumerable<int> duelId, IProgress<float> progress)
+		public static Task<AcquireRewardResponse> AcquireRewardAsync(this APIInterface api, IEnumerable<int> duelId, Solleren.IteratorTasks.IProgress<float> progress)
 		{
 			var cts = new CancellationTokenSource();
 			var throwIfCancellationRequested = 
@@ -75,7 +75,7 @@ namespace Solleren.TSS.Models.Tasks
 			return api.GetLeagueDuelMemberOrderInfoAsync(null);
 		}
 
-		public static Task<GetLeagueDuelMemberOrderInfoResponse> GetLeagueDuelMemberOrderInfoAsync(this APIInterface api, IProgress<float> progress)
+		public static Task<GetLeagueDuelMemberOrderInfoResponse> GetLeagueDuelMemberOrderInfoAsync(this APIInterface api, Solleren.IteratorTasks.IProgress<float> progress)
 		{
 			var cts = new CancellationTokenSource();
 			var throwIfCancellationRequested = 
@@ -99,7 +99,7 @@ namespace Solleren.TSS.Models.Tasks
 		/// <summary>
 		/// userIds is passed through untouched, with no count or duplicate check at this level.
 		/// </summary>
-		public static Task<RegisterLeagueDuelMemberInfoResponse> RegisterLeagueDuelMemberInfoAsync(this APIInterface api, IEnumerable<int> userIds, IProgress<float> progress)
+		public static Task<RegisterLeagueDuelMemberInfoResponse> RegisterLeagueDuelMemberInfoAsync(this APIInterface api, IEnumerable<int> userIds, Solleren.IteratorTasks.IProgress<float> progress)
 		{
 			var cts = new CancellationTokenSource();
 			var throwIfCancellationRequested = 
@@ -123,7 +123,7 @@ namespace Solleren.TSS.Models.Tasks
 		/// <summary>
 		/// reportId goes out unchecked, so zero or negative ids are left for the api to handle.
 		/// </summary>
-		public static Task<GetBattleReportResponse> GetBattleReportAsync(this APIInterface api, int reportId, IProgress<float> progress)
+		public static Task<GetBattleReportResponse> GetBattleReportAsync(this APIInterface api, int reportId, Solleren.IteratorTasks.IProgress<float> progress)
 		{
 			var cts = new CancellationTokenSource();
 			var throwIfCancellationRequested = 
@@ -148,7 +148,7 @@ namespace Solleren.TSS.Models.Tasks
 		/// The receipt string is passed unchanged, and null or empty receipts are not rejected
 		/// here.
 		/// </summary>
-		public static Task<SaveReceiptResponse> SaveReceiptAsync(this APIInterface api, string appleReceipt, IProgress<float> progress)
+		public static Task<SaveReceiptResponse> SaveReceiptAsync(this APIInterface api, string appleReceipt, Solleren.IteratorTasks.IProgress<float> progress)
 		{
 			var cts = new CancellationTokenSource();
 			var throwIfCancellationRequested = 
@@ -173,7 +173,7 @@ namespace Solleren.TSS.Models.Tasks
 		/// This takes the same receipt form as SaveReceiptAsync and likewise forwards it without
 		/// any check.
 		/// </summary>
-		public static Task<ChargeCPResponse> ChargeCPAsync(this APIInterface api, string appleReceipt, IProgress<float> progress)
+		public static Task<ChargeCPResponse> ChargeCPAsync(this APIInterface api, string appleReceipt, Solleren.IteratorTasks.IProgress<float> progress)
 		{
 			var cts = new CancellationTokenSource();
 			var throwIfCancellationRequested = 
@@ -197,7 +197,7 @@ namespace Solleren.TSS.Models.Tasks
 		/// <summary>
 		/// firstOwnerId and worldId are forwarded in the same order the api takes them.
 		/// </summary>
-		public static Task<TransferOfferRewardResponse> TransferOfferRewardAsync(this APIInterface api, string firstOwnerId, int worldId, IProgress<float> progress)
+		public static Task<TransferOfferRewardResponse> TransferOfferRewardAsync(this APIInterface api, string firstOwnerId, int worldId, Solleren.IteratorTasks.IProgress<float> progress)
 		{
 			var cts = new CancellationTokenSource();
 			var throwIfCancellationRequested = 
@@ -222,7 +222,7 @@ namespace Solleren.TSS.Models.Tasks
 		/// Both arguments are int, so swapping upDeckCostIndex and chargeItemId still compiles. The
 		/// order here must match the api's parameter order.
 		/// </summary>
-		public static Task<PurchaseUpDeckCostResponse> PurchaseUpDeckCostAsync(this APIInterface api, int upDeckCostIndex, int chargeItemId, IProgress<float> progress)
+		public static Task<PurchaseUpDeckCostResponse> PurchaseUpDeckCostAsync(this APIInterface api, int upDeckCostIndex, int chargeItemId, Solleren.IteratorTasks.IProgress<float> progress)
 		{
 			var cts = new CancellationTokenSource();
 			var throwIfCancellationRequested = 
@@ -246,7 +246,7 @@ namespace Solleren.TSS.Models.Tasks
 		/// <summary>
 		/// There are no request arguments, and only the callbacks are forwarded.
 		/// </summary>
-		public static Task<PurchaseUpMaxCardNumResponse> PurchaseUpMaxCardNumAsync(this APIInterface api, IProgress<float> progress)
+		public static Task<PurchaseUpMaxCardNumResponse> PurchaseUpMaxCardNumAsync(this APIInterface api, Solleren.IteratorTasks.IProgress<float> progress)
 		{
 			var cts = new CancellationTokenSource();
 			var throwIfCancellationRequested = 
@@ -270,7 +270,7 @@ namespace Solleren.TSS.Models.Tasks
 		/// <summary>
 		/// chargeItemId is forwarded without any range check.
 		/// </summary>
-		public static Task<PurchaseChargeItemResponse> PurchaseChargeItemAsync(this APIInterface api, int chargeItemId, IProgress<float> progress)
+		public static Task<PurchaseChargeItemResponse> PurchaseChargeItemAsync(this APIInterface api, int chargeItemId, Solleren.IteratorTasks.IProgress<float> progress)
 		{
 			var cts = new CancellationTokenSource();
 			var throwIfCancellationRequested = 
@@ -295,7 +295,7 @@ namespace Solleren.TSS.Models.Tasks
 		/// signedData and signature are two separate sequences passed unchanged. Nothing here
 		/// checks that they have the same length or pairs their entries.
 		/// </summary>
-		public static Task<ChargeCpForGooglePlayResponse> ChargeCpForGooglePlayAsync(this APIInterface api, IEnumerable<string> signedData, IEnumerable<string> signature, IProgress<float> progress)
+		public static Task<ChargeCpForGooglePlayResponse> ChargeCpForGooglePlayAsync(this APIInterface api, IEnumerable<string> signedData, IEnumerable<string> signature, Solleren.IteratorTasks.IProgress<float> progress)
 		{
 			var cts = new CancellationTokenSource();
 			var throwIfCancellationRequested = 
@@ -319,7 +319,7 @@ namespace Solleren.TSS.Models.Tasks
 		/// <summary>
 		/// This only reads lot info, and the call pattern is identical to the others.
 		/// </summary>
-		public static Task<GetLotInfoResponse> GetLotInfoAsync(this APIInterface api, IProgress<float> progress)
+		public static Task<GetLotInfoResponse> GetLotInfoAsync(this APIInterface api, Solleren.IteratorTasks.IProgress<float> progress)
 		{
 			var cts = new CancellationTokenSource();
 			var throwIfCancellationRequested = 
@@ -344,7 +344,7 @@ namespace Solleren.TSS.Models.Tasks
 		/// lotType may be null and sellCardId may contain null entries. Both reach the api
 		/// unchanged, with nothing filtered here.
 		/// </summary>
-		public static Task<DrawLotResponse> DrawLotAsync(this APIInterface api, int? lotType, IEnumerable<int?> sellCardId, IProgress<float> progress)
+		public static Task<DrawLotResponse> DrawLotAsync(this APIInterface api, int? lotType, IEnumerable<int?> sellCardId, Solleren.IteratorTasks.IProgress<float> progress)
 		{
 			var cts = new CancellationTokenSource();
 			var throwIfCancellationRequested = 
@@ -369,7 +369,7 @@ namespace Solleren.TSS.Models.Tasks
 		/// lotType is an int here, not an int? as in DrawLotAsync, so a null lot type cannot reach
 		/// this call.
 		/// </summary>
-		public static Task<TweetLotResultResponse> TweetLotResultAsync(this APIInterface api, int lotType, IEnumerable<TweetLotCard> card, IProgress<float> progress)
+		public static Task<TweetLotResultResponse> TweetLotResultAsync(this APIInterface api, int lotType, IEnumerable<TweetLotCard> card, Solleren.IteratorTasks.IProgress<float> progress)
 		{
 			var cts = new CancellationTokenSource();
 			var throwIfCancellationRequested = 
@@ -390,7 +390,7 @@ namespace Solleren.TSS.Models.Tasks
 			return api.GetBoxLotCandidatesAsync(null);
 		}
 
-		public static Task<GetBoxLotCandidatesResponse> GetBoxLotCandidatesAsync(this APIInterface api, IProgress<float> progress)
+		public static Task<GetBoxLotCandidatesResponse> GetBoxLotCandidatesAsync(this APIInterface api, Solleren.IteratorTasks.IProgress<float> progress)
 		{
 			var cts = new CancellationTokenSource();
 			var throwIfCancellationRequested = 
@@ -415,7 +415,7 @@ namespace Solleren.TSS.Models.Tasks
 		/// changeCount has no range check, so zero or negative values are not rejected at this
 		/// level.
 		/// </summary>
-		public static Task<DecideBoxLotResponse> DecideBoxLotAsync(this APIInterface api, int changeCount, IProgress<float> progress)
+		public static Task<DecideBoxLotResponse> DecideBoxLotAsync(this APIInterface api, int changeCount, Solleren.IteratorTasks.IProgress<float> progress)
 		{
 			var cts = new CancellationTokenSource();
 			var throwIfCancellationRequested = 
@@ -436,7 +436,7 @@ namespace Solleren.TSS.Models.Tasks
 			return api.GetPushNotificationSettingAsync(null);
 		}
 
-		public static Task<GetPushNotificationSettingResponse> GetPushNotificationSettingAsync(this APIInterface api, IProgress<float> progress)
+		public static Task<GetPushNotificationSettingResponse> GetPushNotificationSettingAsync(this APIInterface api, Solleren.IteratorTasks.IProgress<float> progress)
 		{
 			var cts = new CancellationTokenSource();
 			var throwIfCancellationRequested = 
@@ -461,7 +461,7 @@ namespace Solleren.TSS.Models.Tasks
 		/// The pushNotification sequence is forwarded without being enumerated, copied or checked
 		/// for duplicates.
 		/// </summary>
-		public static Task<SetPushNotificationSettingResponse> SetPushNotificationSettingAsync(this APIInterface api, IEnumerable<PushNotification> pushNotification, IProgress<float> progress)
+		public static Task<SetPushNotificationSettingResponse> SetPushNotificationSettingAsync(this APIInterface api, IEnumerable<PushNotification> pushNotification, Solleren.IteratorTasks.IProgress<float> progress)
 		{
 			var cts = new CancellationTokenSource();
 			var throwIfCancellationRequested = 
@@ -485,7 +485,7 @@ namespace Solleren.TSS.Models.Tasks
 			return api.SynchronizeAsync(null);
 		}
 
-		public static Task<SynchronizeResponse> SynchronizeAsync(this APIInterface api, IProgress<float> progress)
+		public static Task<SynchronizeResponse> SynchronizeAsync(this APIInterface api, Solleren.IteratorTasks.IProgress<float> progress)
 		{
 			var cts = new CancellationTokenSource();
 			var throwIfCancellationRequested = 

@@ -17,7 +17,7 @@ namespace Solleren.TSS.Models.Tasks
 		/// copied, so a lazy or later-mutated sequence is read whenever the API enumerates it, not
 		/// at this call.
 		/// </summary>
-		public static Task<ReceivePresentItemResponse> ReceivePresentItemAsync(this APIInterface api, IEnumerable<int> presentIds, bool isExcessResourceReceive, IProgress<float> progress)
+		public static Task<ReceivePresentItemResponse> ReceivePresentItemAsync(this APIInterface api, IEnumerable<int> presentIds, bool isExcessResourceReceive, Solleren.IteratorTasks.IProgress<float> progress)
 		{
 			// Each call gets its own source, and the returned task owns it through Cancellation.
 			// Cancelling one task never affects another request made through these helpers.
@@ -54,7 +54,7 @@ namespace Solleren.TSS.Models.Tasks
 		/// This follows the same pattern as the other helpers: a fresh cancellation source, a
 		/// cancellation check closure and an optional progress reporter, bound into a Task.
 		/// </summary>
-		public static Task<GetWarInfoResponse> GetWarInfoAsync(this APIInterface api, IProgress<float> progress)
+		public static Task<GetWarInfoResponse> GetWarInfoAsync(this APIInterface api, Solleren.IteratorTasks.IProgress<float> progress)
 		{
 			var cts = new CancellationTokenSource();
 			Action throwIfCancellationRequested = () => { cts.Token.ThrowIfCancellationRequested(); };
@@ -74,7 +74,7 @@ namespace Solleren.TSS.Models.Tasks
 			return GetStrifeInfoAsync(api, null);
 		}
 
-		public static Task<GetStrifeInfoResponse> GetStrifeInfoAsync(this APIInterface api, IProgress<float> progress)
+		public static Task<GetStrifeInfoResponse> GetStrifeInfoAsync(this APIInterface api, Solleren.IteratorTasks.IProgress<float> progress)
 		{
 			var cts = new CancellationTokenSource();
 			Action throwIfCancellationRequested = () => { cts.Token.ThrowIfCancellationRequested(); };
@@ -93,7 +93,7 @@ namespace Solleren.TSS.Models.Tasks
 			return GetCurrentStrifeMatchInfoAsync(api, null);
 		}
 
-		public static Task<GetCurrentStrifeMatchInfoResponse> GetCurrentStrifeMatchInfoAsync(this APIInterface api, IProgress<float> progress)
+		public static Task<GetCurrentStrifeMatchInfoResponse> GetCurrentStrifeMatchInfoAsync(this APIInterface api, Solleren.IteratorTasks.IProgress<float> progress)
 		{
 			var cts = new CancellationTokenSource();
 			Action throwIfCancellationRequested = () => { cts.Token.ThrowIfCancellationRequested(); };
@@ -115,7 +115,7 @@ namespace Solleren.TSS.Models.Tasks
 			return RegisterStrifeAsync(api, warMatchId, null);
 		}
 
-		public static Task<RegisterStrifeResponse> RegisterStrifeAsync(this APIInterface api, int warMatchId, IProgress<float> progress)
+		public static Task<RegisterStrifeResponse> RegisterStrifeAsync(this APIInterface api, int warMatchId, Solleren.IteratorTasks.IProgress<float> progress)
 		{
 			var cts = new CancellationTokenSource();
 			Action throwIfCancellationRequested = () => { cts.Token.ThrowIfCancellationRequested(); };
@@ -134,7 +134,7 @@ namespace Solleren.TSS.Models.Tasks
 			return DissolveStrifeAsync(api, null);
 		}
 
-		public static Task<DissolveStrifeResponse> DissolveStrifeAsync(this APIInterface api, IProgress<float> progress)
+		public static Task<DissolveStrifeResponse> DissolveStrifeAsync(this APIInterface api, Solleren.IteratorTasks.IProgress<float> progress)
 		{
 			var cts = new CancellationTokenSource();
 			Action throwIfCancellationRequested = () => { cts.Token.ThrowIfCancellationRequested(); };
@@ -156,7 +156,7 @@ namespace Solleren.TSS.Models.Tasks
 			return UseWarTacticsAsync(api, tacticsId, null);
 		}
 
-		public static Task<UseWarTacticsResponse> UseWarTacticsAsync(this APIInterface api, int tacticsId, IProgress<float> progress)
+		public static Task<UseWarTacticsResponse> UseWarTacticsAsync(this APIInterface api, int tacticsId, Solleren.IteratorTasks.IProgress<float> progress)
 		{
 			var cts = new CancellationTokenSource();
 			Action throwIfCancellationRequested = () => { cts.Token.ThrowIfCancellationRequested(); };
@@ -175,7 +175,7 @@ namespace Solleren.TSS.Models.Tasks
 			return UseStrifeTacticsAsync(api, tacticsId, null);
 		}
 
-		public static Task<UseStrifeTacticsResponse> UseStrifeTacticsAsync(this APIInterface api, int tacticsId, IProgress<float> progress)
+		public static Task<UseStrifeTacticsResponse> UseStrifeTacticsAsync(this APIInterface api, int tacticsId, Solleren.IteratorTasks.IProgress<float> progress)
 		{
 			var cts = new CancellationTokenSource();
 			Action throwIfCancellationRequested = () => { cts.Token.ThrowIfCancellationRequested(); };
@@ -193,7 +193,7 @@ namespace Solleren.TSS.Models.Tasks
 			return GetEffectualWarTacticsAsync(api, null);
 		}
 
-		public static Task<GetEffectualWarTacticsResponse> GetEffectualWarTacticsAsync(this APIInterface api, IProgress<float> progress)
+		public static Task<GetEffectualWarTacticsResponse> GetEffectualWarTacticsAsync(this APIInterface api, Solleren.IteratorTasks.IProgress<float> progress)
 		{
 			var cts = new CancellationTokenSource();
 			Action throwIfCancellationRequested = () => { cts.Token.ThrowIfCancellationRequested(); };
@@ -212,7 +212,7 @@ namespace Solleren.TSS.Models.Tasks
 			return GetWarControlRatioAsync(api, villageId, null);
 		}
 
-		public static Task<GetWarControlRatioResponse> GetWarControlRatioAsync(this APIInterface api, int villageId, IProgress<float> progress)
+		public static Task<GetWarControlRatioResponse> GetWarControlRatioAsync(this APIInterface api, int villageId, Solleren.IteratorTasks.IProgress<float> progress)
 		{
 			var cts = new CancellationTokenSource();
 			Action throwIfCancellationRequested = () => { cts.Token.ThrowIfCancellationRequested(); };
@@ -234,7 +234,7 @@ namespace Solleren.TSS.Models.Tasks
 			return GetWarMapInfoAsync(api, clientLatestChatId, clientLastUseTacticsTime, hasTerritoryQueue, hasBattleQueue, clientLastMapSyncTime, null);
 		}
 
-		public static Task<GetWarMapInfoResponse> GetWarMapInfoAsync(this APIInterface api, int? clientLatestChatId, string clientLastUseTacticsTime, bool hasTerritoryQueue, bool hasBattleQueue, String clientLastMapSyncTime, IProgress<float> progress)
+		public static Task<GetWarMapInfoResponse> GetWarMapInfoAsync(this APIInterface api, int? clientLatestChatId, string clientLastUseTacticsTime, bool hasTerritoryQueue, bool hasBattleQueue, String clientLastMapSyncTime, Solleren.IteratorTasks.IProgress<float> progress)
 		{
 			var cts = new CancellationTokenSource();
 			Action throwIfCancellationRequested = () => { cts.Token.ThrowIfCancellationRequested(); };
@@ -253,7 +253,7 @@ namespace Solleren.TSS.Models.Tasks
 			return GetStrifeMapInfoAsync(api, clientLatestChatId, clientLastUseTacticsTime, hasTerritoryQueue, hasBattleQueue, clientLastMapSyncTime, null);
 		}
 
-		public static Task<GetStrifeMapInfoResponse> GetStrifeMapInfoAsync(this APIInterface api, int? clientLatestChatId, string clientLastUseTacticsTime, bool hasTerritoryQueue, bool hasBattleQueue, String clientLastMapSyncTime, IProgress<float> progress)
+		public static Task<GetStrifeMapInfoResponse> GetStrifeMapInfoAsync(this APIInterface api, int? clientLatestChatId, string clientLastUseTacticsTime, bool hasTerritoryQueue, bool hasBattleQueue, String clientLastMapSyncTime, Solleren.IteratorTasks.IProgress<float> progress)
 		{
 			var cts = new CancellationTokenSource();
 			Action throwIfCancellationRequested = () => { cts.Token.ThrowIfCancellationRequested(); };
@@ -276,7 +276,7 @@ namespace Solleren.TSS.Models.Tasks
 			return SetWarAllianceBookmarkMapAsync(api, mapX, mapY, bookmarkMapName, bookmarkMapId, null);
 		}
 
-		public static Task<SetWarAllianceBookmarkMapResponse> SetWarAllianceBookmarkMapAsync(this APIInterface api, int mapX, int mapY, string bookmarkMapName, int? bookmarkMapId, IProgress<float> progress)
+		public static Task<SetWarAllianceBookmarkMapResponse> SetWarAllianceBookmarkMapAsync(this APIInterface api, int mapX, int mapY, string bookmarkMapName, int? bookmarkMapId, Solleren.IteratorTasks.IProgress<float> progress)
 		{
 			var cts = new CancellationTokenSource();
 			Action throwIfCancellationRequested = () => { cts.Token.ThrowIfCancellationRequested(); };
@@ -293,7 +293,7 @@ namespace Solleren.TSS.Models.Tasks
 			return SetStrifeTeamBookmarkMapAsync(api, mapX, mapY, bookmarkMapName, bookmarkMapId, null);
 		}
 
-		public static Task<SetStrifeTeamBookmarkMapResponse> SetStrifeTeamBookmarkMapAsync(this APIInterface api, int mapX, int mapY, string bookmarkMapName, int? bookmarkMapId, IProgress<float> progress)
+		public static Task<SetStrifeTeamBookmarkMapResponse> SetStrifeTeamBookmarkMapAsync(this APIInterface api, int mapX, int mapY, string bookmarkMapName, int? bookmarkMapId, Solleren.IteratorTasks.IProgress<float> progress)
 		{
 			var cts = new CancellationTokenSource();
 			Action throwIfCancellationRequested = () => { cts.Token.ThrowIfCancellationRequested(); };
@@ -313,7 +313,7 @@ namespace Solleren.TSS.Models.Tasks
 			return DeleteWarAllianceBookmarkMapAsync(api, bookmarkMapId, null);
 		}
 
-		public static Task<DeleteWarAllianceBookmarkMapResponse> DeleteWarAllianceBookmarkMapAsync(this APIInterface api, int bookmarkMapId, IProgress<float> progress)
+		public static Task<DeleteWarAllianceBookmarkMapResponse> DeleteWarAllianceBookmarkMapAsync(this APIInterface api, int bookmarkMapId, Solleren.IteratorTasks.IProgress<float> progress)
 		{
 			var cts = new CancellationTokenSource();
 			Action throwIfCancellationRequested = () => { cts.Token.ThrowIfCancellationRequested(); };
@@ -329,7 +329,7 @@ namespace Solleren.TSS.Models.Tasks
 			return DeleteStrifeTeamBookmarkMapAsync(api, bookmarkMapId, null);
 		}
 
-		public static Task<DeleteStrifeTeamBookmarkMapResponse> DeleteStrifeTeamBookmarkMapAsync(this APIInterface api, int bookmarkMapId, IProgress<float> progress)
+		public static Task<DeleteStrifeTeamBookmarkMapResponse> DeleteStrifeTeamBookmarkMapAsync(this APIInterface api, int bookmarkMapId, Solleren.IteratorTasks.IProgress<float> progress)
 		{
 			var cts = new CancellationTokenSource();
 			Action throwIfCancellationRequested = () => { cts.Token.ThrowIfCancellationRequested(); };
@@ -346,7 +346,7 @@ namespace Solleren.TSS.Models.Tasks
 			return GetWarMemberInfoAsync(api, null);
 		}
 
-		public static Task<GetWarMemberInfoResponse> GetWarMemberInfoAsync(this APIInterface api, IProgress<float> progress)
+		public static Task<GetWarMemberInfoResponse> GetWarMemberInfoAsync(this APIInterface api, Solleren.IteratorTasks.IProgress<float> progress)
 		{
 			var cts = new CancellationTokenSource();
 			Action throwIfCancellationRequested = () => { cts.Token.ThrowIfCancellationRequested(); };
@@ -363,7 +363,7 @@ namespace Solleren.TSS.Models.Tasks
 			return GetStrifeMemberInfoAsync(api, null);
 		}
 
-		public static Task<GetStrifeMemberInfoResponse> GetStrifeMemberInfoAsync(this APIInterface api, IProgress<float> progress)
+		public static Task<GetStrifeMemberInfoResponse> GetStrifeMemberInfoAsync(this APIInterface api, Solleren.IteratorTasks.IProgress<float> progress)
 		{
 			var cts = new CancellationTokenSource();
 			Action throwIfCancellationRequested = () => { cts.Token.ThrowIfCancellationRequested(); };
@@ -380,7 +380,7 @@ namespace Solleren.TSS.Models.Tasks
 			return GetPictureBoxAsync(api, null);
 		}
 
-		public static Task<GetPictureBoxResponse> GetPictureBoxAsync(this APIInterface api, IProgress<float> progress)
+		public static Task<GetPictureBoxResponse> GetPictureBoxAsync(this APIInterface api, Solleren.IteratorTasks.IProgress<float> progress)
 		{
 			var cts = new CancellationTokenSource();
 			Action throwIfCancellationRequested = () => { cts.Token.ThrowIfCancellationRequested(); };

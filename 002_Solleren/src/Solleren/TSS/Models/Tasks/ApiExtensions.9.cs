@@ -5,9 +5,9 @@ using Solleren.TSS.RPC;
 
 namespace Solleren.TSS.Models.Tasks
 {
-    public static class ApiExtensions
+    public static partial class ApiExtensions
     {
-        public static Task<AcquirePictureBoxRewardResponse> AcquirePictureBoxRewardAsync(this APIInterface api, PictureBoxRewardItem reward, IProgress<float> progress)
+        public static Task<AcquirePictureBoxRewardResponse> AcquirePictureBoxRewardAsync(this APIInterface api, PictureBoxRewardItem reward, Solleren.IteratorTasks.IProgress<float> progress)
         {
             var cts = new CancellationTokenSource();
             // The check reads the same source handed to the task as Cancellation, so cancelling
@@ -27,7 +27,7 @@ namespace Solleren.TSS.Models.Tasks
             return api.GetOperatedTerritoryInfoAsync(null);
         }
 
-        public static Task<GetOperatedTerritoryInfoResponse> GetOperatedTerritoryInfoAsync(this APIInterface api, IProgress<float> progress)
+        public static Task<GetOperatedTerritoryInfoResponse> GetOperatedTerritoryInfoAsync(this APIInterface api, Solleren.IteratorTasks.IProgress<float> progress)
         {
             var cts = new CancellationTokenSource();
             Action throwIfCancellationRequested = () => cts.Token.ThrowIfCancellationRequested();

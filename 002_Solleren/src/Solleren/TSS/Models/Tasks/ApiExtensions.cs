@@ -20,7 +20,7 @@ namespace Solleren.TSS.Models.Tasks
             return GetForceLoginWorldAsync(api, null);
         }
         public static Task<GetForceLoginWorldResponse> GetForceLoginWorldAsync(
-            this APIInterface api, IProgress<float> progress)
+            this APIInterface api, Solleren.IteratorTasks.IProgress<float> progress)
         {
             // Each returned task gets its own source. Cancelling one task never affects another
             // call, even to the same API method.
@@ -45,7 +45,7 @@ namespace Solleren.TSS.Models.Tasks
             return GetForceLoginUserAsync(api, userId, userName, null);
         }
         public static Task<GetForceLoginUserResponse> GetForceLoginUserAsync(
-            this APIInterface api, int? userId, string userName, IProgress<float> progress)
+            this APIInterface api, int? userId, string userName, Solleren.IteratorTasks.IProgress<float> progress)
         {
             var cts = new CancellationTokenSource();
             // This lambda is rebuilt per call, so the token checked is always this task's own.
@@ -67,7 +67,7 @@ namespace Solleren.TSS.Models.Tasks
         /// validates nor hashes them, so the caller must supply adminHash already computed.
         /// </summary>
         public static Task<ForceLoginResponse> ForceLoginAsync(
-            this APIInterface api, string contractVersion, int userId, string deviceName, string deviceToken, bool isNotStealth, string adminName, string adminPasswd, string adminUnixtimestamp, string adminHash, IProgress<float> progress)
+            this APIInterface api, string contractVersion, int userId, string deviceName, string deviceToken, bool isNotStealth, string adminName, string adminPasswd, string adminUnixtimestamp, string adminHash, Solleren.IteratorTasks.IProgress<float> progress)
         {
             var cts = new CancellationTokenSource();
             Action throwIfCancellationRequested = () => cts.Token.ThrowIfCancellationRequested();
@@ -89,7 +89,7 @@ namespace Solleren.TSS.Models.Tasks
         /// third value here, not false.
         /// </summary>
         public static Task<UserLoginGameOAuthResponse> UserLoginGameOAuthAsync(
-            this APIInterface api, string contractVersion, string loginToken, string deviceName, string deviceToken, string clientVersion, bool? isMobageSession, IProgress<float> progress)
+            this APIInterface api, string contractVersion, string loginToken, string deviceName, string deviceToken, string clientVersion, bool? isMobageSession, Solleren.IteratorTasks.IProgress<float> progress)
         {
             var cts = new CancellationTokenSource();
             Action throwIfCancellationRequested = () => cts.Token.ThrowIfCancellationRequested();
@@ -109,7 +109,7 @@ namespace Solleren.TSS.Models.Tasks
         /// The access token is forwarded as received, with no null or empty check at this layer.
         /// </summary>
         public static Task<GetFacebookLoginTokenResponse> GetFacebookLoginTokenAsync(
-            this APIInterface api, string accessToken, IProgress<float> progress)
+            this APIInterface api, string accessToken, Solleren.IteratorTasks.IProgress<float> progress)
         {
             var cts = new CancellationTokenSource();
             Action throwIfCancellationRequested = () => cts.Token.ThrowIfCancellationRequested();
@@ -127,7 +127,7 @@ namespace Solleren.TSS.Models.Tasks
         /// kakaoId passes through untouched, null included.
         /// </summary>
         public static Task<GetKakaoLoginTokenResponse> GetKakaoLoginTokenAsync(
-            this APIInterface api, string kakaoId, IProgress<float> progress)
+            this APIInterface api, string kakaoId, Solleren.IteratorTasks.IProgress<float> progress)
         {
             var cts = new CancellationTokenSource();
             Action throwIfCancellationRequested = () => cts.Token.ThrowIfCancellationRequested();
@@ -145,7 +145,7 @@ namespace Solleren.TSS.Models.Tasks
         /// Only the contract version is sent; no device or token data is attached here.
         /// </summary>
         public static Task<UserLoginGameOAuthDenaResponse> UserLoginGameOAuthDenaAsync(
-            this APIInterface api, string contractVersion, IProgress<float> progress)
+            this APIInterface api, string contractVersion, Solleren.IteratorTasks.IProgress<float> progress)
         {
             var cts = new CancellationTokenSource();
             Action throwIfCancellationRequested = () => cts.Token.ThrowIfCancellationRequested();
@@ -163,7 +163,7 @@ namespace Solleren.TSS.Models.Tasks
         /// deviceName is the sole argument; any empty or null name goes to the API unchanged.
         /// </summary>
         public static Task<GetOAuthTokenMobageNativeResponse> GetOAuthTokenMobageNativeAsync(
-            this APIInterface api, string deviceName, IProgress<float> progress)
+            this APIInterface api, string deviceName, Solleren.IteratorTasks.IProgress<float> progress)
         {
             var cts = new CancellationTokenSource();
             Action throwIfCancellationRequested = () => cts.Token.ThrowIfCancellationRequested();
@@ -182,7 +182,7 @@ namespace Solleren.TSS.Models.Tasks
         /// here.
         /// </summary>
         public static Task<AuthorizeMobageNativeResponse> AuthorizeMobageNativeAsync(
-            this APIInterface api, int mobageUserId, string userIdHash, string verifier, string oauthToken, string loginToken, string deviceName, int mobageUserGrade, IProgress<float> progress)
+            this APIInterface api, int mobageUserId, string userIdHash, string verifier, string oauthToken, string loginToken, string deviceName, int mobageUserGrade, Solleren.IteratorTasks.IProgress<float> progress)
         {
             var cts = new CancellationTokenSource();
             Action throwIfCancellationRequested = () => cts.Token.ThrowIfCancellationRequested();
@@ -201,7 +201,7 @@ namespace Solleren.TSS.Models.Tasks
         /// beyond the fresh source built below.
         /// </summary>
         public static Task<CreateTransactionMobageNativeResponse> CreateTransactionMobageNativeAsync(
-            this APIInterface api, int mobageUserId, string userIdHash, int worldId, string itemId, string deviceName, IProgress<float> progress)
+            this APIInterface api, int mobageUserId, string userIdHash, int worldId, string itemId, string deviceName, Solleren.IteratorTasks.IProgress<float> progress)
         {
             var cts = new CancellationTokenSource();
             Action throwIfCancellationRequested = () => cts.Token.ThrowIfCancellationRequested();
@@ -220,7 +220,7 @@ namespace Solleren.TSS.Models.Tasks
         /// not check that it does, or link the two.
         /// </summary>
         public static Task<ChargeCpMobageNativeResponse> ChargeCpMobageNativeAsync(
-            this APIInterface api, int mobageUserId, string userIdHash, int worldId, string transactionId, string deviceName, IProgress<float> progress)
+            this APIInterface api, int mobageUserId, string userIdHash, int worldId, string transactionId, string deviceName, Solleren.IteratorTasks.IProgress<float> progress)
         {
             // A cancel here can only stop the client-side wait at a check point. Whether the
             // charge already went through is not known to this method.
@@ -241,7 +241,7 @@ namespace Solleren.TSS.Models.Tasks
         /// caller's to build.
         /// </summary>
         public static Task<SendInviteMobageNativeResponse> SendInviteMobageNativeAsync(
-            this APIInterface api, int mobageUserId, string userIdHash, string inviteUserIds, string deviceName, IProgress<float> progress)
+            this APIInterface api, int mobageUserId, string userIdHash, string inviteUserIds, string deviceName, Solleren.IteratorTasks.IProgress<float> progress)
         {
             var cts = new CancellationTokenSource();
             Action throwIfCancellationRequested = () => cts.Token.ThrowIfCancellationRequested();
@@ -259,7 +259,7 @@ namespace Solleren.TSS.Models.Tasks
         /// Only the device name is sent; the response type carries whatever the server returns.
         /// </summary>
         public static Task<GetBeforeExaminationMobageNativeResponse> GetBeforeExaminationMobageNativeAsync(
-            this APIInterface api, string deviceName, IProgress<float> progress)
+            this APIInterface api, string deviceName, Solleren.IteratorTasks.IProgress<float> progress)
         {
             var cts = new CancellationTokenSource();
             Action throwIfCancellationRequested = () => cts.Token.ThrowIfCancellationRequested();
@@ -278,7 +278,7 @@ namespace Solleren.TSS.Models.Tasks
         /// them consistent with an earlier authorize call.
         /// </summary>
         public static Task<UpdateLoginInfoMobageNativeResponse> UpdateLoginInfoMobageNativeAsync(
-            this APIInterface api, int mobageUserId, string userIdHash, string loginToken, int worldId, string deviceName, int mobageUserGrade, IProgress<float> progress)
+            this APIInterface api, int mobageUserId, string userIdHash, string loginToken, int worldId, string deviceName, int mobageUserGrade, Solleren.IteratorTasks.IProgress<float> progress)
         {
             var cts = new CancellationTokenSource();
             Action throwIfCancellationRequested = () => cts.Token.ThrowIfCancellationRequested();
@@ -297,7 +297,7 @@ namespace Solleren.TSS.Models.Tasks
         /// success is called.
         /// </summary>
         public static Task<CreateTstoreTransactionIDResponse> CreateTstoreTransactionIDAsync(
-            this APIInterface api, int userId, int worldId, string itemId, IProgress<float> progress)
+            this APIInterface api, int userId, int worldId, string itemId, Solleren.IteratorTasks.IProgress<float> progress)
         {
             var cts = new CancellationTokenSource();
             Action throwIfCancellationRequested = () => cts.Token.ThrowIfCancellationRequested();
@@ -316,7 +316,7 @@ namespace Solleren.TSS.Models.Tasks
         /// server.
         /// </summary>
         public static Task<ChargeCpTStoreResponse> ChargeCpTStoreAsync(
-            this APIInterface api, int userId, int worldId, string tid, string txid, string signdata, IProgress<float> progress)
+            this APIInterface api, int userId, int worldId, string tid, string txid, string signdata, Solleren.IteratorTasks.IProgress<float> progress)
         {
             var cts = new CancellationTokenSource();
             Action throwIfCancellationRequested = () => cts.Token.ThrowIfCancellationRequested();
@@ -335,7 +335,7 @@ namespace Solleren.TSS.Models.Tasks
         /// settle.
         /// </summary>
         public static Task<ChargeCpTStoreFromUnsolvedResponse> ChargeCpTStoreFromUnsolvedAsync(
-            this APIInterface api, int userId, int worldId, IProgress<float> progress)
+            this APIInterface api, int userId, int worldId, Solleren.IteratorTasks.IProgress<float> progress)
         {
             var cts = new CancellationTokenSource();
             Action throwIfCancellationRequested = () => cts.Token.ThrowIfCancellationRequested();
@@ -357,7 +357,7 @@ namespace Solleren.TSS.Models.Tasks
         /// so a lazy or later-changed sequence is read only when the API method walks it.
         /// </summary>
         public static Task<GetKakaoFriendsInfoResponse> GetKakaoFriendsInfoAsync(
-            this APIInterface api, int userId, int greetingType, IEnumerable<string> kakaoFriendsIdList, IProgress<float> progress)
+            this APIInterface api, int userId, int greetingType, IEnumerable<string> kakaoFriendsIdList, Solleren.IteratorTasks.IProgress<float> progress)
         {
             var cts = new CancellationTokenSource();
             Action throwIfCancellationRequested = () => cts.Token.ThrowIfCancellationRequested();

@@ -7,7 +7,6 @@ using Solleren.TSS.RPC;
 
 namespace Solleren.TSS.Models.Tasks
 {
-	using Task = Solleren.IteratorTasks.Task;
 
 	public static partial class ApiExtensions
 	{
@@ -17,14 +16,14 @@ namespace Solleren.TSS.Models.Tasks
 		/// target.
 		/// </summary>
 		public static Task<SetUnitCardCharacterResponse> SetUnitCardCharacterAsync(this Solleren.TSS.RPC.APIInterface api, int villageId, int unitId, IEnumerable<int?> cardId) {
-			return api.SetUnitCardCharacterAsync(villageId, unitId, cardId, (IProgress<float>)null);
+			return api.SetUnitCardCharacterAsync(villageId, unitId, cardId, (Solleren.IteratorTasks.IProgress<float>)null);
 		}
 		/// <summary>
 		/// Builds a task whose body makes the RPC. The body is handed the task's success callback,
 		/// and ThrowOnError is passed as the error callback. The lambda captures the cardId
 		/// sequence itself, not a snapshot of its elements.
 		/// </summary>
-		public static Task<SetUnitCardCharacterResponse> SetUnitCardCharacterAsync(this Solleren.TSS.RPC.APIInterface api, int villageId, int unitId, IEnumerable<int?> cardId, IProgress<float> progress) {
+		public static Task<SetUnitCardCharacterResponse> SetUnitCardCharacterAsync(this Solleren.TSS.RPC.APIInterface api, int villageId, int unitId, IEnumerable<int?> cardId, Solleren.IteratorTasks.IProgress<float> progress) {
 			// A fresh source is made for every call, so cancelling one returned task never touches
 			// the source of another.
 			var cts = new CancellationTokenSource();
@@ -51,9 +50,9 @@ namespace Solleren.TSS.Models.Tasks
 		/// arguments keep the same order: villageId, unitId, then cardId.
 		/// </summary>
 		public static Task<SetWarUnitCardCharacterResponse> SetWarUnitCardCharacterAsync(this Solleren.TSS.RPC.APIInterface api, int villageId, int unitId, IEnumerable<int?> cardId) {
-			return api.SetWarUnitCardCharacterAsync(villageId, unitId, cardId, (IProgress<float>)null);
+			return api.SetWarUnitCardCharacterAsync(villageId, unitId, cardId, (Solleren.IteratorTasks.IProgress<float>)null);
 		}
-		public static Task<SetWarUnitCardCharacterResponse> SetWarUnitCardCharacterAsync(this Solleren.TSS.RPC.APIInterface api, int villageId, int unitId, IEnumerable<int?> cardId, IProgress<float> progress) {
+		public static Task<SetWarUnitCardCharacterResponse> SetWarUnitCardCharacterAsync(this Solleren.TSS.RPC.APIInterface api, int villageId, int unitId, IEnumerable<int?> cardId, Solleren.IteratorTasks.IProgress<float> progress) {
 			var cts = new CancellationTokenSource();
 			var throwIfCancellationRequested = (Action) delegate {
 				cts.Token.ThrowIfCancellationRequested();
@@ -69,9 +68,9 @@ namespace Solleren.TSS.Models.Tasks
 		/// swapping them still compiles; keep the order the RPC expects.
 		/// </summary>
 		public static Task<SetStrifeUnitCardCharacterResponse> SetStrifeUnitCardCharacterAsync(this Solleren.TSS.RPC.APIInterface api, int villageId, int unitId, IEnumerable<int?> cardId) {
-			return api.SetStrifeUnitCardCharacterAsync(villageId, unitId, cardId, (IProgress<float>)null);
+			return api.SetStrifeUnitCardCharacterAsync(villageId, unitId, cardId, (Solleren.IteratorTasks.IProgress<float>)null);
 		}
-		public static Task<SetStrifeUnitCardCharacterResponse> SetStrifeUnitCardCharacterAsync(this Solleren.TSS.RPC.APIInterface api, int villageId, int unitId, IEnumerable<int?> cardId, IProgress<float> progress) {
+		public static Task<SetStrifeUnitCardCharacterResponse> SetStrifeUnitCardCharacterAsync(this Solleren.TSS.RPC.APIInterface api, int villageId, int unitId, IEnumerable<int?> cardId, Solleren.IteratorTasks.IProgress<float> progress) {
 			var cts = new CancellationTokenSource();
 			var throwIfCancellationRequested = (Action) delegate {
 				cts.Token.ThrowIfCancellationRequested();
@@ -87,9 +86,9 @@ namespace Solleren.TSS.Models.Tasks
 		/// check here. Zero or negative values reach the RPC unchanged.
 		/// </summary>
 		public static Task<TerritoryToVillageResponse> TerritoryToVillageAsync(this Solleren.TSS.RPC.APIInterface api, int villageId) {
-			return api.TerritoryToVillageAsync(villageId, (IProgress<float>)null);
+			return api.TerritoryToVillageAsync(villageId, (Solleren.IteratorTasks.IProgress<float>)null);
 		}
-		public static Task<TerritoryToVillageResponse> TerritoryToVillageAsync(this Solleren.TSS.RPC.APIInterface api, int villageId, IProgress<float> progress) {
+		public static Task<TerritoryToVillageResponse> TerritoryToVillageAsync(this Solleren.TSS.RPC.APIInterface api, int villageId, Solleren.IteratorTasks.IProgress<float> progress) {
 			var cts = new CancellationTokenSource();
 			var throwIfCancellationRequested = (Action) delegate {
 				cts.Token.ThrowIfCancellationRequested();
@@ -105,9 +104,9 @@ namespace Solleren.TSS.Models.Tasks
 		/// source and optional reporter.
 		/// </summary>
 		public static Task<WarTerritoryToVillageResponse> WarTerritoryToVillageAsync(this Solleren.TSS.RPC.APIInterface api, int villageId) {
-			return api.WarTerritoryToVillageAsync(villageId, (IProgress<float>)null);
+			return api.WarTerritoryToVillageAsync(villageId, (Solleren.IteratorTasks.IProgress<float>)null);
 		}
-		public static Task<WarTerritoryToVillageResponse> WarTerritoryToVillageAsync(this Solleren.TSS.RPC.APIInterface api, int villageId, IProgress<float> progress) {
+		public static Task<WarTerritoryToVillageResponse> WarTerritoryToVillageAsync(this Solleren.TSS.RPC.APIInterface api, int villageId, Solleren.IteratorTasks.IProgress<float> progress) {
 			var cts = new CancellationTokenSource();
 			var throwIfCancellationRequested = (Action) delegate {
 				cts.Token.ThrowIfCancellationRequested();
@@ -123,9 +122,9 @@ namespace Solleren.TSS.Models.Tasks
 		/// nothing here detects duplicates.
 		/// </summary>
 		public static Task<LevelUpTerritoryResponse> LevelUpTerritoryAsync(this Solleren.TSS.RPC.APIInterface api, int villageId) {
-			return api.LevelUpTerritoryAsync(villageId, (IProgress<float>)null);
+			return api.LevelUpTerritoryAsync(villageId, (Solleren.IteratorTasks.IProgress<float>)null);
 		}
-		public static Task<LevelUpTerritoryResponse> LevelUpTerritoryAsync(this Solleren.TSS.RPC.APIInterface api, int villageId, IProgress<float> progress) {
+		public static Task<LevelUpTerritoryResponse> LevelUpTerritoryAsync(this Solleren.TSS.RPC.APIInterface api, int villageId, Solleren.IteratorTasks.IProgress<float> progress) {
 			var cts = new CancellationTokenSource();
 			var throwIfCancellationRequested = (Action) delegate {
 				cts.Token.ThrowIfCancellationRequested();
@@ -140,9 +139,9 @@ namespace Solleren.TSS.Models.Tasks
 		/// Like the other territory wrappers, removal forwards villageId as given.
 		/// </summary>
 		public static Task<RemoveTerritoryResponse> RemoveTerritoryAsync(this Solleren.TSS.RPC.APIInterface api, int villageId) {
-			return api.RemoveTerritoryAsync(villageId, (IProgress<float>)null);
+			return api.RemoveTerritoryAsync(villageId, (Solleren.IteratorTasks.IProgress<float>)null);
 		}
-		public static Task<RemoveTerritoryResponse> RemoveTerritoryAsync(this Solleren.TSS.RPC.APIInterface api, int villageId, IProgress<float> progress) {
+		public static Task<RemoveTerritoryResponse> RemoveTerritoryAsync(this Solleren.TSS.RPC.APIInterface api, int villageId, Solleren.IteratorTasks.IProgress<float> progress) {
 			var cts = new CancellationTokenSource();
 			var throwIfCancellationRequested = (Action) delegate {
 				cts.Token.ThrowIfCancellationRequested();
@@ -157,9 +156,9 @@ namespace Solleren.TSS.Models.Tasks
 		/// Opposite direction of TerritoryToVillageAsync, with the same single villageId argument.
 		/// </summary>
 		public static Task<VillageToTerritoryResponse> VillageToTerritoryAsync(this Solleren.TSS.RPC.APIInterface api, int villageId) {
-			return api.VillageToTerritoryAsync(villageId, (IProgress<float>)null);
+			return api.VillageToTerritoryAsync(villageId, (Solleren.IteratorTasks.IProgress<float>)null);
 		}
-		public static Task<VillageToTerritoryResponse> VillageToTerritoryAsync(this Solleren.TSS.RPC.APIInterface api, int villageId, IProgress<float> progress) {
+		public static Task<VillageToTerritoryResponse> VillageToTerritoryAsync(this Solleren.TSS.RPC.APIInterface api, int villageId, Solleren.IteratorTasks.IProgress<float> progress) {
 			var cts = new CancellationTokenSource();
 			var throwIfCancellationRequested = (Action) delegate {
 				cts.Token.ThrowIfCancellationRequested();
@@ -174,9 +173,9 @@ namespace Solleren.TSS.Models.Tasks
 		/// War counterpart of VillageToTerritoryAsync.
 		/// </summary>
 		public static Task<WarVillageToTerritoryResponse> WarVillageToTerritoryAsync(this Solleren.TSS.RPC.APIInterface api, int villageId) {
-			return api.WarVillageToTerritoryAsync(villageId, (IProgress<float>)null);
+			return api.WarVillageToTerritoryAsync(villageId, (Solleren.IteratorTasks.IProgress<float>)null);
 		}
-		public static Task<WarVillageToTerritoryResponse> WarVillageToTerritoryAsync(this Solleren.TSS.RPC.APIInterface api, int villageId, IProgress<float> progress) {
+		public static Task<WarVillageToTerritoryResponse> WarVillageToTerritoryAsync(this Solleren.TSS.RPC.APIInterface api, int villageId, Solleren.IteratorTasks.IProgress<float> progress) {
 			var cts = new CancellationTokenSource();
 			var throwIfCancellationRequested = (Action) delegate {
 				cts.Token.ThrowIfCancellationRequested();
@@ -192,9 +191,9 @@ namespace Solleren.TSS.Models.Tasks
 		/// cancellation itself is the RPC call.
 		/// </summary>
 		public static Task<CancelQueueTerritoryResponse> CancelQueueTerritoryAsync(this Solleren.TSS.RPC.APIInterface api, int villageId) {
-			return api.CancelQueueTerritoryAsync(villageId, (IProgress<float>)null);
+			return api.CancelQueueTerritoryAsync(villageId, (Solleren.IteratorTasks.IProgress<float>)null);
 		}
-		public static Task<CancelQueueTerritoryResponse> CancelQueueTerritoryAsync(this Solleren.TSS.RPC.APIInterface api, int villageId, IProgress<float> progress) {
+		public static Task<CancelQueueTerritoryResponse> CancelQueueTerritoryAsync(this Solleren.TSS.RPC.APIInterface api, int villageId, Solleren.IteratorTasks.IProgress<float> progress) {
 			var cts = new CancellationTokenSource();
 			var throwIfCancellationRequested = (Action) delegate {
 				cts.Token.ThrowIfCancellationRequested();
@@ -209,9 +208,9 @@ namespace Solleren.TSS.Models.Tasks
 		/// War counterpart of CancelQueueTerritoryAsync.
 		/// </summary>
 		public static Task<CancelWarQueueTerritoryResponse> CancelWarQueueTerritoryAsync(this Solleren.TSS.RPC.APIInterface api, int villageId) {
-			return api.CancelWarQueueTerritoryAsync(villageId, (IProgress<float>)null);
+			return api.CancelWarQueueTerritoryAsync(villageId, (Solleren.IteratorTasks.IProgress<float>)null);
 		}
-		public static Task<CancelWarQueueTerritoryResponse> CancelWarQueueTerritoryAsync(this Solleren.TSS.RPC.APIInterface api, int villageId, IProgress<float> progress) {
+		public static Task<CancelWarQueueTerritoryResponse> CancelWarQueueTerritoryAsync(this Solleren.TSS.RPC.APIInterface api, int villageId, Solleren.IteratorTasks.IProgress<float> progress) {
 			var cts = new CancellationTokenSource();
 			var throwIfCancellationRequested = (Action) delegate {
 				cts.Token.ThrowIfCancellationRequested();
@@ -227,9 +226,9 @@ namespace Solleren.TSS.Models.Tasks
 		/// callers handle them the same way as the others.
 		/// </summary>
 		public static Task<GetDungeonResponse> GetDungeonAsync(this Solleren.TSS.RPC.APIInterface api) {
-			return api.GetDungeonAsync((IProgress<float>)null);
+			return api.GetDungeonAsync((Solleren.IteratorTasks.IProgress<float>)null);
 		}
-		public static Task<GetDungeonResponse> GetDungeonAsync(this Solleren.TSS.RPC.APIInterface api, IProgress<float> progress) {
+		public static Task<GetDungeonResponse> GetDungeonAsync(this Solleren.TSS.RPC.APIInterface api, Solleren.IteratorTasks.IProgress<float> progress) {
 			var cts = new CancellationTokenSource();
 			var throwIfCancellationRequested = (Action) delegate {
 				cts.Token.ThrowIfCancellationRequested();
@@ -244,9 +243,9 @@ namespace Solleren.TSS.Models.Tasks
 		/// dungeonReportId is forwarded without any check.
 		/// </summary>
 		public static Task<SeeDungeonReportResponse> SeeDungeonReportAsync(this Solleren.TSS.RPC.APIInterface api, int dungeonReportId) {
-			return api.SeeDungeonReportAsync(dungeonReportId, (IProgress<float>)null);
+			return api.SeeDungeonReportAsync(dungeonReportId, (Solleren.IteratorTasks.IProgress<float>)null);
 		}
-		public static Task<SeeDungeonReportResponse> SeeDungeonReportAsync(this Solleren.TSS.RPC.APIInterface api, int dungeonReportId, IProgress<float> progress) {
+		public static Task<SeeDungeonReportResponse> SeeDungeonReportAsync(this Solleren.TSS.RPC.APIInterface api, int dungeonReportId, Solleren.IteratorTasks.IProgress<float> progress) {
 			var cts = new CancellationTokenSource();
 			var throwIfCancellationRequested = (Action) delegate {
 				cts.Token.ThrowIfCancellationRequested();
@@ -262,9 +261,9 @@ namespace Solleren.TSS.Models.Tasks
 		/// of them would still compile.
 		/// </summary>
 		public static Task<HuntDungeonResponse> HuntDungeonAsync(this Solleren.TSS.RPC.APIInterface api, int dungeonId, int unitId, int huntTimeId) {
-			return api.HuntDungeonAsync(dungeonId, unitId, huntTimeId, (IProgress<float>)null);
+			return api.HuntDungeonAsync(dungeonId, unitId, huntTimeId, (Solleren.IteratorTasks.IProgress<float>)null);
 		}
-		public static Task<HuntDungeonResponse> HuntDungeonAsync(this Solleren.TSS.RPC.APIInterface api, int dungeonId, int unitId, int huntTimeId, IProgress<float> progress) {
+		public static Task<HuntDungeonResponse> HuntDungeonAsync(this Solleren.TSS.RPC.APIInterface api, int dungeonId, int unitId, int huntTimeId, Solleren.IteratorTasks.IProgress<float> progress) {
 			var cts = new CancellationTokenSource();
 			var throwIfCancellationRequested = (Action) delegate {
 				cts.Token.ThrowIfCancellationRequested();
@@ -279,9 +278,9 @@ namespace Solleren.TSS.Models.Tasks
 		/// Takes no arguments. Any unit or hunt selection is not made here.
 		/// </summary>
 		public static Task<ReduceTimeDungeonHuntResponse> ReduceTimeDungeonHuntAsync(this Solleren.TSS.RPC.APIInterface api) {
-			return api.ReduceTimeDungeonHuntAsync((IProgress<float>)null);
+			return api.ReduceTimeDungeonHuntAsync((Solleren.IteratorTasks.IProgress<float>)null);
 		}
-		public static Task<ReduceTimeDungeonHuntResponse> ReduceTimeDungeonHuntAsync(this Solleren.TSS.RPC.APIInterface api, IProgress<float> progress) {
+		public static Task<ReduceTimeDungeonHuntResponse> ReduceTimeDungeonHuntAsync(this Solleren.TSS.RPC.APIInterface api, Solleren.IteratorTasks.IProgress<float> progress) {
 			var cts = new CancellationTokenSource();
 			var throwIfCancellationRequested = (Action) delegate {
 				cts.Token.ThrowIfCancellationRequested();
@@ -296,9 +295,9 @@ namespace Solleren.TSS.Models.Tasks
 		/// Parameterless; the shape is the same as GetDungeonAsync.
 		/// </summary>
 		public static Task<GetDuelResponse> GetDuelAsync(this Solleren.TSS.RPC.APIInterface api) {
-			return api.GetDuelAsync((IProgress<float>)null);
+			return api.GetDuelAsync((Solleren.IteratorTasks.IProgress<float>)null);
 		}
-		public static Task<GetDuelResponse> GetDuelAsync(this Solleren.TSS.RPC.APIInterface api, IProgress<float> progress) {
+		public static Task<GetDuelResponse> GetDuelAsync(this Solleren.TSS.RPC.APIInterface api, Solleren.IteratorTasks.IProgress<float> progress) {
 			var cts = new CancellationTokenSource();
 			var throwIfCancellationRequested = (Action) delegate {
 				cts.Token.ThrowIfCancellationRequested();
@@ -313,9 +312,9 @@ namespace Solleren.TSS.Models.Tasks
 		/// isChainDuel is forwarded unchanged as the first RPC argument.
 		/// </summary>
 		public static Task<GetDuelCardCharacterResponse> GetDuelCardCharacterAsync(this Solleren.TSS.RPC.APIInterface api, bool isChainDuel) {
-			return api.GetDuelCardCharacterAsync(isChainDuel, (IProgress<float>)null);
+			return api.GetDuelCardCharacterAsync(isChainDuel, (Solleren.IteratorTasks.IProgress<float>)null);
 		}
-		public static Task<GetDuelCardCharacterResponse> GetDuelCardCharacterAsync(this Solleren.TSS.RPC.APIInterface api, bool isChainDuel, IProgress<float> progress) {
+		public static Task<GetDuelCardCharacterResponse> GetDuelCardCharacterAsync(this Solleren.TSS.RPC.APIInterface api, bool isChainDuel, Solleren.IteratorTasks.IProgress<float> progress) {
 			var cts = new CancellationTokenSource();
 			var throwIfCancellationRequested = (Action) delegate {
 				cts.Token.ThrowIfCancellationRequested();
@@ -330,9 +329,9 @@ namespace Solleren.TSS.Models.Tasks
 		/// deck is forwarded as given. Null is not checked here.
 		/// </summary>
 		public static Task<RegisterDuelResponse> RegisterDuelAsync(this Solleren.TSS.RPC.APIInterface api, Solleren.TSS.RPC.DuelDeck deck) {
-			return api.RegisterDuelAsync(deck, (IProgress<float>)null);
+			return api.RegisterDuelAsync(deck, (Solleren.IteratorTasks.IProgress<float>)null);
 		}
-		public static Task<RegisterDuelResponse> RegisterDuelAsync(this Solleren.TSS.RPC.APIInterface api, Solleren.TSS.RPC.DuelDeck deck, IProgress<float> progress) {
+		public static Task<RegisterDuelResponse> RegisterDuelAsync(this Solleren.TSS.RPC.APIInterface api, Solleren.TSS.RPC.DuelDeck deck, Solleren.IteratorTasks.IProgress<float> progress) {
 			var cts = new CancellationTokenSource();
 			var throwIfCancellationRequested = (Action) delegate {
 				cts.Token.ThrowIfCancellationRequested();
@@ -347,9 +346,9 @@ namespace Solleren.TSS.Models.Tasks
 		/// Parameterless; the shape is the same as GetDuelAsync.
 		/// </summary>
 		public static Task<DissolveDuelResponse> DissolveDuelAsync(this Solleren.TSS.RPC.APIInterface api) {
-			return api.DissolveDuelAsync((IProgress<float>)null);
+			return api.DissolveDuelAsync((Solleren.IteratorTasks.IProgress<float>)null);
 		}
-		public static Task<DissolveDuelResponse> DissolveDuelAsync(this Solleren.TSS.RPC.APIInterface api, IProgress<float> progress) {
+		public static Task<DissolveDuelResponse> DissolveDuelAsync(this Solleren.TSS.RPC.APIInterface api, Solleren.IteratorTasks.IProgress<float> progress) {
 			var cts = new CancellationTokenSource();
 			var throwIfCancellationRequested = (Action) delegate {
 				cts.Token.ThrowIfCancellationRequested();
@@ -365,9 +364,9 @@ namespace Solleren.TSS.Models.Tasks
 		/// the sequence itself, not a snapshot of its elements.
 		/// </summary>
 		public static Task<RegisterChainDuelResponse> RegisterChainDuelAsync(this Solleren.TSS.RPC.APIInterface api, IEnumerable<Solleren.TSS.RPC.DuelDeck> deck) {
-			return api.RegisterChainDuelAsync(deck, (IProgress<float>)null);
+			return api.RegisterChainDuelAsync(deck, (Solleren.IteratorTasks.IProgress<float>)null);
 		}
-		public static Task<RegisterChainDuelResponse> RegisterChainDuelAsync(this Solleren.TSS.RPC.APIInterface api, IEnumerable<Solleren.TSS.RPC.DuelDeck> deck, IProgress<float> progress) {
+		public static Task<RegisterChainDuelResponse> RegisterChainDuelAsync(this Solleren.TSS.RPC.APIInterface api, IEnumerable<Solleren.TSS.RPC.DuelDeck> deck, Solleren.IteratorTasks.IProgress<float> progress) {
 			var cts = new CancellationTokenSource();
 			var throwIfCancellationRequested = (Action) delegate {
 				cts.Token.ThrowIfCancellationRequested();
@@ -382,7 +381,7 @@ namespace Solleren.TSS.Models.Tasks
 		/// Forwards with a null reporter, as the other progress-free overloads do.
 		/// </summary>
 		public static Task<DissolveChainDuelResponse> DissolveChainDuelAsync(this Solleren.TSS.RPC.APIInterface api) {
-			return api.DissolveChainDuelAsync((IProgress<float>)null);
+			return api.DissolveChainDuelAsync((Solleren.IteratorTasks.IProgress<float>)null);
 		}
 	}
 }

@@ -9,6 +9,14 @@ namespace Solleren.TSS.Models.Tasks
     /// </summary>
     public class RpcoderException : Exception
     {
+        /// <summary>
+        /// An error that names no scene.
+        /// </summary>
+        public RpcoderException(string errorType, string message)
+            : this(errorType, message, null)
+        {
+        }
+
         public RpcoderException(string errorType, string message, string targetScene)
             : base(message ?? string.Empty)
         {

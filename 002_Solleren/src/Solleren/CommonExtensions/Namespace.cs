@@ -1,0 +1,4 @@
+// Imported by DuelModel.cs, which uses nothing from it: declared so that the using line resolves.
+namespace Solleren.CommonExtensions
+{
+}

@@ -1,0 +1,4 @@
+// Imported by UserModel.cs, which uses nothing from it: declared so that the using line resolves.
+namespace Solleren.GenericErrorHandlers
+{
+}

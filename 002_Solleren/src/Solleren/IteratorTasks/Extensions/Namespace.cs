@@ -1,0 +1,5 @@
+// Imported by RegisterNewWorldController.cs, which uses nothing from it: declared so that the using
+// line resolves.
+namespace Solleren.IteratorTasks.Extensions
+{
+}

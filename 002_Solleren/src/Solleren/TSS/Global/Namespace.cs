@@ -1,0 +1,4 @@
+// Imported by SceneObject.cs, which uses nothing from it: declared so that the using line resolves.
+namespace Solleren.TSS.Global
+{
+}

@@ -1,0 +1,5 @@
+// Aliased as EventName by DungeonUnitSelectionView.cs, which uses nothing from it: declared so that
+// the using line resolves.
+namespace Solleren.TSS.Models.EventName
+{
+}

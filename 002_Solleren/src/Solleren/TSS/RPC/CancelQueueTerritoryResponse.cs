@@ -1,0 +1,36 @@
+using System.Collections.Generic;
+using System.Linq;
+using LitJson.Solleren;
+
+namespace Solleren.TSS.RPC
+{
+    public class CancelQueueTerritoryResponse : IJsonLoadable<CancelQueueTerritoryResponse>
+    {
+        public int ActionType { get; set; }
+        public ResourceStatus ResourceStatus { get; set; }
+
+        public override string ToString()
+        {
+            string[] strList = {
+                "\"action_type\":" + ActionType.ToJson(),
+                "\"resource_status\":" + ResourceStatus.ToJson(),
+            };
+            return "{" + string.Join(",", strList) + "}";
+        }
+
+        public CancelQueueTerritoryResponse LoadJson(JsonData json)
+        {
+            return Parse(json);
+        }
+
+        public static CancelQueueTerritoryResponse Parse(string json)
+        {
+            return Parse(JsonMapper.ToObject(json));
+        }
+
+        public static CancelQueueTerritoryResponse Parse(JsonData jsonData)
+        {
+            return jsonData.Create((CancelQueueTerritoryResponse)null);
+        }
+    }
+}

@@ -1,0 +1,34 @@
+using System.Collections.Generic;
+using System.Linq;
+using LitJson.Solleren;
+
+namespace Solleren.TSS.RPC
+{
+    public class GetCardsForWarDeckBuildingResponse : IJsonLoadable<GetCardsForWarDeckBuildingResponse>
+    {
+        public List<CardCharacter> Cards { get; set; }
+
+        public override string ToString()
+        {
+            string[] strList = {
+                "\"cards\":" + (Cards != null ? "[" + string.Join(",", Cards.Select(i => i.ToJson()).ToArray()) + "]" : "null"),
+            };
+            return "{" + string.Join(",", strList) + "}";
+        }
+
+        public GetCardsForWarDeckBuildingResponse LoadJson(JsonData json)
+        {
+            return Parse(json);
+        }
+
+        public static GetCardsForWarDeckBuildingResponse Parse(string json)
+        {
+            return Parse(JsonMapper.ToObject(json));
+        }
+
+        public static GetCardsForWarDeckBuildingResponse Parse(JsonData jsonData)
+        {
+            return jsonData.Create((GetCardsForWarDeckBuildingResponse)null);
+        }
+    }
+}

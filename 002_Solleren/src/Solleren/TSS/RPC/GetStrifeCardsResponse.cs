@@ -1,0 +1,34 @@
+using System.Collections.Generic;
+using System.Linq;
+using LitJson.Solleren;
+
+namespace Solleren.TSS.RPC
+{
+    public class GetStrifeCardsResponse : IJsonLoadable<GetStrifeCardsResponse>
+    {
+        public List<int?> CardIds { get; set; }
+
+        public override string ToString()
+        {
+            string[] strList = {
+                "\"card_ids\":" + (CardIds != null ? "[" + string.Join(",", CardIds.Select(i => i.ToJson()).ToArray()) + "]" : "null"),
+            };
+            return "{" + string.Join(",", strList) + "}";
+        }
+
+        public GetStrifeCardsResponse LoadJson(JsonData json)
+        {
+            return Parse(json);
+        }
+
+        public static GetStrifeCardsResponse Parse(string json)
+        {
+            return Parse(JsonMapper.ToObject(json));
+        }
+
+        public static GetStrifeCardsResponse Parse(JsonData jsonData)
+        {
+            return jsonData.Create((GetStrifeCardsResponse)null);
+        }
+    }
+}

@@ -1,0 +1,5 @@
+// Imported by TerritoryUpdateUseResource.cs, which uses nothing from it: declared so that the using
+// line resolves.
+namespace W.ContentManager
+{
+}

@@ -1,0 +1,247 @@
+// Stand-in for the Unity engine: placeholders for animation, sound, particles, colliders, input (no
+// touches, no keys) and the Android bridge (AndroidJavaObject/AndroidJavaClass calls answer the
+// default value of the requested type). They keep what is set on them and answer defaults; no clip has
+// frames, so an animation or a sound that does not loop has ended as soon as it is played.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+	public enum WrapMode
+	{
+		Default = 0,
+		Once = 1,
+		Loop = 2,
+	}
+
+	public class AnimationClip : Object
+	{
+		public float length { get { return 0f; } }
+	}
+
+	public class AnimationState
+	{
+		internal string m_name;
+		internal AnimationClip m_clip;
+		internal bool m_playing;
+
+		public float speed { get; set; } = 1f;
+		public float time { get; set; }
+	}
+
+	public class Animation : Behaviour, IEnumerable
+	{
+		readonly List<AnimationState> m_states = new List<AnimationState>();
+
+		public AnimationClip clip { get; set; }
+		public WrapMode wrapMode { get; set; }
+
+		public AnimationState this[string name] { get { return State(name); } }
+
+		AnimationState State(string name)
+		{
+			foreach (AnimationState s in m_states)
+				if (s.m_name == name) return s;
+			var state = new AnimationState { m_name = name, m_clip = new AnimationClip { name = name } };
+			m_states.Add(state);
+			return state;
+		}
+
+		bool Runs(AnimationState s) { return s.m_playing && wrapMode == WrapMode.Loop; }
+
+		public bool isPlaying
+		{
+			get
+			{
+				foreach (AnimationState s in m_states)
+					if (Runs(s)) return true;
+				return false;
+			}
+		}
+
+		public bool IsPlaying(string name)
+		{
+			foreach (AnimationState s in m_states)
+				if (s.m_name == name) return Runs(s);
+			return false;
+		}
+
+		public bool Play() { return clip != null && Play(clip.name); }
+
+		public bool Play(string animation)
+		{
+			foreach (AnimationState s in m_states) s.m_playing = false;
+			AnimationState state = State(animation);
+			state.time = 0f;
+			state.m_playing = true;
+			return true;
+		}
+
+		public void Stop()
+		{
+			foreach (AnimationState s in m_states) { s.m_playing = false; s.time = 0f; }
+		}
+
+		public AnimationClip GetClip(string name)
+		{
+			foreach (AnimationState s in m_states)
+				if (s.m_name == name) return s.m_clip;
+			return clip != null && clip.name == name ? clip : null;
+		}
+
+		public IEnumerator GetEnumerator() { return m_states.ToArray().GetEnumerator(); }
+	}
+
+	public struct Keyframe
+	{
+		public float time;
+		public float value;
+
+		public Keyframe(float time, float value) { this.time = time; this.value = value; }
+	}
+
+	// A curve through its keys, clamped at both ends. Keys made from a time and a value have flat
+	// tangents, so each segment is the cubic Hermite ease between its two keys.
+	public class AnimationCurve
+	{
+		readonly Keyframe[] m_keys;
+
+		public AnimationCurve(params Keyframe[] keys)
+		{
+			m_keys = (Keyframe[])(keys ?? new Keyframe[0]).Clone();
+			Array.Sort(m_keys, (a, b) => a.time.CompareTo(b.time));
+		}
+
+		public float Evaluate(float time)
+		{
+			if (m_keys.Length == 0) return 0f;
+			if (time <= m_keys[0].time) return m_keys[0].value;
+			if (time >= m_keys[m_keys.Length - 1].time) return m_keys[m_keys.Length - 1].value;
+			int i = 1;
+			while (m_keys[i].time < time) i++;
+			Keyframe k0 = m_keys[i - 1], k1 = m_keys[i];
+			float t = (time - k0.time) / (k1.time - k0.time);
+			float h = t * t * (3f - 2f * t);
+			return k0.value + (k1.value - k0.value) * h;
+		}
+	}
+
+	public class ParticleSystem : Component
+	{
+		public float playbackSpeed { get; set; } = 1f;
+
+		public void Play() { }
+		public void Stop() { }
+		public void Clear() { }
+	}
+
+	public class AudioClip : Object
+	{
+	}
+
+	public class AudioSource : Behaviour
+	{
+		bool m_playing;
+
+		public AudioClip clip { get; set; }
+		public bool loop { get; set; }
+		public float volume { get; set; } = 1f;
+
+		public bool isPlaying { get { return m_playing && clip != null && loop; } }
+
+		public void Play() { m_playing = true; }
+		public void Stop() { m_playing = false; }
+	}
+
+	public class Collider : Component
+	{
+		public bool enabled { get; set; } = true;
+
+		// The world-space box around the collider (a point at the object for a plain collider).
+		public virtual Bounds bounds { get { return new Bounds(transform.position, Vector3.zero); } }
+	}
+
+	public class BoxCollider : Collider
+	{
+		public Vector3 size { get; set; } = Vector3.one;
+
+		public override Bounds bounds
+		{
+			get
+			{
+				Vector3 s = Vector3.Scale(size, transform.lossyScale);
+				return new Bounds(transform.position, new Vector3(Math.Abs(s.x), Math.Abs(s.y), Math.Abs(s.z)));
+			}
+		}
+	}
+
+	public enum TouchPhase
+	{
+		Began = 0,
+		Moved = 1,
+		Stationary = 2,
+		Ended = 3,
+		Canceled = 4,
+	}
+
+	public struct Touch
+	{
+		public Vector2 position { get; set; }
+		public TouchPhase phase { get; set; }
+	}
+
+	public enum KeyCode
+	{
+		None = 0,
+		Escape = 27,
+	}
+
+	public enum TouchScreenKeyboardType
+	{
+		Default = 0,
+		NumbersAndPunctuation = 2,
+		NumberPad = 4,
+	}
+
+	// No touch screen, mouse or keyboard is attached.
+	public static class Input
+	{
+		public static int touchCount { get { return 0; } }
+		public static Vector3 mousePosition { get { return Vector3.zero; } }
+
+		public static Touch GetTouch(int index) { return default(Touch); }
+		public static bool GetMouseButton(int button) { return false; }
+		public static bool GetKeyUp(KeyCode key) { return false; }
+	}
+
+	// The Java side of the Android player is not there: every call does nothing and answers default(T).
+	public class AndroidJavaObject : IDisposable
+	{
+		public AndroidJavaObject(string className, params object[] args) { }
+
+		public void Call(string methodName, params object[] args) { }
+
+		public T Call<T>(string methodName, params object[] args) { return default(T); }
+
+		public T CallStatic<T>(string methodName, params object[] args) { return default(T); }
+
+		public T Get<T>(string fieldName) { return default(T); }
+
+		public T GetStatic<T>(string fieldName) { return default(T); }
+
+		public void Dispose() { }
+	}
+
+	public class AndroidJavaClass : AndroidJavaObject
+	{
+		public AndroidJavaClass(string className) : base(className) { }
+	}
+
+	public static class AndroidJNI
+	{
+		public static int AttachCurrentThread() { return 0; }
+		public static int PushLocalFrame(int capacity) { return 0; }
+		public static IntPtr PopLocalFrame(IntPtr ptr) { return IntPtr.Zero; }
+	}
+}
