@@ -24,6 +24,9 @@ public class ChainDuelEffectOrderIconView : MonoBehaviour
 	{
 		Right,
 		Left,
+		// The player's side faces right, the opponent's left (DuelUserView).
+		OWN = Right,
+		OPPONENT = Left,
 	}
 
 	/// <summary>

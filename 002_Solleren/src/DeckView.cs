@@ -419,14 +419,8 @@ public class DeckView : MonoBehaviour
             ReflectsMoraleStatus = isDeck || isWarDeck || isUnion,
         };
 
-        thumbnail.SetData
-        (
-            viewModel: viewModel,
-            isDispLv: isUnion && !isChainDuel,
-            isDispHp: !isDuel && !isChainDuel,
-            isDispAttack: !(isDuel || isSelector || isWarCardSelector || isChainDuel),
-            isDispGuard: !(isDuel || isSelector || isWarCardSelector || isChainDuel)
-        );
+        // The thumbnail shows no level, attack or guard, and its HP follows ReflectsHPStatus above.
+        thumbnail.SetData(viewModel);
 
         card.tag = "Card";
         var button = card.transform.FindChild("Button").GetComponent<UIButton>();

@@ -31,8 +31,12 @@ public class FacilityView : MonoBehaviour
 
 	void Start()
 	{
-		var cityController = GameObject.Find("CityController").GetComponent<CityController>();
-		this.button.SetInputDelegate(cityController.OnFacilityButton);
+		// Only the city has a controller for the plots; elsewhere the panel just shows.
+		var controller = GameObject.Find("CityController");
+		if (controller != null)
+		{
+			this.button.SetInputDelegate(controller.GetComponent<CityController>().OnFacilityButton);
+		}
 		OnFacilitySelected(false);
 	}
 

@@ -1,7 +1,6 @@
 using Solleren.TSS.Models;
 using Solleren.TSS.RPC;
 using Solleren.TSS.Map;
-using UnityEngine.SocialPlatforms;
 using Solleren.IteratorTasks;
 using W.ContentManager;
 using Solleren.Unity.ContentManager;

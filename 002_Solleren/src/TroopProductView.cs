@@ -539,7 +539,7 @@ public class TroopProductView : Solleren.TSS.Infrastructure.GameEventDrivenBehav
         _productionTime = productAmount * cardModel.GetRequiredTime(cardAndMaster.Master);
 
         // 属性による生産時間の短縮分を計算
-        float reduceTime = _productionTime
+        double reduceTime = _productionTime
             * GameModel.Current.User.ReduceTimeRequiredTrainElement[_selectCardElement.Index()] * 0.01f;
 
         // The reduction is truncated, so fractional seconds stay in the remaining time. For

@@ -1,5 +1,4 @@
 using System;
-using Mobage.WebView;
 using UnityEngine;
 using LitJson.Solleren;
 using Solleren.TSS.Models;

@@ -195,19 +195,35 @@ namespace UnityEngine.StandIn
 			foreach (Transform child in go.transform.m_children.ToArray()) WakeTree(child.m_gameObject);
 		}
 
-		// Sends the messages of a change of activeInHierarchy below (and at) go.
-		internal static void HierarchyActivationChanged(GameObject go, bool before)
+		// Makes a change (SetActive, a new parent) and sends the messages of the objects at and below go
+		// whose activeInHierarchy it changed: Awake/OnEnable when they become active, OnDisable (and the
+		// end of their coroutines) when they become inactive.
+		internal static void ChangeActivation(GameObject go, Action change)
 		{
-			if (go.m_asset) return;
-			bool after = go.activeInHierarchy;
-			if (before == after) return;
-			if (after) Activate(go);
-			else Deactivate(go);
+			if (go.m_asset) { change(); return; }
+			var tree = new List<GameObject>();
+			Collect(go.transform, tree);
+			var before = new bool[tree.Count];
+			for (int i = 0; i < tree.Count; i++) before[i] = tree[i].activeInHierarchy;
+			change();
+			for (int i = 0; i < tree.Count; i++)
+			{
+				GameObject x = tree[i];
+				bool after = x.activeInHierarchy;
+				if (before[i] == after || x.m_destroyed) continue;
+				if (after) Activate(x);
+				else Deactivate(x);
+			}
+		}
+
+		static void Collect(Transform t, List<GameObject> into)
+		{
+			into.Add(t.m_gameObject);
+			foreach (Transform child in t.m_children) Collect(child, into);
 		}
 
 		static void Activate(GameObject go)
 		{
-			if (!go.m_activeSelf || go.m_destroyed) return;
 			foreach (Component c in go.m_components.ToArray())
 			{
 				if (!c.m_awoken) Wake(c);
@@ -217,12 +233,10 @@ namespace UnityEngine.StandIn
 					if (b != null && b.enabled && !c.m_destroyed) Messages.Send(c, "OnEnable");
 				}
 			}
-			foreach (Transform child in go.transform.m_children.ToArray()) Activate(child.m_gameObject);
 		}
 
 		static void Deactivate(GameObject go)
 		{
-			if (!go.m_activeSelf) return;
 			foreach (Component c in go.m_components.ToArray())
 			{
 				var b = c as Behaviour;
@@ -230,7 +244,6 @@ namespace UnityEngine.StandIn
 				var mb = c as MonoBehaviour;
 				if (mb != null) StopCoroutines(mb, x => true);
 			}
-			foreach (Transform child in go.transform.m_children.ToArray()) Deactivate(child.m_gameObject);
 		}
 
 		internal static void QueueDestroy(Object obj, float t)
@@ -265,7 +278,13 @@ namespace UnityEngine.StandIn
 		static void DestroyGameObject(GameObject go)
 		{
 			if (go.m_destroyed) return;
-			if (!go.m_asset && go.activeInHierarchy) Deactivate(go);
+			if (!go.m_asset)
+			{
+				var tree = new List<GameObject>();
+				Collect(go.transform, tree);
+				foreach (GameObject x in tree)
+					if (x.activeInHierarchy) Deactivate(x);
+			}
 			DestroyTree(go);
 			Transform t = go.transform;
 			if (t.m_parent != null) t.m_parent.m_children.Remove(t);

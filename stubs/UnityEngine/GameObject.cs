@@ -57,16 +57,12 @@ namespace UnityEngine
 		public void SetActive(bool value)
 		{
 			if (m_activeSelf == value) return;
-			bool before = activeInHierarchy;
-			m_activeSelf = value;
-			Engine.HierarchyActivationChanged(this, before);
+			Engine.ChangeActivation(this, () => m_activeSelf = value);
 		}
 
 		public void SetActiveRecursively(bool state)
 		{
-			bool before = activeInHierarchy;
-			SetActiveSelfDeep(m_transform, state);
-			Engine.HierarchyActivationChanged(this, before);
+			Engine.ChangeActivation(this, () => SetActiveSelfDeep(m_transform, state));
 		}
 
 		static void SetActiveSelfDeep(Transform t, bool state)

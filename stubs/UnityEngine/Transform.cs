@@ -31,18 +31,17 @@ namespace UnityEngine
 			Vector3 pos = position;
 			Quaternion rot = rotation;
 			Vector3 scale = lossyScale;
-			bool before = m_gameObject.activeInHierarchy;
-			if (m_parent != null) m_parent.m_children.Remove(this);
-			m_parent = parent;
-			if (parent != null) parent.m_children.Add(this);
-			if (worldPositionStays)
+			Engine.ChangeActivation(m_gameObject, () =>
 			{
+				if (m_parent != null) m_parent.m_children.Remove(this);
+				m_parent = parent;
+				if (parent != null) parent.m_children.Add(this);
+				if (!worldPositionStays) return;
 				position = pos;
 				rotation = rot;
 				Vector3 ps = parent != null ? parent.lossyScale : Vector3.one;
 				m_localScale = new Vector3(Div(scale.x, ps.x), Div(scale.y, ps.y), Div(scale.z, ps.z));
-			}
-			Engine.HierarchyActivationChanged(m_gameObject, before);
+			});
 		}
 
 		static float Div(float a, float b) { return b == 0f ? a : a / b; }

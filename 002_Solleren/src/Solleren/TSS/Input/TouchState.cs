@@ -53,6 +53,11 @@ namespace Solleren.TSS.Input
         /// <summary>
         /// ピンチアウト
         /// </summary>
-        PinchOut = 9
+        PinchOut = 9,
+
+        /// <summary>
+        /// The frame a touch begins (Press follows while it is held).
+        /// </summary>
+        Touch = 10
     }
 }

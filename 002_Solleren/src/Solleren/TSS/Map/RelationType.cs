@@ -7,6 +7,8 @@ namespace Solleren.TSS.Map
     /// </summary>
     public enum RelationType
     {
+        // No relation: a tile without detail (the server's codes start at 1).
+        NoTie = 0,
         /// <summary>
         /// 自分の拠点
         /// </summary>

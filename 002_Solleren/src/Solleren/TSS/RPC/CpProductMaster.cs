@@ -56,6 +56,12 @@ namespace Solleren.TSS.RPC
         /// description
         /// </summary>
         public string Description { get; set; }
+        /// <summary>
+        /// Store product id and currency the iPhone receipt sender posts; the reply does not carry
+        /// them, so they stay unset unless the caller sets them.
+        /// </summary>
+        public string StdProductId { get; set; }
+        public string CurrencyCode { get; set; }
     
         /// <summary>
         /// JSON文字列を取得します

@@ -59,6 +59,16 @@ namespace Solleren.TSS.RPC
         #region Instance Properties
         public int VillageId { get; set; }
         public int VillageType { get; set; }
+
+        /// <summary>
+        /// VillageType values by name, numbered as Solleren.TSS.Map.VillageType: the village codes,
+        /// 1 and 2, which the map models treat alike as villages.
+        /// </summary>
+        public enum VillageTypes
+        {
+            Village = (int)Solleren.TSS.Map.VillageType.CODE_VILLAGE_ATTRIBUTE_VILLAGE,
+            NewVillage = (int)Solleren.TSS.Map.VillageType.CODE_VILLAGE_ATTRIBUTE_FORT,
+        }
         public string VillageName { get; set; }
         public int VillageX { get; set; }
         public int VillageY { get; set; }

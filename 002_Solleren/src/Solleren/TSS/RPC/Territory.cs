@@ -12,6 +12,16 @@ namespace Solleren.TSS.RPC
 		public string Name{ get; set; }
 		public Position Pos{ get; set; }
 
+		/// <summary>
+		/// Map relation codes by name (MapTileDetail.RelationType), numbered as
+		/// Solleren.TSS.Map.RelationType.
+		/// </summary>
+		public enum RelationType
+		{
+			MyVillage = (int)Solleren.TSS.Map.RelationType.CODE_MAP_RELATION_TYPE_OWN,
+			Alliance = (int)Solleren.TSS.Map.RelationType.CODE_MAP_RELATION_TYPE_ALLIANCE,
+		}
+
 		public Territory()
 		{
 		}

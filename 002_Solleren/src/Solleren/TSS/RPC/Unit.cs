@@ -99,6 +99,13 @@ namespace Solleren.TSS.RPC {
             set;
         }
 
+        /// <summary>
+        /// MoveType values by name, numbered as UnitSet.MoveType: Juchu is a unit staying home.
+        /// </summary>
+        public enum MoveTypes {
+            Juchu = (int)Solleren.TSS.Models.UnitSet.MoveType.Stay,
+        }
+
 
         /// <summary>
         /// Writes the unit as a JSON object with snake_case keys, with empty slots written as null.

@@ -49,6 +49,7 @@ namespace Solleren.TSS.Models.Tasks
 			}
 
 			var task = _loader.Load(version);
+			_task = task;
 			task.OnComplete(t =>
 			{
 				// A later Load for another version replaces this one; its result is then dropped.
@@ -57,7 +58,6 @@ namespace Solleren.TSS.Models.Tasks
 					SetData(version, t.Result);
 				}
 			});
-			_task = task;
 			return task;
 		}
 
