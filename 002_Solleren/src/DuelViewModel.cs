@@ -27,11 +27,11 @@ public class DuelViewModel {
 	public static UnityEngine.Rect GetRankBattleSpriteUVs( int? type ) {
 		var r = new UnityEngine.Rect();
 		if( type != null ) {
-			switch( (BattleType)type ) {
-			case BattleType.RankUp:
+			switch( (Solleren.TSS.RPC.DuelUser.BattleTypeId)type ) {
+			case Solleren.TSS.RPC.DuelUser.BattleTypeId.RankUp:
 				r = rankUpBattleSpriteUVs;
 				break;
-			case BattleType.RankDown:
+			case Solleren.TSS.RPC.DuelUser.BattleTypeId.RankDown:
 				r = rankDownBattleSpriteUVs;
 				break;
 			}

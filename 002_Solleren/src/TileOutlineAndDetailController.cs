@@ -292,16 +292,3 @@ public class TileOutlineAndDetailController : GameEventDrivenBehavior
         return state;
     }
 }
-
-public enum MapDetailViewState
-{
-    None,
-    EmptyTerritory,
-    NonAggressionTerritory,
-    OwnTerritory,
-    AllianceTerritory,
-    EnemyTerritory,
-    NpcTerritory,
-    OwnFort,
-    OwnCastle
-}

@@ -1,6 +1,7 @@
 using System;
 using Solleren.TSS.Infrastructure;
 using Solleren.TSS.Models;
+using Solleren.TSS.Models.Tasks;
 using UnityEngine;
 
 

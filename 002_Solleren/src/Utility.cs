@@ -135,12 +135,11 @@ public static class Utility
 	}
 
 	/// <summary>
-	/// Time left until targetDate, never negative.
+	/// Time left until targetDate; negative once it has passed (the queues finish such items).
 	/// </summary>
 	public static TimeSpan GetRemainingTime(string targetDate, DateTime now)
 	{
-		var remaining = DateTime.Parse(targetDate) - now;
-		return remaining < TimeSpan.Zero ? TimeSpan.Zero : remaining;
+		return DateTime.Parse(targetDate) - now;
 	}
 
 	/// <summary>
@@ -149,6 +148,7 @@ public static class Utility
 	public static string GetRemainingTimeString(string targetDate, DateTime now)
 	{
 		var remaining = GetRemainingTime(targetDate, now);
+		if (remaining < TimeSpan.Zero) remaining = TimeSpan.Zero;
 		return string.Format("{0:00}:{1:00}:{2:00}", (int)remaining.TotalHours, remaining.Minutes, remaining.Seconds);
 	}
 
@@ -157,7 +157,7 @@ public static class Utility
 	/// </summary>
 	public static bool RemainingTimeIsZero(string targetDate, DateTime now)
 	{
-		return GetRemainingTime(targetDate, now) == TimeSpan.Zero;
+		return GetRemainingTime(targetDate, now) <= TimeSpan.Zero;
 	}
 
 	/// <summary>

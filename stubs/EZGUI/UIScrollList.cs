@@ -99,9 +99,15 @@ public class UIScrollList : MonoBehaviour, IUIObject
 	{
 	}
 
+	// A snapping list at rest always rests on an item: one whose snap was turned on after it was
+	// scrolled snaps to the item nearest the centre here.
 	public virtual void LateUpdate()
 	{
 		lastTime = Time.realtimeSinceStartup;
+		if (snap && snappedItem == null)
+		{
+			Snap(NearestToCentre());
+		}
 	}
 
 	protected void MakeMover()

@@ -2,20 +2,22 @@
 //
 // The game's scenes and prefabs are engine data and are not written, so this stand-in fills what they
 // would have held with blank objects:
-// - When a component is added, each of its null fields of a Component or GameObject type that is public
-//   or [SerializeField] gets a blank object named after the field, holding a blank component of the
-//   field's type (a Transform field gets the blank object's transform). The blank object is a child of
-//   the component's object; a field whose name says "prefab" gets a blank prefab asset instead (not in
-//   the scene, as a prefab reference is). A field whose type is already held (by a component of
-//   another class) on the component's own object or one of its parents gets that component (a
-//   reference back up the hierarchy), which also ends cycles between component types; below MaxDepth levels of blank objects, component fields are
-//   left null. Null serialized strings, arrays, lists and [Serializable] class fields get "", an empty
-//   array or list and a new instance, as Unity's deserialization gives them. Engine components are not
-//   filled.
+// - When a component is added, each of its null fields of a Component or GameObject type that is
+//   public or [SerializeField] gets a blank object named after the field, holding a blank component
+//   of the field's type (a Transform field gets the blank object's transform). The blank object is a
+//   child of the component's object; a field whose name says "prefab" gets a blank prefab asset
+//   instead (not in the scene, as a prefab reference is). A field whose type is already held (by a
+//   component of another class) on the component's own object or one of its parents gets that
+//   component (a reference back up the hierarchy), which also ends cycles between component types;
+//   below MaxDepth levels of blank objects, component fields are left null. Null serialized strings,
+//   arrays, lists and [Serializable] class fields get "", an empty array or list and a new instance,
+//   as Unity's deserialization gives them. Engine components are not filled.
 // - Resources.Load of a prefab that has no file gives a blank GameObject (an asset: not in the scene).
 // - Instantiate of a blank object gives a blank object.
 // - A blank object answers GetComponent<T> (and GetComponentInChildren<T>) with a blank T added on
-//   demand: what the scene or prefab would have held there.
+//   demand, and Transform.Find/FindChild of a child it lacks with a blank child of that name: what
+//   the scene or prefab would have held there.
+// - Engine.CreateBlank(name) makes a blank scene object for the start program.
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -36,7 +38,7 @@ namespace UnityEngine.StandIn
 			return new GameObject(name) { m_blank = true, m_blankDepth = depth };
 		}
 
-		static GameObject NewChild(GameObject parent, string name)
+		internal static GameObject NewChild(GameObject parent, string name)
 		{
 			var go = new GameObject(name, parent.m_asset) { m_blank = true, m_blankDepth = parent.m_blankDepth + 1 };
 			go.layer = parent.layer;

@@ -21,7 +21,11 @@ namespace UnityEngine
 		public static void LogWarning(object message) { Write(LogType.Warning, message, null); }
 		public static void LogError(object message) { Write(LogType.Error, message, null); }
 
-		public static void LogException(Exception exception) { Write(LogType.Exception, exception.GetType().Name + ": " + exception.Message, exception.StackTrace); }
+		// As Unity's console does, the line shows the exception's type and message followed by its stack.
+		public static void LogException(Exception exception)
+		{
+			Write(LogType.Exception, exception.GetType().Name + ": " + exception.Message + "\n" + exception.StackTrace, exception.StackTrace);
+		}
 
 		static void Write(LogType type, object message, string stackTrace)
 		{

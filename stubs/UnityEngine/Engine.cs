@@ -7,6 +7,8 @@
 //   UnityEngine.StandIn.Engine.RunFrames(n);      //   LateUpdate, end-of-frame coroutines, Destroy, level load
 //   UnityEngine.StandIn.Engine.FrameTime = 1f/30; // game seconds a frame advances Time (default 1/30)
 //   UnityEngine.StandIn.Engine.ActiveObjects();   // the scene's GameObjects that are active in the hierarchy
+//   UnityEngine.StandIn.Engine.CreateBlank(name); // a blank scene object, as a scene would hold it: it
+//                                                 //   answers GetComponent<T> with a blank T (BlankObjects.cs)
 //   UnityEngine.StandIn.Engine.Pause(bool);       // sends OnApplicationPause(bool)
 //   UnityEngine.StandIn.Engine.Quit();            // sends OnApplicationQuit, saves PlayerPrefs, sets HasQuit
 //
@@ -99,6 +101,8 @@ namespace UnityEngine.StandIn
 				if (go.activeInHierarchy) list.Add(go);
 			return list.ToArray();
 		}
+
+		public static GameObject CreateBlank(string name) { return BlankObjects.NewSceneObject(name, 0); }
 
 		public static void Pause(bool paused)
 		{

@@ -161,7 +161,7 @@ namespace UnityEngine
 				if (go.name != first || !go.activeInHierarchy) continue;
 				if (rooted && go.transform.parent != null) continue;
 				if (slash < 0) return go;
-				Transform t = go.transform.Find(path.Substring(slash + 1));
+				Transform t = go.transform.Find(path.Substring(slash + 1), false);
 				if (t != null && t.gameObject.activeInHierarchy) return t.gameObject;
 			}
 			return null;

@@ -1,7 +1,8 @@
 // Stand-in for the Unity engine: placeholders for animation, sound, particles, colliders, input (no
 // touches, no keys) and the Android bridge (AndroidJavaObject/AndroidJavaClass calls answer the
-// default value of the requested type). They keep what is set on them and answer defaults; no clip has
-// frames, so an animation or a sound that does not loop has ended as soon as it is played.
+// default value of the requested type, or a blank Java object where one is asked for). They keep what
+// is set on them and answer defaults; no clip has frames, so an animation or a sound that does not
+// loop has ended as soon as it is played.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -215,20 +216,28 @@ namespace UnityEngine
 		public static bool GetKeyUp(KeyCode key) { return false; }
 	}
 
-	// The Java side of the Android player is not there: every call does nothing and answers default(T).
+	// The Java side of the Android player is not there: every call does nothing and answers default(T),
+	// except that where a Java object is asked for (the current activity, ...) a blank one answers, which
+	// again does nothing.
 	public class AndroidJavaObject : IDisposable
 	{
 		public AndroidJavaObject(string className, params object[] args) { }
 
+		static T Answer<T>()
+		{
+			if (typeof(T) == typeof(AndroidJavaObject)) return (T)(object)new AndroidJavaObject("java.lang.Object");
+			return default(T);
+		}
+
 		public void Call(string methodName, params object[] args) { }
 
-		public T Call<T>(string methodName, params object[] args) { return default(T); }
+		public T Call<T>(string methodName, params object[] args) { return Answer<T>(); }
 
-		public T CallStatic<T>(string methodName, params object[] args) { return default(T); }
+		public T CallStatic<T>(string methodName, params object[] args) { return Answer<T>(); }
 
-		public T Get<T>(string fieldName) { return default(T); }
+		public T Get<T>(string fieldName) { return Answer<T>(); }
 
-		public T GetStatic<T>(string fieldName) { return default(T); }
+		public T GetStatic<T>(string fieldName) { return Answer<T>(); }
 
 		public void Dispose() { }
 	}

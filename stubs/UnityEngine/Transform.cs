@@ -57,7 +57,10 @@ namespace UnityEngine
 			foreach (Transform c in m_children.ToArray()) c.SetParent(null, true);
 		}
 
-		public Transform Find(string name)
+		// On a blank object a child that is not there is added blank (see BlankObjects.cs).
+		public Transform Find(string name) { return Find(name, true); }
+
+		internal Transform Find(string name, bool addBlank)
 		{
 			Transform t = this;
 			foreach (string part in name.Split('/'))
@@ -66,6 +69,7 @@ namespace UnityEngine
 				Transform next = null;
 				foreach (Transform c in t.m_children)
 					if (c.m_gameObject.name == part) { next = c; break; }
+				if (next == null && addBlank && t.m_gameObject.m_blank) next = BlankObjects.NewChild(t.m_gameObject, part).transform;
 				if (next == null) return null;
 				t = next;
 			}

@@ -1,3 +1,4 @@
+using LitJson.Solleren;
 using Solleren.TSS.RPC;
 
 namespace Solleren.TSS.Models
@@ -42,6 +43,18 @@ namespace Solleren.TSS.Models
             }
             // Callers must handle null when the level does not exist.
             return null;
+        }
+
+        /// <summary>
+        /// Whether a SollerenPlay answer was parsed and carries no error code; an answer that could
+        /// not be parsed (null) counts as an error.
+        /// </summary>
+        public static bool IsEmptyErrorCode(this JsonData json)
+        {
+            if (json == null)
+                return false;
+            var code = json.GetValueOrDefault("error-code");
+            return code == null || string.IsNullOrEmpty(code.ToString());
         }
     }
 }

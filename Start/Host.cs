@@ -1,0 +1,184 @@
+// The start: does the Unity host's part, and no more. It builds the boot objects a boot scene would
+// hold, builds each scene's objects when the game loads a scene by name, runs the engine stand-in's
+// frames, and stands in for the touch screen with plain commands.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Text;
+using System.Threading;
+using UnityEngine;
+using UnityEngine.StandIn;
+
+namespace Start
+{
+	public static class Host
+	{
+		/// <summary>
+		/// Scenes whose controller is not named "&lt;scene&gt;Controller".
+		/// </summary>
+		private static readonly Dictionary<string, string> controllerOfScene = new Dictionary<string, string>
+		{
+			{ "Map", "WorldMapController" },
+			{ "UserRegistration", "RegisterNewWorldController" },
+		};
+
+		/// <summary>
+		/// Scenes without the footer menu: the ones before login.
+		/// </summary>
+		private static readonly string[] scenesWithoutFooter =
+		{
+			"Title", "Opening", "Option", "ClearUserLog", "ForceLogin", "WorldSelection", "UserRegistration",
+			"TakeOverWorld", "TakeOverCards", "TakeOverConfirmation", "TakeOverUserRegistration", "WorldSwitching",
+		};
+
+		/// <summary>
+		/// The port of the server stand-in: the one the shipped config's base_url names.
+		/// </summary>
+		public static int ServerPort()
+		{
+			var setting = (TextAsset)Resources.Load("Config/Setting");
+			var line = setting.text.Split('\n').First(l => l.StartsWith("base_url;"));
+			return new Uri(line.Substring("base_url;".Length).Trim()).Port;
+		}
+
+		/// <summary>
+		/// Creates the boot scene's objects, then loads Title.
+		/// </summary>
+		public static void Boot()
+		{
+			Engine.SceneLoader = LoadScene;
+			new GameObject("Main").AddComponent<Main>();
+
+			var config = new GameObject("ConfigReader");
+			config.SetActive(false);
+			var reader = config.AddComponent<ConfigReader>();
+			reader.settingData = (TextAsset)Resources.Load("Config/Setting");
+			reader.versionData = (TextAsset)Resources.Load("Config/Version");
+			reader.partytrackSetting = (TextAsset)Resources.Load("Config/PartytrackSetting");
+			config.SetActive(true);
+
+			var sound = new GameObject("SoundManager");
+			sound.SetActive(false);
+			var soundComponent = new GameObject("SoundComponent");
+			soundComponent.AddComponent<AudioSource>();
+			soundComponent.transform.parent = sound.transform;
+			sound.AddComponent<SoundManager>();
+			sound.SetActive(true);
+
+			Application.LoadLevel("Title");
+			RunFrames(1);
+		}
+
+		/// <summary>
+		/// Builds a scene: its cameras, the per-scene CommonObject (with TermDefinition and
+		/// WebHookController beside it) and the scene's controller, as a blank scene object.
+		/// </summary>
+		private static void LoadScene(string sceneName)
+		{
+			var mainCamera = Engine.CreateBlank("MainCamera");
+			mainCamera.AddComponent<Camera>();
+			mainCamera.tag = "MainCamera";
+			Engine.CreateBlank("GUICamera").AddComponent<Camera>();
+
+			var common = new GameObject("CommonObject");
+			common.AddComponent<TermDefinition>();
+			common.AddComponent<WebHookController>();
+			var commonObject = common.AddComponent<CommonObject>();
+			if (!scenesWithoutFooter.Contains(sceneName))
+			{
+				// The scene's footer prefab holds the footer menu.
+				var footerPrefab = (GameObject)typeof(CommonObject).GetField("FooterPrefab", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(commonObject);
+				footerPrefab.AddComponent<Footer>();
+			}
+
+			string controllerName;
+			if (!controllerOfScene.TryGetValue(sceneName, out controllerName))
+			{
+				controllerName = sceneName + "Controller";
+			}
+			var controllerType = typeof(CommonObject).Assembly.GetType(controllerName);
+			if (controllerType == null)
+			{
+				Debug.LogWarning("No controller for scene " + sceneName);
+				return;
+			}
+			Engine.CreateBlank(controllerName).AddComponent(controllerType);
+		}
+
+		/// <summary>
+		/// Runs frames, giving the server's replies time to arrive between them.
+		/// </summary>
+		public static void RunFrames(int count)
+		{
+			for (int i = 0; i < count; i++)
+			{
+				Engine.RunFrame();
+				Thread.Sleep(5);
+			}
+		}
+
+		/// <summary>
+		/// Runs frames until the scene is loaded and its screen has faded in, or the frames run out.
+		/// </summary>
+		public static bool RunUntilScene(string sceneName, int maxFrames)
+		{
+			for (int i = 0; i < maxFrames; i++)
+			{
+				if (Application.loadedLevelName == sceneName && !Solleren.TSS.Models.GameModel.Current.SceneChanger.IsFadeOut)
+				{
+					return true;
+				}
+				RunFrames(1);
+			}
+			return false;
+		}
+
+		/// <summary>
+		/// The texts the active EZ GUI controls show.
+		/// </summary>
+		public static List<string> ShownTexts()
+		{
+			var texts = new List<string>();
+			foreach (var go in Engine.ActiveObjects())
+			{
+				foreach (var text in go.GetComponents<SpriteText>())
+				{
+					if (!string.IsNullOrEmpty(text.Text)) texts.Add(go.name + ": " + text.Text);
+				}
+			}
+			return texts;
+		}
+
+		/// <summary>
+		/// Runs one command of the start program's input and returns what it prints.
+		/// </summary>
+		public static string Execute(string line)
+		{
+			var words = line.Trim().Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
+			if (words.Length == 0) return string.Empty;
+			switch (words[0])
+			{
+			case "tap":
+				return EZGUIStandIn.Tap(words[1]) ? "tapped " + words[1] : "no control " + words[1];
+			case "send":
+				var target = GameObject.Find(words[1]);
+				if (target == null) return "no object " + words[1];
+				target.SendMessage(words[2].Split(' ')[0], words[2].Contains(" ") ? words[2].Substring(words[2].IndexOf(' ') + 1) : null);
+				return "sent " + words[2];
+			case "frames":
+				RunFrames(words.Length > 1 ? int.Parse(words[1]) : 1);
+				return "scene " + Application.loadedLevelName;
+			case "until":
+				return (RunUntilScene(words[1], 3000) ? "scene " : "still in ") + Application.loadedLevelName;
+			case "scene":
+				return "scene " + Application.loadedLevelName;
+			case "texts":
+				return string.Join(Environment.NewLine, ShownTexts());
+			default:
+				return "commands: tap NAME | send NAME METHOD [ARG] | frames N | until SCENE | scene | texts | quit";
+			}
+		}
+	}
+}

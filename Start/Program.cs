@@ -1,0 +1,25 @@
+// The start program: boots the game under the engine stand-in, with the game's server stand-in on
+// the port the shipped config names, and reads commands from standard input (see Host.Execute).
+using System;
+
+namespace Start
+{
+	public static class Program
+	{
+		public static int Main(string[] args)
+		{
+			using (StandIn.GameServer.Start(Host.ServerPort()))
+			{
+				Host.Boot();
+				Console.WriteLine(Host.Execute("scene"));
+				string line;
+				while ((line = Console.ReadLine()) != null && line.Trim() != "quit")
+				{
+					Console.WriteLine(Host.Execute(line));
+				}
+				UnityEngine.StandIn.Engine.Quit();
+			}
+			return 0;
+		}
+	}
+}
