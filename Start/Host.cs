@@ -88,9 +88,14 @@ namespace Start
 			var commonObject = common.AddComponent<CommonObject>();
 			if (!scenesWithoutFooter.Contains(sceneName))
 			{
-				// The scene's footer prefab holds the footer menu.
+				// The scene's footer prefab holds the footer menu, whose scroll list holds a button
+				// for each of the footer's 16 scenes.
 				var footerPrefab = (GameObject)typeof(CommonObject).GetField("FooterPrefab", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(commonObject);
-				footerPrefab.AddComponent<Footer>();
+				var footer = footerPrefab.AddComponent<Footer>();
+				var menuList = (UIScrollList)typeof(Footer).GetField("menuList", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(footer);
+				menuList.sceneItems = Enumerable.Range(0, 16)
+					.Select(i => menuList.transform.FindChild("FooterButton" + i).gameObject.AddComponent<UIListItem>().gameObject)
+					.ToArray();
 			}
 
 			string controllerName;

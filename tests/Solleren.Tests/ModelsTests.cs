@@ -12,10 +12,28 @@ using Xunit;
 namespace Solleren.Tests
 {
 	/// <summary>
-	/// The models share GameModel.Current, so these tests run one after the other in this class.
+	/// The models share GameModel.Current: each test starts with no scene object, no scheduler and
+	/// no storage cache, and the game's API and cache setting are put back afterwards.
 	/// </summary>
-	public class ModelsTests
+	public class ModelsTests : IDisposable
 	{
+		private readonly APIInterface _api = GameModel.Current.Api;
+		private readonly bool _isStorageCacheUsed = GameModel.Current.IsStorageCacheUsed;
+
+		public ModelsTests()
+		{
+			IGameModelInitializer game = GameModel.Current;
+			game.SetCommonObject(null);
+			game.SetTaskScheduler(null);
+			GameModel.Current.IsStorageCacheUsed = false;
+		}
+
+		public void Dispose()
+		{
+			GameModel.Current.Api = _api;
+			GameModel.Current.IsStorageCacheUsed = _isStorageCacheUsed;
+		}
+
 		private static void Run(Task task)
 		{
 			while (!task.IsDone)
