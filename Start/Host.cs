@@ -44,7 +44,7 @@ namespace Start
 		}
 
 		/// <summary>
-		/// Creates the boot scene's objects, then loads Title.
+		/// Creates the boot scene's objects and asks for Title, which the next frame loads.
 		/// </summary>
 		public static void Boot()
 		{
@@ -68,7 +68,6 @@ namespace Start
 			sound.SetActive(true);
 
 			Application.LoadLevel("Title");
-			RunFrames(1);
 		}
 
 		/// <summary>

@@ -11,7 +11,7 @@ namespace Start
 			using (StandIn.GameServer.Start(Host.ServerPort()))
 			{
 				Host.Boot();
-				Console.WriteLine(Host.Execute("scene"));
+				Console.WriteLine(Host.Execute("frames 1"));
 				string line;
 				while ((line = Console.ReadLine()) != null && line.Trim() != "quit")
 				{

@@ -20,7 +20,7 @@ namespace StandIn
 		public int Port { get; private set; }
 		/// <summary>"http://127.0.0.1:port": the URL to put in the client's base_url setting.</summary>
 		public string BaseUrl { get { return "http://127.0.0.1:" + Port; } }
-		/// <summary>When set, gets one line per request: the method, the path and whether a data file answered it.</summary>
+		/// <summary>When set, gets one line per request: the method, the path, the body and whether a data file answered it.</summary>
 		public Action<string> Log { get; set; }
 
 		/// <summary>Starts serving on 127.0.0.1:port (0: a free port, see Port) from the data files built into this assembly.</summary>
@@ -72,11 +72,12 @@ namespace StandIn
 
 		void Answer(HttpListenerContext context)
 		{
-			using (var body = new StreamReader(context.Request.InputStream)) body.ReadToEnd();
+			string body;
+			using (var reader = new StreamReader(context.Request.InputStream)) body = reader.ReadToEnd();
 			var path = context.Request.Url.AbsolutePath;
 			var text = Reply(path);
 			var log = Log;
-			if (log != null) log(context.Request.HttpMethod + " " + path + (text.StartsWith("{\"rpcoderError\"", StringComparison.Ordinal) ? " -> no data file" : ""));
+			if (log != null) log(context.Request.HttpMethod + " " + path + " " + body + (text.StartsWith("{\"rpcoderError\"", StringComparison.Ordinal) ? " -> no data file" : ""));
 			var bytes = Encoding.UTF8.GetBytes(text);
 			var response = context.Response;
 			response.StatusCode = 200;

@@ -1,39 +1,29 @@
-using System;
-using System.IO;
 using Solleren.TSS.Models;
 using Solleren.TSS.RPC;
-using Start;
 using Xunit;
-
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace Solleren.Tests
 {
+	/// <summary>
+	/// The start job: GameSession boots through the start program's own code, taps start on Title,
+	/// goes through the dialogs and the world list, and reaches City.
+	/// </summary>
+	[Collection("Game")]
 	public class StartTests
 	{
+		private readonly GameSession _game;
+
+		public StartTests(GameSession game)
+		{
+			_game = game;
+		}
+
 		[Fact]
 		public void TitleStartReachesCityWithTheServersVillages()
 		{
-			var data = Path.Combine(Path.GetTempPath(), "solleren-start-" + Guid.NewGuid().ToString("N"));
-			Environment.SetEnvironmentVariable("UNITY_STANDIN_DATA", data);
-			using (StandIn.GameServer.Start(Host.ServerPort()))
-			{
-				Host.Boot();
-				Assert.True(Host.RunUntilScene("Title", 300));
-
-				Host.Execute("send TitleController OnStartButton");
-				Host.RunFrames(5);
-				Assert.Equal("tapped centerButton", Host.Execute("tap centerButton"));
-				Host.RunFrames(5);
-				Assert.Equal("tapped rightButton", Host.Execute("tap rightButton"));
-				Assert.True(Host.RunUntilScene("WorldSelection", 600));
-
-				Host.RunFrames(5);
-				Assert.Equal("tapped startButton", Host.Execute("tap startButton"));
-				Assert.True(Host.RunUntilScene("City", 1500));
-
-				Assert.Equal(2, GameModel.Current.WorldMap.Village.Villages.GetList<IVillage>().Count);
-			}
+			Assert.Equal("scene City", Start.Host.Execute("scene"));
+			Assert.Equal(2, GameModel.Current.WorldMap.Village.Villages.GetList<IVillage>().Count);
+			Assert.Contains(_game.Requests, r => r.Contains("/startup/world_login.php"));
 		}
 	}
 }

@@ -1,0 +1,57 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using Solleren.TSS.Models;
+using Start;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Solleren.Tests
+{
+	/// <summary>
+	/// One run of the game for the job tests: the server stand-in on a free port, the program
+	/// booted by the start program's own code, and the player logged in from Title to City the way
+	/// a player does it. The engine and GameModel are one per process, so every test that drives the
+	/// game belongs to the "Game" collection and leaves it in City.
+	/// </summary>
+	public sealed class GameSession : IDisposable
+	{
+		private readonly StandIn.GameServer _server;
+
+		public GameSession()
+		{
+			Environment.SetEnvironmentVariable("UNITY_STANDIN_DATA", Path.Combine(Path.GetTempPath(), "solleren-tests-" + Guid.NewGuid().ToString("N")));
+			_server = StandIn.GameServer.Start(0);
+			_server.Log = line => { lock (Requests) Requests.Add(line); };
+			Host.Boot();
+			GameModel.Current.Config.BaseURL = new List<string> { _server.BaseUrl };
+			Assert.True(Host.RunUntilScene("Title", 300));
+
+			Host.Execute("send TitleController OnStartButton");
+			Host.RunFrames(5);
+			Assert.Equal("tapped centerButton", Host.Execute("tap centerButton"));
+			Host.RunFrames(5);
+			Assert.Equal("tapped rightButton", Host.Execute("tap rightButton"));
+			Assert.True(Host.RunUntilScene("WorldSelection", 600));
+			Host.RunFrames(5);
+			Assert.Equal("tapped startButton", Host.Execute("tap startButton"));
+			Assert.True(Host.RunUntilScene("City", 1500));
+		}
+
+		/// <summary>
+		/// The requests the server stand-in answered, oldest first ("POST /api/lot/draw.php ...").
+		/// </summary>
+		public List<string> Requests { get; } = new List<string>();
+
+		public void Dispose()
+		{
+			_server.Dispose();
+		}
+	}
+
+	[CollectionDefinition("Game")]
+	public class GameCollection : ICollectionFixture<GameSession>
+	{
+	}
+}
