@@ -30,7 +30,7 @@ namespace Start
 		private static readonly string[] scenesWithoutFooter =
 		{
 			"Title", "Opening", "Option", "ClearUserLog", "ForceLogin", "WorldSelection", "UserRegistration",
-			"TakeOverWorld", "TakeOverCards", "TakeOverConfirmation", "TakeOverUserRegistration", "WorldSwitching",
+			"TakeOverWorld", "TakeOverCards", "TakeOverConfirmation", "TakeOverUserRegistration",
 		};
 
 		/// <summary>
@@ -90,6 +90,7 @@ namespace Start
 				// The scene's footer prefab holds the footer menu, whose scroll list holds a button
 				// for each of the footer's 16 scenes.
 				var footerPrefab = (GameObject)typeof(CommonObject).GetField("FooterPrefab", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(commonObject);
+				footerPrefab.name = "Footer";
 				var footer = footerPrefab.AddComponent<Footer>();
 				var menuList = (UIScrollList)typeof(Footer).GetField("menuList", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(footer);
 				menuList.sceneItems = Enumerable.Range(0, 16)
@@ -108,7 +109,62 @@ namespace Start
 				Debug.LogWarning("No controller for scene " + sceneName);
 				return;
 			}
-			Engine.CreateBlank(controllerName).AddComponent(controllerType);
+			var controller = Engine.CreateBlank(controllerName).AddComponent(controllerType);
+			BuildSceneObjects(sceneName, controller);
+		}
+
+		/// <summary>
+		/// What some scenes hold beside their controller, or wire otherwise than the blank objects do.
+		/// </summary>
+		private static void BuildSceneObjects(string sceneName, Component controller)
+		{
+			const BindingFlags field = BindingFlags.NonPublic | BindingFlags.Instance;
+			switch (sceneName)
+			{
+			case "City":
+				// The recommended-alliance panel, from its prefabs.
+				((GameObject)Resources.Load("City/Prefabs/RecommendedAlliancePanel")).GetComponent<RecommendedAllianceView>();
+				((GameObject)Resources.Load("City/Prefabs/RecommendedAllianceItem")).GetComponent<RecommendedAllianceItemView>();
+				Engine.CreateBlank("RecommendedAllianceController").AddComponent<RecommendedAllianceController>();
+				break;
+			case "Map":
+			case "WarMap":
+				// The code finds by name the objects the controller's fields hold; the map tile
+				// prefab's sprite is 128 pixels square (its size sets the tile coordinates).
+				var map = controller.transform.FindChild("map");
+				map.gameObject.name = "MapWholeView";
+				var tile = map.FindChild("mapTile").GetComponent<SimpleSprite>();
+				tile.width = 128f;
+				tile.height = 128f;
+				if (sceneName == "Map")
+				{
+					controller.transform.FindChild("tileOutlineController").gameObject.name = "TileOutlineAndDetailController";
+					controller.transform.FindChild("sortieController").gameObject.name = "SortieController";
+					// The map's side buttons (base capture, reports, key quest).
+					Engine.CreateBlank("NewInfoController").AddComponent<NewInfoController>();
+				}
+				break;
+			case "Deck":
+				// The deck scene leaves DeckUnitView's duel controls unwired; DeckUnitView tells the
+				// deck kind by them.
+				var unitView = typeof(DeckControllerBase).GetField("deckUnitView", field).GetValue(controller);
+				foreach (var name in new[] { "formationChangeButton", "formationEffectDetailButton", "currentUnitChangeLabel", "currentUnitChangeButton" })
+				{
+					typeof(DeckUnitView).GetField(name, field).SetValue(unitView, null);
+				}
+				break;
+			case "Lot":
+				// The ticket, special, collabo and box lot pages stay inactive until they are opened.
+				foreach (var page in new[] { "ticketLotView", "specialLotView", "collaboLotView", "boxLotView" })
+				{
+					controller.transform.Find("lotView/" + page).gameObject.SetActive(false);
+				}
+				break;
+			case "TakeOverUserRegistration":
+				// The scene's panel manager, which the controller finds by name.
+				Engine.CreateBlank("UIPanelManager").AddComponent<UIPanelManager>();
+				break;
+			}
 		}
 
 		/// <summary>

@@ -9,9 +9,12 @@
 //   instead (not in the scene, as a prefab reference is). A field whose type is already held (by a
 //   component of another class) on the component's own object or one of its parents gets that
 //   component (a reference back up the hierarchy), which also ends cycles between component types;
-//   below MaxDepth levels of blank objects, component fields are left null. Null serialized strings,
+//   a field of an abstract component type gets only such a reference;
+//   below MaxDepth levels of blank objects, component fields are left null. A null Material field gets
+//   a blank material (the scene's material asset). Null serialized strings,
 //   arrays, lists and [Serializable] class fields get "", an empty array or list and a new instance,
-//   as Unity's deserialization gives them. Engine components are not filled.
+//   as Unity's deserialization gives them. The null slots of a pre-sized array of such a type get
+//   blank objects named after the field and the index. Engine components are not filled.
 // - Resources.Load of a prefab that has no file gives a blank GameObject (an asset: not in the scene).
 // - Instantiate of a blank object gives a blank object.
 // - A blank object answers GetComponent<T> (and GetComponentInChildren<T>) with a blank T added on
@@ -26,7 +29,7 @@ namespace UnityEngine.StandIn
 {
 	internal static class BlankObjects
 	{
-		const int MaxDepth = 3;
+		const int MaxDepth = 6;
 
 		internal static GameObject NewPrefab(string name)
 		{
@@ -96,11 +99,34 @@ namespace UnityEngine.StandIn
 				{
 					if (f.IsInitOnly || f.IsNotSerialized) continue;
 					if (!f.IsPublic && !f.IsDefined(typeof(SerializeField), false)) continue;
+					Array slots = f.GetValue(c) as Array;
+					if (slots != null && slots.Rank == 1 && Fillable(f.FieldType.GetElementType()))
+					{
+						// A pre-sized array's empty slots hold what the scene set there.
+						for (int i = 0; i < slots.Length; i++)
+						{
+							if (slots.GetValue(i) == null) slots.SetValue(Blank(owner, type, f.FieldType.GetElementType(), f.Name + i), i);
+						}
+						continue;
+					}
 					if (f.GetValue(c) != null) continue;
-					object value = Fillable(f.FieldType) ? Blank(owner, type, f.FieldType, f.Name) : EmptyValue(f.FieldType);
+					// A field of an abstract component type holds the scene's concrete one: taken up the hierarchy.
+					object value = Fillable(f.FieldType) ? Blank(owner, type, f.FieldType, f.Name)
+						: typeof(Component).IsAssignableFrom(f.FieldType) ? Above(owner, type, f.FieldType)
+						: f.FieldType == typeof(Material) ? new Material((Shader)null) { name = f.Name } : EmptyValue(f.FieldType);
 					if (value != null) f.SetValue(c, value);
 				}
 			}
+		}
+
+		static Component Above(GameObject owner, Type ownerType, Type fieldType)
+		{
+			for (Transform t = owner.transform; t != null; t = t.m_parent)
+			{
+				Component up = Engine.Plain(t.m_gameObject, fieldType);
+				if (up != null && up.GetType() != ownerType) return up;
+			}
+			return null;
 		}
 
 		static object Blank(GameObject owner, Type ownerType, Type fieldType, string name)
@@ -115,11 +141,8 @@ namespace UnityEngine.StandIn
 			}
 			if (fieldType == typeof(GameObject)) return NewChild(owner, name);
 			if (fieldType == typeof(Transform)) return NewChild(owner, name).transform;
-			for (Transform t = owner.transform; t != null; t = t.m_parent)
-			{
-				Component up = Engine.Plain(t.m_gameObject, fieldType);
-				if (up != null && up.GetType() != ownerType) return up;
-			}
+			Component above = Above(owner, ownerType, fieldType);
+			if (above != null) return above;
 			if (owner.m_blankDepth >= MaxDepth) return null;
 			GameObject child = NewChild(owner, name);
 			return Engine.AddComponent(child, fieldType);

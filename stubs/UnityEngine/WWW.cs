@@ -15,6 +15,9 @@ namespace UnityEngine
 		static readonly HttpClient s_client = new HttpClient();
 
 		readonly Task m_task;
+		// As in Unity, a request is not seen done at the first look in the frame that started it.
+		readonly int m_startFrame = Time.s_frameCount;
+		bool m_looked;
 		byte[] m_bytes = new byte[0];
 		string m_error;
 
@@ -67,7 +70,18 @@ namespace UnityEngine
 			}
 		}
 
-		public bool isDone { get { return m_task.IsCompleted; } }
+		public bool isDone
+		{
+			get
+			{
+				if (!m_looked && Time.s_frameCount == m_startFrame)
+				{
+					m_looked = true;
+					return false;
+				}
+				return m_task.IsCompleted;
+			}
+		}
 
 		public float progress { get { return isDone ? 1f : 0f; } }
 

@@ -1,9 +1,10 @@
 // Stand-in for UniWebView, the in-game browser plug-in: a plain stand-in for the native web view.
 // It keeps the URL, the insets, the shown state, the URL schemes it listens for and the pages
 // loaded; it renders nothing and fetches nothing. Load raises OnLoadBegin and then OnLoadComplete
-// (success) on the next frame, unless Stop comes first. The start program delivers a tap on a
-// link in the page through StandInNavigate: a URL of a listened scheme raises OnReceivedMessage,
-// any other URL is loaded.
+// (success) in the second Update after it, unless Stop comes first: the native view loads on its
+// own, so a view destroyed in the frame its Load was asked for raises neither. The start program
+// delivers a tap on a link in the page through StandInNavigate: a URL of a listened scheme raises
+// OnReceivedMessage, any other URL is loaded.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -36,6 +37,7 @@ public class UniWebView : MonoBehaviour
 	readonly List<string> schemes = new List<string>();
 	readonly List<string> history = new List<string>();
 	string loadingUrl;
+	int framesLoading;
 
 	public void AddUrlScheme(string scheme)
 	{
@@ -45,6 +47,7 @@ public class UniWebView : MonoBehaviour
 	public void Load()
 	{
 		loadingUrl = url;
+		framesLoading = 0;
 	}
 
 	public void Stop()
@@ -68,6 +71,7 @@ public class UniWebView : MonoBehaviour
 		if (history.Count < 2) return;
 		history.RemoveAt(history.Count - 1);
 		loadingUrl = history[history.Count - 1];
+		framesLoading = 0;
 		history.RemoveAt(history.Count - 1);
 	}
 
@@ -95,12 +99,13 @@ public class UniWebView : MonoBehaviour
 		else
 		{
 			loadingUrl = url;
+			framesLoading = 0;
 		}
 	}
 
 	void Update()
 	{
-		if (loadingUrl == null) return;
+		if (loadingUrl == null || ++framesLoading < 2) return;
 		string loading = loadingUrl;
 		if (OnLoadBegin != null) OnLoadBegin(this, loading);
 		// OnLoadBegin may have stopped this load or started another one.

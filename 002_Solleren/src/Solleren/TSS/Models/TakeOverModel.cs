@@ -175,13 +175,15 @@ namespace Solleren.TSS.Models
 		}
 
 		/// <summary>
-		/// Gets the cards of a sub world, once, and hands them to the callback.
+		/// Gets the cards of a sub world, once, puts them into the card model (the deck view chooses
+		/// among them) and hands them to the callback.
 		/// </summary>
 		public void getSubWorldCardCharacter(string loginToken, int worldId, Action<List<CardCharacter>> callback)
 		{
 			List<CardCharacter> cards;
 			if (SubWorldCardCharacterCache.TryGetValue(worldId, out cards))
 			{
+				Game.Card.Cards.Init(cards);
 				callback(cards);
 				return;
 			}
@@ -193,6 +195,7 @@ namespace Solleren.TSS.Models
 						return;
 					}
 					SubWorldCardCharacterCache[worldId] = t.Result.Card;
+					Game.Card.Cards.Init(t.Result.Card);
 					callback(t.Result.Card);
 				}));
 		}

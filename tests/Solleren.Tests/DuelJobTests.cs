@@ -1,0 +1,364 @@
+using System.Linq;
+using Solleren.TSS.Models;
+using Start;
+using UnityEngine;
+using Xunit;
+
+namespace Solleren.Tests
+{
+	/// <summary>
+	/// The duel jobs (duel, chain duel, league duel) and the jobs that change the logged-in world
+	/// (new-world registration, world switching, take-over). Each test starts and ends in City,
+	/// logged into the home world ("Stand-in World", id 1).
+	/// </summary>
+	[Collection("Game")]
+	public class DuelJobTests
+	{
+		private readonly GameSession _game;
+
+		public DuelJobTests(GameSession game)
+		{
+			_game = game;
+		}
+
+		/// <summary>
+		/// Job 21: the Duel scene shows the duel info from /pvp/duel_info.php; the deck button opens
+		/// DuelDeck, where the entry button and the confirmation register the deck.
+		/// </summary>
+		[Fact]
+		public void DuelShowsTheRecordAndRegistersTheDeck()
+		{
+			int sent = _game.Requests.Count;
+			GameModel.Current.SceneChanger.Change("Duel");
+			Assert.True(Host.RunUntilScene("Duel", 600));
+			Host.RunFrames(10);
+			Assert.Contains(_game.Requests.Skip(sent), r => r.StartsWith("POST /api/pvp/duel_info.php"));
+			var texts = Host.ShownTexts();
+			Assert.Contains("winLossText: TotalWinLoseFormat 7 5 2", texts);
+			Assert.Contains("rankingText: DuelRankOrder 12", texts);
+
+			Assert.Equal("tapped deckButton", Host.Execute("tap deckButton"));
+			Assert.True(Host.RunUntilScene("DuelDeck", 600));
+			Host.RunFrames(10);
+			sent = _game.Requests.Count;
+			Assert.Equal("tapped duelEntryButton", Host.Execute("tap duelEntryButton"));
+			Host.RunFrames(5);
+			Assert.Equal("tapped rightButton", Host.Execute("tap rightButton"));
+			Host.RunFrames(30);
+			Assert.Contains(_game.Requests.Skip(sent), r => r.StartsWith("POST /api/pvp/register_duel.php {\"deck\":{\"card_id\":[5001,5002,5003],\"formation_id\":1}"));
+			Assert.Contains("spriteText: [#24162A]Registered.", Host.ShownTexts());
+			Assert.Equal(new int?[] { 5001, 5002, 5003 }, GameModel.Current.Duel.Deck.CardId.ToArray());
+
+			Assert.Equal("tapped centerButton", Host.Execute("tap centerButton"));
+			Assert.True(Host.RunUntilScene("Duel", 600));
+			BackToCity();
+		}
+
+		/// <summary>
+		/// Job 21's withdrawal: within the dissolve period, DuelDeck's cancel button and its
+		/// confirmation withdraw the entry (/pvp/dissolve_duel.php), free the deck's cards and go back.
+		/// </summary>
+		[Fact]
+		public void DuelCancelWithdrawsTheEntry()
+		{
+			GameModel.Current.SceneChanger.Change("Duel");
+			Assert.True(Host.RunUntilScene("Duel", 600));
+			Host.RunFrames(10);
+			Assert.Equal("tapped deckButton", Host.Execute("tap deckButton"));
+			Assert.True(Host.RunUntilScene("DuelDeck", 600));
+			Host.RunFrames(10);
+			Assert.True(GameModel.Current.Duel.IsDissolveDuel());
+
+			int sent = _game.Requests.Count;
+			Assert.Equal("tapped duelCancelButton", Host.Execute("tap duelCancelButton"));
+			Host.RunFrames(5);
+			Assert.Contains("spriteText: [#24162A]DuelCancelDialogMessage", Host.ShownTexts());
+			Assert.Equal("tapped rightButton", Host.Execute("tap rightButton"));
+			Host.RunFrames(30);
+			Assert.Contains(_game.Requests.Skip(sent), r => r.StartsWith("POST /api/pvp/dissolve_duel.php"));
+			Assert.Contains("spriteText: [#24162A]DuelCancelDialogCompleteMessage", Host.ShownTexts());
+			Assert.False(GameModel.Current.Card.Cards.GetById(5001).DuelRegistered);
+			Assert.All(GameModel.Current.Duel.Deck.CardId, id => Assert.Null(id));
+
+			Assert.Equal("tapped centerButton", Host.Execute("tap centerButton"));
+			Assert.True(Host.RunUntilScene("Duel", 600));
+			BackToCity();
+		}
+
+		/// <summary>
+		/// Job 22: the chain duel (reached from the footer's Duel button while a chain duel is held)
+		/// shows its record; the entry unit's deck button opens ChainDuelDeck, whose entry button and
+		/// confirmation register both chain decks (/pvp/register_chain_duel.php).
+		/// </summary>
+		[Fact]
+		public void ChainDuelRegistersBothDecks()
+		{
+			int sent = _game.Requests.Count;
+			GameModel.Current.SceneChanger.Change("ChainDuel");
+			Assert.True(Host.RunUntilScene("ChainDuel", 600));
+			Host.RunFrames(10);
+			Assert.Contains(_game.Requests.Skip(sent), r => r.StartsWith("POST /api/pvp/pvpcard_character.php {\"is_chain_duel\":true"));
+			var texts = Host.ShownTexts();
+			Assert.Contains("winLossText: TotalWinLoseFormat 4 3 1", texts);
+			Assert.Contains("rankingText: DuelRankOrder 8", texts);
+
+			Assert.Equal("tapped ChainDuelEntryUnitView/deckButton", Host.Execute("tap ChainDuelEntryUnitView/deckButton"));
+			Assert.True(Host.RunUntilScene("ChainDuelDeck", 600));
+			Host.RunFrames(10);
+			sent = _game.Requests.Count;
+			Assert.Equal("tapped duelEntryButton", Host.Execute("tap duelEntryButton"));
+			Host.RunFrames(5);
+			Assert.Equal("tapped rightButton", Host.Execute("tap rightButton"));
+			Host.RunFrames(30);
+			Assert.Contains(_game.Requests.Skip(sent), r => r.StartsWith("POST /api/pvp/register_chain_duel.php {\"deck\":[{\"card_id\":[5001,5002,5003],\"formation_id\":1},{\"card_id\":[5004,5005,5006],\"formation_id\":2}]"));
+			Assert.Contains("spriteText: [#24162A]Registered.", Host.ShownTexts());
+			Assert.Equal(new int?[] { 5004, 5005, 5006 }, GameModel.Current.Duel.ChainDuel.Decks[1].CardId.ToArray());
+			BackToCity();
+		}
+
+		/// <summary>
+		/// Job 23: the Duel scene's league button opens LeagueDuel, which gets the team's member
+		/// order (/pvp/league_duel_member_info.php); the order button shows it in
+		/// LeagueDuelChangeOrder, and confirming an unchanged order sends nothing and goes back.
+		/// </summary>
+		[Fact]
+		public void LeagueDuelShowsTheTeamsMemberOrder()
+		{
+			GameModel.Current.SceneChanger.Change("Duel");
+			Assert.True(Host.RunUntilScene("Duel", 600));
+			Host.RunFrames(10);
+			int sent = _game.Requests.Count;
+			Assert.Equal("tapped specialDuelButton", Host.Execute("tap specialDuelButton"));
+			Assert.True(Host.RunUntilScene("LeagueDuel", 600));
+			Host.RunFrames(10);
+			Assert.Contains(_game.Requests.Skip(sent), r => r.StartsWith("POST /api/pvp/league_duel_member_info.php"));
+			var texts = Host.ShownTexts();
+			Assert.Contains("leagueTitleText: Spring League", texts);
+			Assert.Contains("teamNameText: Stand-in Team", texts);
+			var duel = GameModel.Current.Duel;
+			Assert.Equal(new[] { 1001, 1002 }, duel.LeagueDuelMatchInfos.Select(m => m.Member.UserId).ToArray());
+			Assert.Equal("Aster Team", duel.OpponentTeamName);
+			Assert.Equal(1, duel.FinishedMatchCount);
+
+			Assert.Equal("tapped centerButton", Host.Execute("tap centerButton"));
+			Assert.Equal("tapped duelOrderButton", Host.Execute("tap duelOrderButton"));
+			Assert.True(Host.RunUntilScene("LeagueDuelChangeOrder", 600));
+			Host.RunFrames(10);
+			texts = Host.ShownTexts();
+			Assert.Contains("viewHeaderText: Stand-in Team", texts);
+			Assert.Contains("memberName: Stand-in Player", texts);
+
+			sent = _game.Requests.Count;
+			Assert.Equal("tapped confirmButton", Host.Execute("tap confirmButton"));
+			Assert.True(Host.RunUntilScene("LeagueDuel", 600));
+			Assert.DoesNotContain(_game.Requests.Skip(sent), r => r.Contains("/pvp/register_league_duel_member_info.php"));
+			BackToCity();
+		}
+
+		/// <summary>
+		/// Job 5: the footer's Title button opens WorldSwitching, which lists the registered worlds;
+		/// its start button logs into the chosen world again and goes to City.
+		/// </summary>
+		[Fact]
+		public void WorldSwitchingLogsIntoTheWorldAgain()
+		{
+			PlayerPrefs.DeleteKey("LoginWorldId");
+			int sent = _game.Requests.Count;
+			SwitchWorld("Stand-in World");
+
+			Assert.Contains(_game.Requests.Skip(sent), r => r.StartsWith("POST /api/startup/world_login.php") && r.Contains("\"world_id\":1,"));
+			Assert.Equal(1, GameModel.Current.World.WorldId);
+			Assert.True(GameModel.Current.LoginInfo.IsLogin);
+			Assert.Equal(1, PlayerPrefs.GetInt("LoginWorldId"));
+		}
+
+		/// <summary>
+		/// Job 4: from the world list (through Title), a world the player has not joined opens
+		/// UserRegistration; after the goddess's speech the player gives a name and confirms, which
+		/// registers in that world (/startup/regist.php) and enters its City. The test then
+		/// switches back to the home world.
+		/// </summary>
+		[Fact]
+		public void NewWorldRegistrationEntersTheNewWorld()
+		{
+			ToWorldList();
+			ScrollWorldList(1);
+			Assert.Contains("worldName: Second World", Host.ShownTexts());
+			Assert.Equal("tapped registButton", Host.Execute("tap registButton"));
+			Assert.True(Host.RunUntilScene("UserRegistration", 600));
+			Host.RunFrames(10);
+			Assert.Equal("tapped tapButton", Host.Execute("tap tapButton"));
+			Host.RunFrames(5);
+			Assert.Equal("tapped tapButton", Host.Execute("tap tapButton"));
+			Host.RunFrames(5);
+
+			int sent = _game.Requests.Count;
+			UnityEngine.GameObject.Find("userNameField").GetComponent<UITextField>().StandInType("Newcomer");
+			Assert.Equal("tapped userNameEntryView/decideButton", Host.Execute("tap userNameEntryView/decideButton"));
+			Host.RunFrames(5);
+			Assert.Contains("spriteText: [#24162A]UserRegisterConfirmationMessage Newcomer RandomDirection", Host.ShownTexts());
+			Assert.Equal("tapped rightButton", Host.Execute("tap rightButton"));
+			Assert.True(Host.RunUntilScene("City", 1500));
+
+			Assert.Contains(_game.Requests.Skip(sent), r => r.StartsWith("POST /api/startup/regist.php")
+				&& r.Contains("\"user_name\":\"Newcomer\",\"card_number\":1,\"world_id\":2,\"direction_id\":0,"));
+			Assert.Equal(2, GameModel.Current.World.WorldId);
+			Assert.True(GameModel.Current.GameWorlds.Single(w => w.WorldId == 2).RegistFlg);
+
+			SwitchWorld("Stand-in World");
+			Assert.Equal(1, GameModel.Current.World.WorldId);
+		}
+
+		/// <summary>
+		/// Job 4's rule: confirming without a name is refused with a dialog and sends nothing; the
+		/// player goes back to the world list and enters the home world.
+		/// </summary>
+		[Fact]
+		public void NewWorldRegistrationRefusesAnEmptyName()
+		{
+			ToWorldList();
+			ScrollWorldList(1);
+			Assert.Equal("tapped registButton", Host.Execute("tap registButton"));
+			Assert.True(Host.RunUntilScene("UserRegistration", 600));
+			Host.RunFrames(10);
+			Assert.Equal("tapped tapButton", Host.Execute("tap tapButton"));
+			Host.RunFrames(5);
+			Assert.Equal("tapped tapButton", Host.Execute("tap tapButton"));
+			Host.RunFrames(5);
+
+			int sent = _game.Requests.Count;
+			UnityEngine.GameObject.Find("userNameField").GetComponent<UITextField>().StandInType("   ");
+			Assert.Equal("tapped userNameEntryView/decideButton", Host.Execute("tap userNameEntryView/decideButton"));
+			Host.RunFrames(5);
+			Assert.Contains("spriteText: [#24162A]PleaseInputUserName", Host.ShownTexts());
+			Assert.Equal("tapped centerButton", Host.Execute("tap centerButton"));
+			Host.RunFrames(5);
+			Assert.DoesNotContain(_game.Requests.Skip(sent), r => r.Contains("/startup/regist.php"));
+
+			Assert.Equal("tapped userNameEntryView/backButton", Host.Execute("tap userNameEntryView/backButton"));
+			Host.RunFrames(5);
+			Assert.Equal("tapped rightButton", Host.Execute("tap rightButton"));
+			Assert.True(Host.RunUntilScene("WorldSelection", 600));
+			Host.RunFrames(10);
+			Assert.Contains("worldName: Stand-in World", Host.ShownTexts());
+			Assert.Equal("tapped startButton", Host.Execute("tap startButton"));
+			Assert.True(Host.RunUntilScene("City", 1500));
+			Assert.Equal(1, GameModel.Current.World.WorldId);
+		}
+
+		/// <summary>
+		/// Job 6: a take-over world in the world list opens TakeOverWorld; the player picks the main
+		/// world, keeps the other played world's cards in TakeOverCards, checks them in
+		/// TakeOverConfirmation and registers in TakeOverUserRegistration (/startup/take_over_regist.php),
+		/// entering the new world's City. The test then switches back to the home world.
+		/// </summary>
+		[Fact]
+		public void TakeOverCarriesTheOldWorldsCardsIntoTheNewWorld()
+		{
+			ToWorldList();
+			ScrollWorldList(2);
+			Assert.Contains("worldName: Rebirth World", Host.ShownTexts());
+			Assert.Equal("tapped registButton", Host.Execute("tap registButton"));
+			Assert.True(Host.RunUntilScene("TakeOverWorld", 600));
+			Host.RunFrames(10);
+			Assert.Equal("tapped closeButton", Host.Execute("tap closeButton"));
+			Assert.Equal("tapped selectionButton", Host.Execute("tap selectionButton"));
+			Host.RunFrames(5);
+			Assert.Contains(Host.ShownTexts(), t => t.Contains("TakeOverMainWorldColonStand-in World"));
+			Assert.Equal("tapped rightButton", Host.Execute("tap rightButton"));
+
+			Assert.True(Host.RunUntilScene("TakeOverCards", 600));
+			Host.RunFrames(10);
+			Assert.Contains("titleDeck: Title_TakeOverCards (Old World)", Host.ShownTexts());
+			Assert.Equal("tapped centerButton", Host.Execute("tap centerButton"));
+			Assert.Equal("tapped finishButton", Host.Execute("tap finishButton"));
+			Host.RunFrames(5);
+			Assert.Contains("takeOverCardsOfWorldMessage: TakeOverCardsOfSubWorldInfo Old World 3", Host.ShownTexts());
+			Assert.Equal("tapped confirmPanelObject/nextButton", Host.Execute("tap confirmPanelObject/nextButton"));
+
+			Assert.True(Host.RunUntilScene("TakeOverConfirmation", 600));
+			Host.RunFrames(10);
+			var texts = Host.ShownTexts();
+			Assert.Contains("cardsOfMainWorld: TakeOverAllCardsOfMainWorld Stand-in World", texts);
+			Assert.Contains("takeOverCardsOfWorld: TakeOverCardsOfSubWorldInfo Old World 3", texts);
+			Assert.Equal("tapped decisionButton", Host.Execute("tap decisionButton"));
+
+			Assert.True(Host.RunUntilScene("TakeOverUserRegistration", 600));
+			Host.RunFrames(10);
+			int sent = _game.Requests.Count;
+			UnityEngine.GameObject.Find("userNameField").GetComponent<UITextField>().StandInType("Reborn");
+			Assert.Equal("tapped decideButton", Host.Execute("tap decideButton"));
+			Host.RunFrames(5);
+			Assert.Equal("tapped rightButton", Host.Execute("tap rightButton"));
+			Assert.True(Host.RunUntilScene("City", 1500));
+
+			Assert.Contains(_game.Requests.Skip(sent), r => r.StartsWith("POST /api/startup/take_over_regist.php")
+				&& r.Contains("\"user_name\":\"Reborn\",\"world_id\":3,\"select_world_id\":1,")
+				&& r.Contains("\"sub_world_cards\":[\"{\\\"world_id\\\":4,\\\"card_id\\\":[5001,5002,5003]}\"]"));
+			Assert.Equal(3, GameModel.Current.World.WorldId);
+
+			SwitchWorld("Stand-in World");
+			Assert.Equal(1, GameModel.Current.World.WorldId);
+		}
+
+		private static void BackToCity()
+		{
+			GameModel.Current.SceneChanger.Change("City");
+			Assert.True(Host.RunUntilScene("City", 1500));
+		}
+
+		/// <summary>
+		/// Waits for a scene whose controller never fades the screen in (WorldSwitching).
+		/// </summary>
+		private static void RunUntilLoaded(string sceneName)
+		{
+			for (int i = 0; i < 600 && Application.loadedLevelName != sceneName; i++) Host.RunFrames(1);
+			Assert.Equal(sceneName, Application.loadedLevelName);
+			Host.RunFrames(10);
+		}
+
+		/// <summary>
+		/// From City through the footer's Title button (WorldSwitching): picks the registered world
+		/// of that name and starts it, back in City.
+		/// </summary>
+		private static void SwitchWorld(string worldName)
+		{
+			GameModel.Current.SceneChanger.Change("WorldSwitching");
+			RunUntilLoaded("WorldSwitching");
+			var radio = UnityEngine.StandIn.Engine.ActiveObjects()
+				.Select(go => go.GetComponent<CommonUIRadioBtn>())
+				.Single(b => b != null && b.Text == worldName);
+			Assert.True(EZGUIStandIn.Tap(radio.gameObject));
+			Assert.Contains("worldName: " + worldName, Host.ShownTexts());
+			Assert.Equal("tapped startButton", Host.Execute("tap startButton"));
+			Assert.True(Host.RunUntilScene("City", 1500));
+		}
+
+		/// <summary>
+		/// From City to the world list as the player goes there: WorldSwitching's Title button, then
+		/// Title's start button and its dialog.
+		/// </summary>
+		private static void ToWorldList()
+		{
+			GameModel.Current.SceneChanger.Change("WorldSwitching");
+			RunUntilLoaded("WorldSwitching");
+			Assert.Equal("tapped titleButton", Host.Execute("tap titleButton"));
+			Assert.True(Host.RunUntilScene("Title", 600));
+			Host.RunFrames(10);
+			Host.Execute("send TitleController OnStartButton");
+			Host.RunFrames(5);
+			Assert.Equal("tapped centerButton", Host.Execute("tap centerButton"));
+			Assert.True(Host.RunUntilScene("WorldSelection", 600));
+			Host.RunFrames(10);
+		}
+
+		/// <summary>
+		/// The player's swipe of the world list to the world at that index.
+		/// </summary>
+		private static void ScrollWorldList(int index)
+		{
+			UnityEngine.GameObject.Find("listView").GetComponentInChildren<UIScrollList>().ScrollToItem(index, 0f);
+			Host.RunFrames(5);
+		}
+	}
+}

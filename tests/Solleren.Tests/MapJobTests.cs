@@ -1,0 +1,255 @@
+using System.Linq;
+using Solleren.TSS.Models;
+using Solleren.TSS.RPC;
+using Start;
+using UnityEngine;
+using Xunit;
+
+namespace Solleren.Tests
+{
+	/// <summary>
+	/// The map jobs, driven from City as a player does: the world map and its bookmarks, base
+	/// captures, dungeon hunts, the war and the strife.
+	/// </summary>
+	[Collection("Game")]
+	public class MapJobTests
+	{
+		private readonly GameSession _game;
+
+		public MapJobTests(GameSession game)
+		{
+			_game = game;
+		}
+
+		/// <summary>
+		/// Job 12: the map around the camera loads from the server; a tile's outline panel takes a
+		/// bookmark under the default name, which the server keeps and the client lists.
+		/// </summary>
+		[Fact]
+		public void BookmarkingATileFromItsOutlineSendsItAndListsIt()
+		{
+			GameModel.Current.SceneChanger.Change("Map");
+			Assert.True(Host.RunUntilScene("Map", 600));
+			Host.RunFrames(20);
+			Assert.Contains(_game.Requests, r => r.Contains("/map/map.php"));
+			Assert.Equal(202, ((SimpleVillage)GameModel.Current.WorldMap.MapData[44, 42].Detail.SimpleVillage).VillageId);
+			Assert.Equal(2, GameModel.Current.WorldMap.PersonalBookmarks.Count);
+
+			// The player taps the tile at (44, 42): its outline panel opens.
+			GameObject.Find("TileOutlineAndDetailController").GetComponent<TileOutlineAndDetailController>().DisplayMapTileOutlineView(Vector3.zero, 44, 42);
+			Host.RunFrames(5);
+			Assert.Equal("tapped bookmarkButton", Host.Execute("tap bookmarkButton"));
+			Host.RunFrames(5);
+			// A sub-leader chooses the kind of bookmark first, then takes the default name.
+			Assert.Contains("description: ChooseBookmarkType", Host.ShownTexts());
+			Assert.True(EZGUIStandIn.Tap("bookmarkTypeSelectDialogPrefab(Clone)/bookmarkButton"));
+			Host.RunFrames(5);
+			Assert.True(EZGUIStandIn.Tap("bookmarkNameInputDialogPrefab(Clone)/acceptButton"));
+			Host.RunFrames(20);
+
+			Assert.Contains(_game.Requests, r => r.Contains("/map/set_bookmark.php") && r.Contains("\"map_x\":44") && r.Contains("\"map_y\":42"));
+			Assert.Contains(GameModel.Current.WorldMap.PersonalBookmarks, b => b.MapX == 44 && b.MapY == 42);
+			LeaveForCity();
+		}
+
+		/// <summary>
+		/// Job 13: on the map, the side button of the base captures asks the server for the
+		/// alliance's list with its notices, and opens the list of targets and the first notice.
+		/// </summary>
+		[Fact]
+		public void BaseCaptureButtonOpensTheTargetListWithItsNotices()
+		{
+			GameModel.Current.SceneChanger.Change("Map");
+			Assert.True(Host.RunUntilScene("Map", 600));
+			Host.RunFrames(20);
+			Assert.True(EZGUIStandIn.Tap("baseCaptureButtonPrefab(Clone)"));
+			Host.RunFrames(20);
+
+			Assert.Contains(_game.Requests, r => r.Contains("/base_capture/get_base_capture_list.php {\"require_notification\":true"));
+			Assert.Contains("spriteText: Bandit Fort (50,50)", Host.ShownTexts());
+			Assert.Contains("spriteText: Wolf Den (36,52)", Host.ShownTexts());
+			Assert.Contains("spriteText: Bandit Fort is under attack.", Host.ShownTexts());
+			LeaveForCity();
+		}
+
+		/// <summary>
+		/// Job 24: the dungeon screen lists the server's dungeons; choosing one, a hunt time and the
+		/// current unit, and accepting, sends the hunt and counts the unit as hunting.
+		/// </summary>
+		[Fact]
+		public void HuntingADungeonSendsTheUnitOut()
+		{
+			// The panels' prefabs hold their duration buttons and unit tabs.
+			var huntPanel = (GameObject)Resources.Load("Dungeon/Prefabs/HuntTimeSelectionPanel");
+			HoldControls<UIButton>(huntPanel.GetComponent<HuntTimeSelectionView>(), "selectButtons", 3);
+			var unitPanel = (GameObject)Resources.Load("Dungeon/Prefabs/DungeonUnitSelectionPanel");
+			unitPanel.GetComponent<DungeonUnitSelectionView>();
+			HoldControls<UIRadioBtn>(unitPanel.transform.FindChild("tabController").GetComponent<DungeonTabController>(), "tabList", 3);
+
+			GameModel.Current.SceneChanger.Change("Dungeon");
+			Assert.True(Host.RunUntilScene("Dungeon", 600));
+			Host.RunFrames(60);
+			Assert.Contains(_game.Requests, r => r.Contains("/dungeon/get_dungeon.php"));
+			Assert.Contains("dungeonName: Old Mine", Host.ShownTexts());
+
+			Assert.True(EZGUIStandIn.Tap("dungeonItemPrefab(Clone)/button"));
+			Host.RunFrames(5);
+			Assert.True(EZGUIStandIn.Tap("HuntTimeSelectionPanel(Clone)/selectButtons0"));
+			Host.RunFrames(5);
+			Assert.True(EZGUIStandIn.Tap("DungeonUnitSelectionPanel(Clone)/huntButton"));
+			Host.RunFrames(5);
+			Assert.Equal("tapped rightButton", Host.Execute("tap rightButton"));
+			Host.RunFrames(20);
+
+			Assert.Contains(_game.Requests, r => r.Contains("/dungeon/hunt.php") && r.Contains("\"dungeon_id\":1,\"unit_id\":1,\"hunt_time_id\":1"));
+			Assert.Equal(1, GameModel.Current.Dungeon.HuntingUnitNum);
+			LeaveForCity();
+		}
+
+		/// <summary>
+		/// Job 25: the footer's war button asks the server where to go and opens the war
+		/// information with the server's war; the war map button synchronizes the war and opens
+		/// the war map.
+		/// </summary>
+		[Fact]
+		public void WarFromTheFooterShowsTheWarAndOpensItsMap()
+		{
+			var footer = (Footer)UnityEngine.Object.FindObjectOfType(typeof(Footer));
+			Assert.Equal("sent OnWarButton", Host.Execute("send " + footer.name + " OnWarButton"));
+			Assert.True(Host.RunUntilScene("WarInformation", 600));
+			Host.RunFrames(20);
+			Assert.Contains(_game.Requests, r => r.Contains("/war/get_transion.php"));
+			Assert.Contains(_game.Requests, r => r.Contains("/war/war_info.php"));
+			Assert.Contains(Host.ShownTexts(), t => t.StartsWith("warAllianceNameOpponent: Northern League"));
+
+			Assert.Equal("tapped warMapButton", Host.Execute("tap warMapButton"));
+			Assert.True(Host.RunUntilScene("WarMap", 600));
+			Host.RunFrames(20);
+			Assert.Contains(_game.Requests, r => r.Contains("/war/synchronize.php"));
+			Assert.Contains(_game.Requests, r => r.Contains("/war/map.php {\"map_x\":10,\"map_y\":10"));
+			LeaveForCity();
+		}
+
+		/// <summary>
+		/// Job 26: the strife information (where the footer's war button leads while a strife is
+		/// held) shows the server's strife between the teams; its map button synchronizes the strife
+		/// and opens the war map on the strife's map.
+		/// </summary>
+		[Fact]
+		public void StrifeInformationShowsTheStrifeAndOpensItsMap()
+		{
+			GameModel.Current.SceneChanger.Change("StrifeInformation");
+			Assert.True(Host.RunUntilScene("StrifeInformation", 600));
+			Host.RunFrames(20);
+			Assert.Contains(_game.Requests, r => r.Contains("/strife/strife_info.php"));
+			Assert.True(GameModel.Current.War.IsStrife);
+			Assert.Equal(new[] { "Stand-in Team", "Aster Team" }, GameModel.Current.War.AllianceWarList.Select(t => t.AllianceName));
+			Assert.Contains(Host.ShownTexts(), t => t.EndsWith(": Aster Team"));
+
+			Assert.Equal("tapped strifeMapButton", Host.Execute("tap strifeMapButton"));
+			Assert.True(Host.RunUntilScene("WarMap", 600));
+			Host.RunFrames(20);
+			Assert.Contains(_game.Requests, r => r.Contains("/strife/synchronize.php"));
+			Assert.Contains(_game.Requests, r => r.Contains("/strife/map.php"));
+			LeaveForCity();
+		}
+
+		/// <summary>
+		/// A player at the personal bookmark limit of the master is told so, and no name is asked
+		/// and nothing is sent.
+		/// </summary>
+		[Fact]
+		public void BookmarkAtThePersonalLimitIsRefused()
+		{
+			GameModel.Current.SceneChanger.Change("Map");
+			Assert.True(Host.RunUntilScene("Map", 600));
+			Host.RunFrames(20);
+			CloseDialogs();
+			var bookmarks = GameModel.Current.WorldMap.PersonalBookmarks;
+			var held = bookmarks.ToList();
+			try
+			{
+				while (bookmarks.Count < GameModel.Current.Master.SmallMasters.Data.BookmarkCountMax)
+				{
+					bookmarks.Add(new BookmarkMap { BookmarkMapId = 100 + bookmarks.Count, BookmarkMapName = "Mark", MapX = -bookmarks.Count, MapY = 0 });
+				}
+				int before = _game.Requests.Count;
+
+				GameObject.Find("TileOutlineAndDetailController").GetComponent<TileOutlineAndDetailController>().DisplayMapTileOutlineView(Vector3.zero, 40, 40);
+				Host.RunFrames(5);
+				Assert.Equal("tapped bookmarkButton", Host.Execute("tap bookmarkButton"));
+				Host.RunFrames(5);
+				Assert.True(EZGUIStandIn.Tap("bookmarkTypeSelectDialogPrefab(Clone)/bookmarkButton"));
+				Host.RunFrames(5);
+
+				Assert.Contains(Host.ShownTexts(), t => t.EndsWith("PersonalBookmarkMaxMessage"));
+				Assert.Null(GameObject.Find("bookmarkNameInputDialogPrefab(Clone)"));
+				Assert.DoesNotContain(_game.Requests.Skip(before), r => r.Contains("/map/set_bookmark.php"));
+			}
+			finally
+			{
+				bookmarks.Clear();
+				bookmarks.AddRange(held);
+				LeaveForCity();
+			}
+		}
+
+		/// <summary>
+		/// Once the strife's preparation has ended (the server's strife is about to start), the
+		/// deck button warns instead of opening the deck.
+		/// </summary>
+		[Fact]
+		public void StrifeDeckIsClosedOnceThePreparationHasEnded()
+		{
+			GameModel.Current.SceneChanger.Change("StrifeInformation");
+			Assert.True(Host.RunUntilScene("StrifeInformation", 600));
+			Host.RunFrames(20);
+			Assert.Equal(StrifeModel.StrifeStates.StrifeBeforeTheStart, GameModel.Current.Strife.StrifeState);
+			CloseDialogs();
+
+			Assert.Equal("tapped strifeDeckButton", Host.Execute("tap strifeDeckButton"));
+			Host.RunFrames(20);
+
+			Assert.Contains(Host.ShownTexts(), t => t.EndsWith("NotOpenStrifeDeckWhenWarPreparationEnd"));
+			Assert.Equal("scene StrifeInformation", Host.Execute("scene"));
+			LeaveForCity();
+		}
+
+		/// <summary>
+		/// Closes the dialogs the scene left open (as their close buttons do) and goes back to City.
+		/// </summary>
+		private static void LeaveForCity()
+		{
+			CloseDialogs();
+			GameModel.Current.SceneChanger.Change("City");
+			Assert.True(Host.RunUntilScene("City", 600));
+		}
+
+		/// <summary>
+		/// Closes the open dialog and those queued behind it.
+		/// </summary>
+		private static void CloseDialogs()
+		{
+			for (int i = 0; i < 10; i++)
+			{
+				Host.RunFrames(3);
+				if (GameObject.Find("CommonDialog(Clone)") == null) return;
+				GameModel.Current.CloseDialog();
+			}
+		}
+
+		/// <summary>
+		/// Fills a prefab's serialized list of controls with blank ones, as the prefab holds them.
+		/// </summary>
+		private static void HoldControls<T>(Component owner, string field, int count) where T : Component
+		{
+			var list = (System.Collections.Generic.List<T>)owner.GetType()
+				.GetField(field, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+				.GetValue(owner);
+			while (list.Count < count)
+			{
+				list.Add(owner.transform.FindChild(field + list.Count).gameObject.GetComponent<T>());
+			}
+		}
+	}
+}
