@@ -287,8 +287,8 @@ namespace Solleren.IteratorTasks
 
         /// <summary>
         /// Ends the task and runs the completion callbacks in the order they were added. A callback
-        /// that throws makes the task faulted with that error (if it had none), and the callbacks
-        /// after it still run, so the error handlers see it.
+        /// that throws is logged as an unhandled exception and makes the task faulted with that
+        /// error (if it had none), and the callbacks after it still run, so the error handlers see it.
         /// </summary>
         internal void Complete(TaskStatus status, Exception error)
         {
@@ -310,6 +310,7 @@ namespace Solleren.IteratorTasks
                 }
                 catch (Exception e)
                 {
+                    UnityEngine.Debug.LogException(e);
                     if (Error == null)
                     {
                         Error = e;
