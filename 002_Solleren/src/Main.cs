@@ -99,7 +99,9 @@ public class Main : MonoBehaviour, ISceneChanger, IFader
 
 	/// <summary>
 	/// Raises OnBeforeSceneChange once, then loads the scene: with a fade, after the running tasks
-	/// have shut down; without one (ForceChange), at once.
+	/// have shut down; without one (ForceChange), at once. A page that suspended the tasks leaves
+	/// them suspended, so they are resumed first: the ones started meanwhile then end, and so does
+	/// the shutdown.
 	/// </summary>
 	private void Load(string sceneName, string screenPrefabName, bool fade)
 	{
@@ -122,6 +124,7 @@ public class Main : MonoBehaviour, ISceneChanger, IFader
 			}
 			else
 			{
+				scheduler.Resume();
 				scheduler.Shutdown(() => Application.LoadLevel(sceneName));
 			}
 		});

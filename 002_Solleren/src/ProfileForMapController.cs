@@ -22,9 +22,9 @@ public class ProfileForMapController : EventDrivenBehavior
             modeFlag = "&id=" + GameModel.Current.HtmlData.ProfileId.ToString();
         }
 
-        // With a ProfileId the query holds "&id=" twice, e.g. "&id=&id=42&from_unity=true";
-        // without one it is "&id=&from_unity=true".
-        GameModel.Current.OpenPage("/profile/user", "&id=" + modeFlag + "&from_unity=true");
+        // With a ProfileId the query is e.g. "&id=42&from_unity=true"; without one it is
+        // "&from_unity=true".
+        GameModel.Current.OpenPage("/profile/user", modeFlag + "&from_unity=true");
         GameModel.Current.SuspendTasks();
     }
     #endregion

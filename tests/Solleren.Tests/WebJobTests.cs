@@ -55,6 +55,26 @@ namespace Solleren.Tests
 			return Page();
 		}
 
+		/// <summary>
+		/// Lets the footer's new-info poll come due on a page that holds the game's tasks, then
+		/// leaves the page as the command does, for City: the held request goes out and City loads.
+		/// </summary>
+		private void LeaveAfterAPoll(string command, string reply)
+		{
+			int sent = _game.Requests.Count;
+			GameModel.Current.User.NextUpdateNewInfoTime = GameModel.Current.Now;
+			Host.RunFrames(300);
+			Assert.Equal(reply, Host.Execute(command));
+			Assert.True(Host.RunUntilScene("City", 600));
+			Assert.Contains(Since(sent), r => r.Contains("/info/check_new.php"));
+			Host.RunFrames(5);
+		}
+
+		private void LeaveByTheFooterAfterAPoll()
+		{
+			LeaveAfterAPoll("send Footer(Clone) OnCityButton", "sent OnCityButton");
+		}
+
 		private static void BackToCity()
 		{
 			GameModel.Current.SceneChanger.Change("City");
@@ -68,7 +88,11 @@ namespace Solleren.Tests
 			var page = OpenScene("Quest");
 			Assert.Equal(GameModel.Current.HtmlBaseURL + "/quest/index.php?" + Tssid, page.currentUrl);
 			Assert.True(page.StandInShown);
-			BackToCity();
+			// The page's link starts the navigation guide, whose go-to button leads to its scene.
+			page.StandInNavigate(GameModel.Current.HtmlBaseURL + "/quest/index.php?start_quest_navi=" + System.Uri.EscapeDataString("{\"asset_name\":\"city\",\"next_scene_name\":\"City\"}"));
+			Host.RunFrames(5);
+			Assert.Contains("spriteText: GoTo City", Host.ShownTexts());
+			LeaveAfterAPoll("tap changeSceneButton", "tapped changeSceneButton");
 		}
 
 		[Fact]
@@ -91,7 +115,7 @@ namespace Solleren.Tests
 		{
 			var page = OpenScene("Alliance");
 			Assert.Equal(GameModel.Current.HtmlBaseURL + "/alliance/index.php?" + Tssid, page.currentUrl);
-			BackToCity();
+			LeaveByTheFooterAfterAPoll();
 		}
 
 		[Fact]
@@ -135,7 +159,7 @@ namespace Solleren.Tests
 		{
 			var page = OpenScene("Mail");
 			Assert.Equal(GameModel.Current.HtmlBaseURL + "/mail/inbox.php?" + Tssid, page.currentUrl);
-			BackToCity();
+			LeaveByTheFooterAfterAPoll();
 		}
 
 		[Fact]
@@ -177,7 +201,13 @@ namespace Solleren.Tests
 		{
 			var page = OpenScene("Profile");
 			Assert.Equal(GameModel.Current.HtmlBaseURL + "/profile/index.php?" + Tssid, page.currentUrl);
-			BackToCity();
+			LeaveByTheFooterAfterAPoll();
+
+			// A map tile's owner button opens that player's profile.
+			GameModel.Current.HtmlData.ProfileId = 1002;
+			page = OpenScene("ProfileForMap");
+			Assert.Equal(GameModel.Current.HtmlBaseURL + "/profile/user.php?" + Tssid + "&id=1002&from_unity=true", page.currentUrl);
+			LeaveByTheFooterAfterAPoll();
 		}
 
 		[Fact]
@@ -189,7 +219,11 @@ namespace Solleren.Tests
 			var page = OpenScene("Help");
 			Assert.NotNull(page);
 			Assert.Equal(url, page.currentUrl);
-			BackToCity();
+			// A link on the page asks for a sync, which waits while the page holds the tasks.
+			int sent = _game.Requests.Count;
+			page.StandInNavigate(url + "&synchronize_flag=1");
+			LeaveByTheFooterAfterAPoll();
+			Assert.Contains(Since(sent), r => r.Contains("/startup/synchronize.php"));
 		}
 
 		[Fact]
