@@ -142,6 +142,29 @@ namespace Solleren.Tests
 		}
 
 		/// <summary>
+		/// Deck's cost-up button opens the cost-up dialog, which offers the first slot not yet
+		/// bought at the master's short and long prices.
+		/// </summary>
+		[Fact]
+		public void DeckCostUpOffersTheFirstOpenSlot()
+		{
+			GoToDeck();
+			try
+			{
+				Tap("costUpButton");
+				var texts = Host.ShownTexts();
+				Assert.Contains("CostText: 1:Deck Cost Up (short)", texts);
+				Assert.Contains("CostDateText: InvalidAddCost", texts);
+				Assert.Equal("PurchaseChargeItem 7 50", GameObject.Find("CostShortButton").GetComponent<UIButton>().Text);
+				Assert.True(GameObject.Find("CostLongButton").GetComponent<UIButton>().controlIsEnabled);
+			}
+			finally
+			{
+				BackToCity();
+			}
+		}
+
+		/// <summary>
 		/// Runs frames until the server's reply has done its work (or 600 frames have passed).
 		/// </summary>
 		private static void Until(System.Func<bool> done)
@@ -184,12 +207,14 @@ namespace Solleren.Tests
 				var unitView = (DeckUnitView)Object.FindObjectOfType(typeof(DeckUnitView));
 				var slot = unitView.deckStruct[2];
 				Assert.Equal(5003, slot.gameObject.GetComponent<CardThumbnailView>().CardId);
+				Assert.Contains("Value: [#675B6B]1326", Host.ShownTexts());
 				Input(slot.button, POINTER_INFO.INPUT_EVENT.PRESS, Vector3.zero);
 				Input(slot.button, POINTER_INFO.INPUT_EVENT.DRAG, new Vector3(0f, -200f, 0f));
 				// The finger carries the card far below the deck before it lets go.
 				slot.gameObject.transform.position = new Vector3(0f, -400f, 0f);
 				Host.RunFrames(5);
 				Assert.Null(slot.gameObject);
+				Assert.Contains("Value: [#675B6B]873", Host.ShownTexts());
 				Tap("exitButton");
 				Until(() => GameModel.Current.Card.Units.GetById(1).BackCardId == null && Start.Host.Execute("scene") == "scene City");
 

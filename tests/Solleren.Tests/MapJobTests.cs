@@ -74,7 +74,8 @@ namespace Solleren.Tests
 
 		/// <summary>
 		/// Job 24: the dungeon screen lists the server's dungeons; choosing one, a hunt time and the
-		/// current unit, and accepting, sends the hunt and counts the unit as hunting.
+		/// current unit, and accepting, sends the hunt and counts the unit as hunting. The two-hour
+		/// hunt is long enough to be cut: the reduce button asks, and the accept sends the cut.
 		/// </summary>
 		[Fact]
 		public void HuntingADungeonSendsTheUnitOut()
@@ -94,26 +95,39 @@ namespace Solleren.Tests
 
 			Assert.True(EZGUIStandIn.Tap("dungeonItemPrefab(Clone)/button"));
 			Host.RunFrames(5);
-			Assert.True(EZGUIStandIn.Tap("HuntTimeSelectionPanel(Clone)/selectButtons0"));
+			Assert.True(EZGUIStandIn.Tap("HuntTimeSelectionPanel(Clone)/selectButtons1"));
 			Host.RunFrames(5);
 			Assert.True(EZGUIStandIn.Tap("DungeonUnitSelectionPanel(Clone)/huntButton"));
 			Host.RunFrames(5);
 			Assert.Equal("tapped rightButton", Host.Execute("tap rightButton"));
 			Host.RunFrames(20);
 
-			Assert.Contains(_game.Requests, r => r.Contains("/dungeon/hunt.php") && r.Contains("\"dungeon_id\":1,\"unit_id\":1,\"hunt_time_id\":1"));
+			Assert.Contains(_game.Requests, r => r.Contains("/dungeon/hunt.php") && r.Contains("\"dungeon_id\":1,\"unit_id\":1,\"hunt_time_id\":2"));
 			Assert.Equal(1, GameModel.Current.Dungeon.HuntingUnitNum);
+
+			Assert.Equal("tapped reduceTimeButton", Host.Execute("tap reduceTimeButton"));
+			Host.RunFrames(5);
+			Assert.Contains(Host.ShownTexts(), t => t.Contains("ReduceDungeonTimeConfirmMessage"));
+			Assert.Equal("tapped rightButton", Host.Execute("tap rightButton"));
+			Host.RunFrames(20);
+			Assert.Contains(_game.Requests, r => r.Contains("/dungeon/reduce_time.php"));
+			Assert.Contains(Host.ShownTexts(), t => t.Contains("ReduceDungeonTimeSuccessMessage"));
 			LeaveForCity();
 		}
 
 		/// <summary>
 		/// Job 25: the footer's war button asks the server where to go and opens the war
 		/// information with the server's war; the war map button synchronizes the war and opens
-		/// the war map.
+		/// the war map, where the enemy camp's dispatch opens the sortie panel from the nearest
+		/// war village, whose unit is sent.
 		/// </summary>
 		[Fact]
-		public void WarFromTheFooterShowsTheWarAndOpensItsMap()
+		public void WarFromTheFooterShowsTheWarAndDispatchesAUnitOnItsMap()
 		{
+			// The sortie panel's prefab holds its unit tabs.
+			var sortiePanel = (GameObject)Resources.Load("Map/Prefabs/SortiePanel");
+			sortiePanel.GetComponent<SortieView>();
+			HoldControls<UIRadioBtn>(sortiePanel.transform.FindChild("tabController").GetComponent<SortieTabController>(), "tabList", 6);
 			var footer = (Footer)UnityEngine.Object.FindObjectOfType(typeof(Footer));
 			Assert.Equal("sent OnWarButton", Host.Execute("send " + footer.name + " OnWarButton"));
 			Assert.True(Host.RunUntilScene("WarInformation", 600));
@@ -127,18 +141,33 @@ namespace Solleren.Tests
 			Host.RunFrames(20);
 			Assert.Contains(_game.Requests, r => r.Contains("/war/synchronize.php"));
 			Assert.Contains(_game.Requests, r => r.Contains("/war/map.php {\"map_x\":10,\"map_y\":10"));
+
+			// The player taps the enemy camp at (16, 16): its outline panel opens.
+			GameObject.Find("tileOutlineController").GetComponent<WarTileOutlineController>().DisplayMapTileOutlineView(Vector3.zero, 16, 16);
+			Host.RunFrames(5);
+			Assert.Equal("tapped dispatchButton", Host.Execute("tap dispatchButton"));
+			Host.RunFrames(20);
+			Assert.Equal(403, GameModel.Current.War.MapModel.Village.CurrentVillageId);
+			Assert.Equal("tapped sortieButton", Host.Execute("tap sortieButton"));
+			Host.RunFrames(5);
+			Assert.Equal("tapped rightButton", Host.Execute("tap rightButton"));
+			Host.RunFrames(20);
+			Assert.Contains(_game.Requests, r => r.Contains("/war/dispatch_unit.php {\"unit_id\":2,\"move_type\":1504,\"target_x\":16,\"target_y\":16"));
 			LeaveForCity();
 		}
 
 		/// <summary>
-		/// Job 26: the strife information (where the footer's war button leads while a strife is
-		/// held) shows the server's strife between the teams; its map button synchronizes the strife
-		/// and opens the war map on the strife's map.
+		/// Job 26: the strife information (where the war information's strife button leads while a
+		/// strife is held) shows the server's strife between the teams; its map button synchronizes
+		/// the strife and opens the war map on the strife's map.
 		/// </summary>
 		[Fact]
 		public void StrifeInformationShowsTheStrifeAndOpensItsMap()
 		{
-			GameModel.Current.SceneChanger.Change("StrifeInformation");
+			GameModel.Current.SceneChanger.Change("WarInformation");
+			Assert.True(Host.RunUntilScene("WarInformation", 600));
+			Host.RunFrames(20);
+			Assert.Equal("tapped strifeButton", Host.Execute("tap strifeButton"));
 			Assert.True(Host.RunUntilScene("StrifeInformation", 600));
 			Host.RunFrames(20);
 			Assert.Contains(_game.Requests, r => r.Contains("/strife/strife_info.php"));

@@ -43,6 +43,55 @@ namespace Solleren.Tests
 		}
 
 		[Fact]
+		public void LotDrawsEachSpecialLotAtItsOwnPriceAndShowsTheCards()
+		{
+			foreach (var lot in new[] { new { Item = "specialLotLeftItem", Type = 5, Cp = 50 }, new { Item = "specialLotRightItem", Type = 7, Cp = 150 } })
+			{
+				EnterLot();
+				Assert.Equal("tapped topBanner/button/button", Host.Execute("tap topBanner/button/button"));
+				Host.RunFrames(5);
+				int sent = _game.Requests.Count;
+
+				Assert.Equal("tapped " + lot.Item + "/drawLotButton", Host.Execute("tap " + lot.Item + "/drawLotButton"));
+				Host.RunFrames(5);
+				Assert.Contains(Texts(), t => t.Contains("LotConfirmMessage N_CP " + lot.Cp + " SpecialLot"));
+				Assert.Equal("tapped rightButton", Host.Execute("tap rightButton"));
+				Host.RunFrames(30);
+
+				var draw = Assert.Single(Since(sent), r => r.Contains("/lot/draw.php"));
+				Assert.Contains("\"lot_type\":" + lot.Type + ",", draw);
+				Assert.Contains(Texts(), t => t.Contains("Dusk Rogue"));
+				Dispose();
+			}
+		}
+
+		[Fact]
+		public void BoxLotChangeDealsTheCandidatesAndTheChosenCardDecidesTheNewBox()
+		{
+			EnterLot();
+			Assert.Equal("tapped bottomBanner/button/button", Host.Execute("tap bottomBanner/button/button"));
+			Host.RunFrames(5);
+			Assert.Contains(Texts(), t => t.EndsWith("Stand-in Silver Box"));
+			int sent = _game.Requests.Count;
+
+			Assert.Equal("tapped changeBoxButton", Host.Execute("tap changeBoxButton"));
+			Host.RunFrames(5);
+			Assert.Equal("tapped boxLotChangeViewPrefab(Clone)/changeBoxButton", Host.Execute("tap boxLotChangeViewPrefab(Clone)/changeBoxButton"));
+			// The eight candidates are dealt, shuffled and laid out before a card can be picked.
+			RunUntilShown("message: BoxLotEffectMessageForTouch");
+			Assert.Equal(8, UnityEngine.Object.FindObjectsOfType(typeof(BoxLotCardView)).Count(c => ((BoxLotCardView)c).name == "boxLotCardPrefab(Clone)"));
+			Assert.Equal("tapped boxLotCardPrefab(Clone)", Host.Execute("tap boxLotCardPrefab(Clone)"));
+			RunUntilShown("spriteText: GoToBoxLot");
+			Assert.Equal("tapped closeButton", Host.Execute("tap closeButton"));
+			Host.RunFrames(5);
+
+			Assert.Single(Since(sent), r => r.Contains("/lot/box_candidates.php"));
+			Assert.Single(Since(sent), r => r.Contains("/lot/decide_box.php {\"change_count\":1"));
+			Assert.Contains(Texts(), t => t.EndsWith("Stand-in Gold Box"));
+			Assert.Contains(Texts(), t => t.Contains("ChangeBoxLot 0"));
+		}
+
+		[Fact]
 		public void LotRefusesAReamDrawWithoutEnoughCpAndSendsNothing()
 		{
 			EnterLot();
@@ -260,6 +309,17 @@ namespace Solleren.Tests
 			GameModel.Current.SceneChanger.Change(scene);
 			Assert.True(Host.RunUntilScene(scene, 600));
 			Host.RunFrames(10);
+		}
+
+		/// <summary>
+		/// Runs frames until the text is shown (or 600 frames have passed).
+		/// </summary>
+		private static void RunUntilShown(string text)
+		{
+			for (int i = 0; i < 600 && !Texts().Contains(text); i++)
+			{
+				Host.RunFrames(1);
+			}
 		}
 
 		private List<string> Since(int count)
