@@ -78,6 +78,39 @@ namespace Solleren.Tests
 			Assert.Equal(cp, GameModel.Current.User.UserPoint.Cp);
 		}
 
+		/// <summary>
+		/// Job 39: the shop's Activate button shows the activation texts and the platform menu; the
+		/// activation page's answer is told, and a success is kept for the next login.
+		/// </summary>
+		[Fact]
+		public void ActivateFromTheShopShowsTheActivationAndKeepsThePagesAnswer()
+		{
+			GameModel.Current.LoginInfo.IsActivated = false;
+			PlayerPrefs.SetInt("IsActivated", 0);
+			Enter("Shop");
+			Assert.Equal("tapped ActivateButton", Host.Execute("tap ActivateButton"));
+			Assert.True(Host.RunUntilScene("Activation", 600));
+			Host.RunFrames(5);
+			Assert.Contains("headerText: ActivationMessage", Texts());
+			Assert.Contains("subMessageText: ActivationSubMessage", Texts());
+			Assert.Contains(Texts(), t => t.EndsWith(": DoActivation"));
+
+			Assert.Equal("tapped facebookButton", Host.Execute("tap facebookButton"));
+			Host.RunFrames(5);
+			var page = (UniWebView)UnityEngine.Object.FindObjectOfType(typeof(UniWebView));
+			page.StandInNavigate("http://localhost/x?is_activation=false");
+			Host.RunFrames(5);
+			Assert.Contains("messageText: ActivationFailed", Texts());
+			Assert.False(GameModel.Current.LoginInfo.IsActivated);
+
+			page.StandInNavigate("http://localhost/x?is_activation=true");
+			Host.RunFrames(5);
+			Assert.Contains("messageText: ActivationSuccess", Texts());
+			Assert.True(GameModel.Current.LoginInfo.IsActivated);
+			Assert.Equal(1, PlayerPrefs.GetInt("IsActivated"));
+			GameModel.Current.WebViewController.Close();
+		}
+
 		[Fact]
 		public void ChargeCpListsTheProductsButTheUnpaidStoreChargesNothing()
 		{

@@ -192,6 +192,27 @@ namespace Solleren.Tests
 			BackToCity();
 		}
 
+		/// <summary>
+		/// The footer's news button opens the notices page (the tree names no news page), and the
+		/// footer leads on from it.
+		/// </summary>
+		[Fact]
+		public void InGameNewsFromTheFooterOpensTheNoticesPage()
+		{
+			var footer = (Footer)Object.FindObjectOfType(typeof(Footer));
+			Assert.Equal("sent OnInGameNewsButton", Host.Execute("send " + footer.name + " OnInGameNewsButton"));
+			Assert.True(Host.RunUntilScene("InGameNews", 600));
+			Host.RunFrames(5);
+			Assert.StartsWith(GameModel.Current.Config.NoticeURL + "?time_stamp=", Page().currentUrl);
+			Assert.True(Page().StandInShown);
+
+			footer = (Footer)Object.FindObjectOfType(typeof(Footer));
+			Assert.Equal("sent OnCityButton", Host.Execute("send " + footer.name + " OnCityButton"));
+			Assert.True(Host.RunUntilScene("City", 600));
+			Assert.False(GameModel.Current.WebViewController.IsOpenWebPage);
+			Host.RunFrames(5);
+		}
+
 		[Fact]
 		public void WebViewShowsTheRequestedPageWithTheSessionsTssid()
 		{
