@@ -34,6 +34,11 @@ namespace Start
 		};
 
 		/// <summary>
+		/// Scenes whose objects raise tutorial events: they get a TutorialGuideController.
+		/// </summary>
+		private static readonly string[] scenesWithTutorial = { "City", "Map", "Deck", "Dungeon", "Duel", "DuelDeck" };
+
+		/// <summary>
 		/// The port of the server stand-in: the one the shipped config's base_url names.
 		/// </summary>
 		public static int ServerPort()
@@ -111,6 +116,10 @@ namespace Start
 			}
 			var controller = Engine.CreateBlank(controllerName).AddComponent(controllerType);
 			BuildSceneObjects(sceneName, controller);
+			if (scenesWithTutorial.Contains(sceneName))
+			{
+				Engine.CreateBlank("TutorialGuideController").AddComponent<TutorialGuideController>();
+			}
 		}
 
 		/// <summary>
@@ -152,6 +161,10 @@ namespace Start
 				{
 					typeof(DeckUnitView).GetField(name, field).SetValue(unitView, null);
 				}
+				// The deck buttons' view reads the card list (its tutorial finds a trainable card
+				// there) from the controller's deck view.
+				var deckView = (Component)typeof(DeckControllerBase).GetField("deckView", field).GetValue(controller);
+				typeof(CardDeckView).GetField("deckViewGameObject", field).SetValue(((DeckController)controller).cardDeckView, deckView.gameObject);
 				break;
 			case "Lot":
 				// The ticket, special, collabo and box lot pages stay inactive until they are opened.

@@ -3,8 +3,9 @@ using Solleren.TSS.Models;
 using Solleren.TSS.ViewModels;
 
 /// <summary>
-/// 出撃チュートリアル: while the key quest "troop dispatch" is under way and the sortie panel is
-/// open, a finger points at its sortie button; it goes when the panel closes or the quest is done.
+/// 出撃チュートリアル: the sortie panel's guide. It follows the sortie model's TutorialIndexChanged
+/// (a step shows the guide at the step's position, null hides it) and hides the guide when the
+/// sortie view's dispatch dialog closes (HideTroopDispatch).
 /// </summary>
 public class TroopDispatchTutorialController : MonoBehaviour
 {
@@ -15,28 +16,53 @@ public class TroopDispatchTutorialController : MonoBehaviour
 	private WorldMapSortieModel sortieModel;
 	private TutorialView guide;
 
+	/// <summary>
+	/// Each showing of the sortie panel hands its view and model: the events of the ones handed
+	/// before are left.
+	/// </summary>
 	public void Initialize(SortieView sortieView, WorldMapSortieModel sortieModel)
 	{
+		Leave();
 		this.sortieView = sortieView;
 		this.sortieModel = sortieModel;
+		this.sortieView.HideTroopDispatch += Hide;
+		this.sortieModel.TutorialIndexChanged += Show;
 	}
 
-	void Update()
+	void OnDestroy()
 	{
-		if (this.sortieView == null)
+		Leave();
+	}
+
+	private void Leave()
+	{
+		if (this.sortieView != null)
 		{
+			this.sortieView.HideTroopDispatch -= Hide;
+		}
+		if (this.sortieModel != null)
+		{
+			this.sortieModel.TutorialIndexChanged -= Show;
+		}
+	}
+
+	private void Show(Tutorial tutorial, Vector3 pos)
+	{
+		if (tutorial == null)
+		{
+			Hide();
 			return;
 		}
-		bool isGuiding = this.sortieModel != null
-			&& GameModel.Current.User.IsActiveKeyQuest(QuestID.TroopDispatch)
-			&& this.sortieView.SortieButton != null
-			&& Utility.IsActive(this.sortieView.gameObject);
-		if (isGuiding && this.guide == null)
+		if (this.guide == null)
 		{
 			this.guide = Utility.InstantiateGetComponent<TutorialView>(this.gameObject, this.tutorialPrefab);
-			this.guide.Show(TutorialType.Finger, null, this.sortieView.SortieButton.position);
 		}
-		else if (!isGuiding && this.guide != null)
+		this.guide.Show(tutorial, pos);
+	}
+
+	private void Hide()
+	{
+		if (this.guide != null)
 		{
 			this.guide.Hide();
 			this.guide = null;

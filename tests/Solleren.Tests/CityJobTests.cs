@@ -142,6 +142,37 @@ namespace Solleren.Tests
 		}
 
 		/// <summary>
+		/// Job 7: a tutorial key quest the quest page hands over (hook key_quest_data) shows its
+		/// guide in City: the arrow of the quest's first step.
+		/// </summary>
+		[Fact]
+		public void ATutorialKeyQuestFromTheQuestPageShowsItsGuideInCity()
+		{
+			var keyQuest = GameModel.Current.User.KeyQuest;
+			Assert.Null(GameObject.Find("TutorialGuide"));
+			try
+			{
+				GameModel.Current.SceneChanger.Change("Quest");
+				Assert.True(Host.RunUntilScene("Quest", 600));
+				Host.RunFrames(5);
+				var page = (UniWebView)Object.FindObjectOfType(typeof(UniWebView));
+				page.StandInNavigate(GameModel.Current.HtmlBaseURL + "/quest/index.php?key_quest_data=" + System.Uri.EscapeDataString("{\"quest_id\":22,\"is_complete\":false}"));
+				Host.RunFrames(5);
+				BackToCity();
+				Host.RunFrames(5);
+
+				var guide = GameObject.Find("TutorialGuide");
+				Assert.NotNull(guide);
+				Assert.True(guide.transform.FindChild("arrow").gameObject.activeSelf);
+			}
+			finally
+			{
+				GameModel.Current.User.KeyQuest = keyQuest;
+				BackToCity();
+			}
+		}
+
+		/// <summary>
 		/// Runs frames until the server's reply has done its work (or 600 frames have passed).
 		/// </summary>
 		private static void Until(System.Func<bool> done)
