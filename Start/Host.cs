@@ -31,7 +31,14 @@ namespace Start
 		{
 			"Title", "Opening", "Option", "ClearUserLog", "ForceLogin", "WorldSelection", "UserRegistration",
 			"TakeOverWorld", "TakeOverCards", "TakeOverConfirmation", "TakeOverUserRegistration",
+			"StopAccountExplanation",
 		};
+
+		/// <summary>
+		/// Scenes with the side buttons (base captures, reports, key quest): their NewInfoController
+		/// is built before the scene's controller and starts first.
+		/// </summary>
+		private static readonly string[] scenesWithNewInfo = { "City", "Map" };
 
 		/// <summary>
 		/// The port of the server stand-in: the one the shipped config's base_url names.
@@ -72,7 +79,8 @@ namespace Start
 
 		/// <summary>
 		/// Builds a scene: its cameras, the per-scene CommonObject (with TermDefinition and
-		/// WebHookController beside it) and the scene's controller, as a blank scene object.
+		/// WebHookController beside it) and the scene's controller, as a blank scene object that
+		/// wakes once the scene's objects are built, as a loaded scene does.
 		/// </summary>
 		private static void LoadScene(string sceneName)
 		{
@@ -109,8 +117,15 @@ namespace Start
 				Debug.LogWarning("No controller for scene " + sceneName);
 				return;
 			}
-			var controller = Engine.CreateBlank(controllerName).AddComponent(controllerType);
+			if (scenesWithNewInfo.Contains(sceneName))
+			{
+				Engine.CreateBlank("NewInfoController").AddComponent<NewInfoController>();
+			}
+			var controllerObject = Engine.CreateBlank(controllerName);
+			controllerObject.SetActive(false);
+			var controller = controllerObject.AddComponent(controllerType);
 			BuildSceneObjects(sceneName, controller);
+			controllerObject.SetActive(true);
 		}
 
 		/// <summary>
@@ -126,6 +141,12 @@ namespace Start
 				((GameObject)Resources.Load("City/Prefabs/RecommendedAlliancePanel")).GetComponent<RecommendedAllianceView>();
 				((GameObject)Resources.Load("City/Prefabs/RecommendedAllianceItem")).GetComponent<RecommendedAllianceItemView>();
 				Engine.CreateBlank("RecommendedAllianceController").AddComponent<RecommendedAllianceController>();
+				// The village panel, which lays out a plot from the facility prefab for each panel
+				// position; the outline's detail button bears the name the controller's switch reads.
+				((GameObject)Resources.Load("Facility/Prefabs/Facility")).GetComponent<FacilityView>();
+				Engine.CreateBlank("VillagePanel").AddComponent<VillagePanelView>();
+				var outline = controller.transform.FindChild("facilityOutlinePanel").GetComponent<FacilityOutlineView>();
+				((Component)typeof(FacilityOutlineView).GetField("detailButton", field).GetValue(outline)).gameObject.name = CityController.UI_NAME_FACILITY_DETAIL_BUTTON;
 				break;
 			case "Map":
 			case "WarMap":
@@ -136,22 +157,103 @@ namespace Start
 				var tile = map.FindChild("mapTile").GetComponent<SimpleSprite>();
 				tile.width = 128f;
 				tile.height = 128f;
+				// The side panel holds its panel manager and the side panel controller of the map's
+				// kind only.
+				var sidePanelField = typeof(MapControllerBase).GetField("sidePanelController", field);
+				UnityEngine.Object.DestroyImmediate(((Component)sidePanelField.GetValue(controller)).gameObject);
+				var sidePanel = new GameObject("sidePanelController");
+				sidePanel.transform.parent = controller.transform;
+				sidePanelField.SetValue(controller, sidePanel.AddComponent<UIPanelManager>());
 				if (sceneName == "Map")
 				{
+					sidePanel.AddComponent<MapSidePanelController>();
 					controller.transform.FindChild("tileOutlineController").gameObject.name = "TileOutlineAndDetailController";
 					controller.transform.FindChild("sortieController").gameObject.name = "SortieController";
-					// The map's side buttons (base capture, reports, key quest).
-					Engine.CreateBlank("NewInfoController").AddComponent<NewInfoController>();
+					// The sortie panel prefab's unit tabs.
+					var sortiePanel = ((GameObject)Resources.Load("Map/Prefabs/SortiePanel")).GetComponent<SortieView>();
+					HoldList(sortiePanel.transform.FindChild("tabController").GetComponent<SortieTabController>(), "tabList", 3);
+					// The side buttons and the map reach one base-capture view: the side buttons
+					// initialise it first, the map then gives it itself.
+					var baseCaptureField = typeof(WorldMapController).GetField("baseCaptureView", field);
+					UnityEngine.Object.DestroyImmediate(((Component)baseCaptureField.GetValue(controller)).gameObject);
+					baseCaptureField.SetValue(controller, GameObject.Find("NewInfoController/baseCaptureView").GetComponent<BaseCaptureView>());
+				}
+				else
+				{
+					sidePanel.AddComponent<WarSidePanelController>();
+					Engine.CreateBlank("WarMapHeaderController").AddComponent<WarMapHeaderController>();
 				}
 				break;
 			case "Deck":
-				// The deck scene leaves DeckUnitView's duel controls unwired; DeckUnitView tells the
-				// deck kind by them.
+			case "DuelDeck":
+			case "WarDeck":
+				// DeckUnitView tells the deck kind by the duel controls the scene wires: the deck and
+				// war deck scenes leave all four unwired, the duel deck the chain duel's two.
 				var unitView = typeof(DeckControllerBase).GetField("deckUnitView", field).GetValue(controller);
-				foreach (var name in new[] { "formationChangeButton", "formationEffectDetailButton", "currentUnitChangeLabel", "currentUnitChangeButton" })
+				foreach (var name in new[] { "formationChangeButton", "formationEffectDetailButton", "currentUnitChangeLabel", "currentUnitChangeButton" }.Skip(sceneName == "DuelDeck" ? 2 : 0))
 				{
-					typeof(DeckUnitView).GetField(name, field).SetValue(unitView, null);
+					var control = typeof(DeckUnitView).GetField(name, field);
+					UnityEngine.Object.DestroyImmediate(((Component)control.GetValue(unitView)).gameObject);
+					control.SetValue(unitView, null);
 				}
+				if (sceneName == "Deck")
+				{
+					// The cost-up dialog finds the scene's panel manager by name.
+					controller.transform.Find("cardDeckView/panelManager").gameObject.name = "PanelManager";
+				}
+				break;
+			case "Shop":
+				// The cost-up dialog finds the scene's panel manager by name.
+				controller.transform.FindChild("panelManager").gameObject.name = "PanelManager";
+				break;
+			case "ChargeCP":
+				// The age panel opens only when the birthdate is asked for.
+				controller.transform.FindChild("ageConfirmationPanel").gameObject.SetActive(false);
+				break;
+			case "ChainDuel":
+			case "ChainDuelDeck":
+				// A slot for each unit of the chain duel, each with a card image for each card of
+				// the unit; the order panel's places for the own and the opponent's units.
+				if (sceneName == "ChainDuel")
+				{
+					var entryUnits = controller.transform.Find("chainDuelView/ChainDuelEntryUnitView").GetComponent<ChainDuelEntryUnitView>();
+					foreach (Component item in HoldList(entryUnits, "entryUnitList", 3))
+					{
+						HoldList(item, "cardImageList", 3);
+					}
+					HoldList(entryUnits, "formationLabelViews", 3);
+				}
+				var order = controller.transform.Find(sceneName == "ChainDuel" ? "orderChangePanel/chainDuelOrderView"
+					: "chainDuelDeckView/chainDuelOrderChangePanel/chainDuelOrderView").GetComponent<ChainDuelOrderView>();
+				HoldList(order, "ownOrderItemPosList", 3);
+				HoldList(order, "opponentOrderItemPosList", 3);
+				break;
+			case "Dungeon":
+				// The panels' prefabs hold their duration buttons and unit tabs.
+				var huntPanel = (GameObject)Resources.Load("Dungeon/Prefabs/HuntTimeSelectionPanel");
+				HoldList(huntPanel.GetComponent<HuntTimeSelectionView>(), "selectButtons", 3);
+				var unitPanel = (GameObject)Resources.Load("Dungeon/Prefabs/DungeonUnitSelectionPanel");
+				unitPanel.GetComponent<DungeonUnitSelectionView>();
+				HoldList(unitPanel.transform.FindChild("tabController").GetComponent<DungeonTabController>(), "tabList", 3);
+				break;
+			case "LeagueDuel":
+				// The player's row and the rows of the team's two other members, each with a card
+				// for each card of a unit.
+				var user = controller.transform.FindChild("leagueDuelUser").GetComponent<LeagueDuelMemberItem>();
+				HoldList(user, "cards", 3);
+				foreach (Component member in HoldList(controller, "leagueDuelMembers", 2))
+				{
+					HoldList(member, "cards", 3);
+				}
+				break;
+			case "LeagueDuelChangeOrder":
+				// The member and the opponent row prefabs' cards.
+				var teamOrder = controller.transform.Find("changeOrderView/teamMemberOrderView").GetComponent<LeagueDuelTeamMemberOrderView>();
+				var memberRow = (GameObject)typeof(LeagueDuelTeamMemberOrderView).GetField("leagueDuelMemberPrefab", field).GetValue(teamOrder);
+				HoldList(memberRow.GetComponent<LeagueDuelMemberDragItem>(), "cards", 3);
+				var opponentsOrder = controller.transform.Find("changeOrderView/opponentsOrderView").GetComponent<LeagueDuelOpponentsOrderView>();
+				var opponentRow = (GameObject)typeof(LeagueDuelOpponentsOrderView).GetField("LeagueDuelOpponentPrefab", field).GetValue(opponentsOrder);
+				HoldList(opponentRow.GetComponent<LeagueDuelMemberItem>(), "cards", 3);
 				break;
 			case "Lot":
 				// The ticket, special, collabo and box lot pages stay inactive until they are opened.
@@ -160,10 +262,63 @@ namespace Start
 					controller.transform.Find("lotView/" + page).gameObject.SetActive(false);
 				}
 				break;
-			case "TakeOverUserRegistration":
-				// The scene's panel manager, which the controller finds by name.
-				Engine.CreateBlank("UIPanelManager").AddComponent<UIPanelManager>();
+			case "UserRegistration":
+				// The panel manager's panels, in the order its MoveForward/MoveBack walk them.
+				HoldPanels(controller, (UIPanelManager)typeof(RegisterNewWorldController).GetField("panelManager", field).GetValue(controller), 0,
+					"goddessSpeech", "transferCodeView", "userNameEntryView", "locationSelectView");
+				SetDirections(controller.transform.FindChild("locationSelectView").GetComponent<LocationSelectView>());
 				break;
+			case "TakeOverUserRegistration":
+				// The scene's panel manager, which the controller finds by name; the flow's first
+				// panel has index 1.
+				var takeOverPanels = Engine.CreateBlank("UIPanelManager").AddComponent<UIPanelManager>();
+				HoldPanels(controller, takeOverPanels, 1, "locationSelectView", "userNameEntryView");
+				SetDirections(controller.transform.FindChild("locationSelectView").GetComponent<LocationSelectView>());
+				break;
+			}
+		}
+
+		/// <summary>
+		/// Fills a scene or prefab list of the owner's with count entries, as the scene holds them:
+		/// components on children named after the field and the index, or places a row apart.
+		/// </summary>
+		private static System.Collections.IList HoldList(Component owner, string fieldName, int count)
+		{
+			var list = (System.Collections.IList)owner.GetType().GetField(fieldName, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
+			var type = list.GetType().GetGenericArguments()[0];
+			while (list.Count < count)
+			{
+				list.Add(type == typeof(Vector2) ? new Vector2(0f, -64f * list.Count) : (object)owner.transform.FindChild(fieldName + list.Count).gameObject.GetComponent(type));
+			}
+			return list;
+		}
+
+		/// <summary>
+		/// The controller's panels (objects of those names), numbered from firstIndex and held by
+		/// the panel manager, which brings them in: they stay inactive till then.
+		/// </summary>
+		private static void HoldPanels(Component controller, UIPanelManager manager, int firstIndex, params string[] names)
+		{
+			for (int i = 0; i < names.Length; i++)
+			{
+				var panel = controller.transform.FindChild(names[i]).gameObject;
+				panel.GetComponent<UIPanel>().index = firstIndex + i;
+				panel.SetActive(false);
+				manager.AddChild(panel);
+			}
+		}
+
+		/// <summary>
+		/// Gives each direction of the panel the id its name says (locationInnerNorthEast is
+		/// InnerNorthEast), as the server's vacant direction ids count them.
+		/// </summary>
+		private static void SetDirections(LocationSelectView view)
+		{
+			const BindingFlags field = BindingFlags.NonPublic | BindingFlags.Instance;
+			foreach (var location in typeof(LocationSelectView).GetFields(field).Where(f => f.FieldType == typeof(LocationView)))
+			{
+				typeof(LocationView).GetField("id", field).SetValue(location.GetValue(view),
+					Enum.Parse(typeof(WorldSelectionViewModel.DirectionID), location.Name.Substring("location".Length)));
 			}
 		}
 

@@ -32,11 +32,8 @@ namespace Solleren.Tests
 			villages.CurrentVillageId = 202;
 			try
 			{
-				// One plot of the village panel, as the scene's facility prefab holds it.
-				var plot = UnityEngine.StandIn.Engine.CreateBlank("Facility").AddComponent<FacilityView>();
-				plot.PanelId = 5;
 				Host.RunFrames(2);
-				Release(plot.transform.FindChild("button").gameObject);
+				Release(Plot(5));
 				Release(MenuItem(207).transform.FindChild(CityController.UI_NAME_FACILITY_CONSTRUCTION_BUTTON).gameObject);
 				Assert.Contains("title: Private House - Lv.1", Host.ShownTexts());
 				Release(GameObject.Find("constructionButton"));
@@ -46,7 +43,6 @@ namespace Solleren.Tests
 				Assert.Contains(_game.Requests, r => r.Contains("/facility/build.php") && r.Contains("\"village_id\":202") && r.Contains("\"panel_id\":5") && r.Contains("\"facility_id\":207"));
 				Assert.True(GameModel.Current.City.FacilityQueue.CheckBuilding(202, 5));
 				Assert.Equal(5100, GameModel.Current.City.ResourceStatus.CurrentResource.Money);
-				Object.Destroy(plot.gameObject);
 			}
 			finally
 			{
@@ -96,10 +92,7 @@ namespace Solleren.Tests
 		public void ASecondBuildInABusyVillageTakesThePaidQueueAndWaitsForTheQueue()
 		{
 			var sent = _game.Requests.Count;
-			var plot = UnityEngine.StandIn.Engine.CreateBlank("Facility").AddComponent<FacilityView>();
-			plot.PanelId = 8;
-			Host.RunFrames(2);
-			Release(plot.transform.FindChild("button").gameObject);
+			Release(Plot(8));
 			Release(MenuItem(209).transform.FindChild(CityController.UI_NAME_FACILITY_CONSTRUCTION_BUTTON).gameObject);
 			Assert.True(GameObject.Find("constructionButton").GetComponent<UIButton>().IsHidden());
 			Assert.Contains("spriteText: PrepareExtensionFacility\n100CP", Host.ShownTexts());
@@ -108,8 +101,6 @@ namespace Solleren.Tests
 			Assert.Contains(Host.ShownTexts(), s => s.EndsWith("WaitReloadFacilityQueue"));
 			Tap("centerButton");
 			Assert.DoesNotContain(_game.Requests.Skip(sent), r => r.Contains("/facility/"));
-			Object.Destroy(plot.gameObject);
-			Host.RunFrames(2);
 		}
 
 		/// <summary>
@@ -305,6 +296,15 @@ namespace Solleren.Tests
 			GameModel.Current.SceneChanger.Change("Deck");
 			Assert.True(Host.RunUntilScene("Deck", 1500));
 			Host.RunFrames(10);
+		}
+
+		/// <summary>
+		/// The button of the village panel's plot of that number.
+		/// </summary>
+		private static GameObject Plot(int panelId)
+		{
+			var plot = Object.FindObjectsOfType(typeof(FacilityView)).Cast<FacilityView>().Single(v => v.PanelId == panelId && v.gameObject.activeInHierarchy);
+			return plot.transform.FindChild("button").gameObject;
 		}
 
 		private static UIListItemContainer MenuItem(int facilityId)

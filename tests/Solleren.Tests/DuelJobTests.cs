@@ -101,6 +101,7 @@ namespace Solleren.Tests
 			var texts = Host.ShownTexts();
 			Assert.Contains("winLossText: TotalWinLoseFormat 4 3 1", texts);
 			Assert.Contains("rankingText: DuelRankOrder 8", texts);
+			Assert.Contains("entryText: ChainDuelDeckLabel 2", texts);
 
 			Assert.Equal("tapped ChainDuelEntryUnitView/deckButton", Host.Execute("tap ChainDuelEntryUnitView/deckButton"));
 			Assert.True(Host.RunUntilScene("ChainDuelDeck", 600));
@@ -147,6 +148,9 @@ namespace Solleren.Tests
 			texts = Host.ShownTexts();
 			Assert.Contains("viewHeaderText: Stand-in Team", texts);
 			Assert.Contains("memberName: Stand-in Player", texts);
+			// Both members of the team and both opponents are listed.
+			Assert.Equal(2, texts.Count(t => t == "memberName: Rival Aster"));
+			Assert.Contains("memberName: Rival Birch", texts);
 
 			sent = _game.Requests.Count;
 			Assert.Equal("tapped confirmButton", Host.Execute("tap confirmButton"));
@@ -174,9 +178,9 @@ namespace Solleren.Tests
 
 		/// <summary>
 		/// Job 4: from the world list (through Title), a world the player has not joined opens
-		/// UserRegistration; after the goddess's speech the player gives a name and confirms, which
-		/// registers in that world (/startup/regist.php) and enters its City. The test then
-		/// switches back to the home world.
+		/// UserRegistration; after the goddess's speech the player picks a vacant direction (a full
+		/// one is refused), gives a name and confirms, which registers in that world
+		/// (/startup/regist.php) and enters its City. The test then switches back to the home world.
 		/// </summary>
 		[Fact]
 		public void NewWorldRegistrationEntersTheNewWorld()
@@ -191,17 +195,28 @@ namespace Solleren.Tests
 			Host.RunFrames(5);
 			Assert.Equal("tapped tapButton", Host.Execute("tap tapButton"));
 			Host.RunFrames(5);
+			// A direction without vacancy is refused; a vacant one is accepted.
+			Assert.Equal("tapped changeLocationButton", Host.Execute("tap changeLocationButton"));
+			Host.RunFrames(5);
+			Assert.Equal("tapped locationOuterNorthEast/button", Host.Execute("tap locationOuterNorthEast/button"));
+			Host.RunFrames(5);
+			Assert.Contains("spriteText: [#24162A]NoVacancyDirection", Host.ShownTexts());
+			Assert.Equal("tapped centerButton", Host.Execute("tap centerButton"));
+			Assert.Equal("tapped locationInnerNorthWest/button", Host.Execute("tap locationInnerNorthWest/button"));
+			Host.RunFrames(5);
+			Assert.Equal("tapped rightButton", Host.Execute("tap rightButton"));
+			Host.RunFrames(5);
 
 			int sent = _game.Requests.Count;
 			UnityEngine.GameObject.Find("userNameField").GetComponent<UITextField>().StandInType("Newcomer");
 			Assert.Equal("tapped userNameEntryView/decideButton", Host.Execute("tap userNameEntryView/decideButton"));
 			Host.RunFrames(5);
-			Assert.Contains("spriteText: [#24162A]UserRegisterConfirmationMessage Newcomer RandomDirection", Host.ShownTexts());
+			Assert.Contains("spriteText: [#24162A]UserRegisterConfirmationMessage Newcomer InnerNorthWest", Host.ShownTexts());
 			Assert.Equal("tapped rightButton", Host.Execute("tap rightButton"));
 			Assert.True(Host.RunUntilScene("City", 1500));
 
 			Assert.Contains(_game.Requests.Skip(sent), r => r.StartsWith("POST /api/startup/regist.php")
-				&& r.Contains("\"user_name\":\"Newcomer\",\"card_number\":1,\"world_id\":2,\"direction_id\":0,"));
+				&& r.Contains("\"user_name\":\"Newcomer\",\"card_number\":1,\"world_id\":2,\"direction_id\":2,"));
 			Assert.Equal(2, GameModel.Current.World.WorldId);
 			Assert.True(GameModel.Current.GameWorlds.Single(w => w.WorldId == 2).RegistFlg);
 
@@ -285,6 +300,11 @@ namespace Solleren.Tests
 
 			Assert.True(Host.RunUntilScene("TakeOverUserRegistration", 600));
 			Host.RunFrames(10);
+			// The flow starts on the direction panel; a vacant direction accepted leads to the name.
+			Assert.Equal("tapped locationInnerSouthWest/button", Host.Execute("tap locationInnerSouthWest/button"));
+			Host.RunFrames(5);
+			Assert.Equal("tapped rightButton", Host.Execute("tap rightButton"));
+			Host.RunFrames(5);
 			int sent = _game.Requests.Count;
 			UnityEngine.GameObject.Find("userNameField").GetComponent<UITextField>().StandInType("Reborn");
 			Assert.Equal("tapped decideButton", Host.Execute("tap decideButton"));
@@ -293,7 +313,7 @@ namespace Solleren.Tests
 			Assert.True(Host.RunUntilScene("City", 1500));
 
 			Assert.Contains(_game.Requests.Skip(sent), r => r.StartsWith("POST /api/startup/take_over_regist.php")
-				&& r.Contains("\"user_name\":\"Reborn\",\"world_id\":3,\"select_world_id\":1,")
+				&& r.Contains("\"user_name\":\"Reborn\",\"world_id\":3,\"select_world_id\":1,\"direction_id\":4,")
 				&& r.Contains("\"sub_world_cards\":[\"{\\\"world_id\\\":4,\\\"card_id\\\":[5001,5002,5003]}\"]"));
 			Assert.Equal(3, GameModel.Current.World.WorldId);
 

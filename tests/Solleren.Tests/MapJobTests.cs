@@ -34,6 +34,8 @@ namespace Solleren.Tests
 			Assert.Contains(_game.Requests, r => r.Contains("/map/map.php"));
 			Assert.Equal(202, ((SimpleVillage)GameModel.Current.WorldMap.MapData[44, 42].Detail.SimpleVillage).VillageId);
 			Assert.Equal(2, GameModel.Current.WorldMap.PersonalBookmarks.Count);
+			// The world map's side panel is the map's, not the war's.
+			Assert.DoesNotContain("title: WarTacticsList", Host.ShownTexts());
 
 			// The player taps the tile at (44, 42): its outline panel opens.
 			GameObject.Find("TileOutlineAndDetailController").GetComponent<TileOutlineAndDetailController>().DisplayMapTileOutlineView(Vector3.zero, 44, 42);
@@ -79,13 +81,6 @@ namespace Solleren.Tests
 		[Fact]
 		public void HuntingADungeonSendsTheUnitOut()
 		{
-			// The panels' prefabs hold their duration buttons and unit tabs.
-			var huntPanel = (GameObject)Resources.Load("Dungeon/Prefabs/HuntTimeSelectionPanel");
-			HoldControls<UIButton>(huntPanel.GetComponent<HuntTimeSelectionView>(), "selectButtons", 3);
-			var unitPanel = (GameObject)Resources.Load("Dungeon/Prefabs/DungeonUnitSelectionPanel");
-			unitPanel.GetComponent<DungeonUnitSelectionView>();
-			HoldControls<UIRadioBtn>(unitPanel.transform.FindChild("tabController").GetComponent<DungeonTabController>(), "tabList", 3);
-
 			GameModel.Current.SceneChanger.Change("Dungeon");
 			Assert.True(Host.RunUntilScene("Dungeon", 600));
 			Host.RunFrames(60);
@@ -127,6 +122,9 @@ namespace Solleren.Tests
 			Host.RunFrames(20);
 			Assert.Contains(_game.Requests, r => r.Contains("/war/synchronize.php"));
 			Assert.Contains(_game.Requests, r => r.Contains("/war/map.php {\"map_x\":10,\"map_y\":10"));
+			// The map header polls the war chat and shows its messages.
+			Assert.Contains(_game.Requests, r => r.Contains("/war/mapinfo.php"));
+			Assert.Contains("Text: Attack the east camp.", Host.ShownTexts());
 			LeaveForCity();
 		}
 
@@ -235,20 +233,6 @@ namespace Solleren.Tests
 				Host.RunFrames(3);
 				if (GameObject.Find("CommonDialog(Clone)") == null) return;
 				GameModel.Current.CloseDialog();
-			}
-		}
-
-		/// <summary>
-		/// Fills a prefab's serialized list of controls with blank ones, as the prefab holds them.
-		/// </summary>
-		private static void HoldControls<T>(Component owner, string field, int count) where T : Component
-		{
-			var list = (System.Collections.Generic.List<T>)owner.GetType()
-				.GetField(field, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
-				.GetValue(owner);
-			while (list.Count < count)
-			{
-				list.Add(owner.transform.FindChild(field + list.Count).gameObject.GetComponent<T>());
 			}
 		}
 	}

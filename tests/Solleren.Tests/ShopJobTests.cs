@@ -86,6 +86,7 @@ namespace Solleren.Tests
 			int cp = GameModel.Current.User.UserPoint.Cp;
 			Assert.Equal(2, GameModel.Current.CpCharger.CpProductlist.Count);
 			Assert.Contains(Texts(), t => t.Contains("100CP"));
+			Assert.Null(GameObject.Find("ageConfirmationPanel"));
 
 			Assert.Equal("tapped purchaseButtonPrefab(Clone)", Host.Execute("tap purchaseButtonPrefab(Clone)"));
 			Host.RunFrames(5);
