@@ -196,7 +196,7 @@ namespace Start
 		}
 
 		/// <summary>
-		/// The texts the active EZ GUI controls show.
+		/// The texts the shown EZ GUI labels of the active objects show.
 		/// </summary>
 		public static List<string> ShownTexts()
 		{
@@ -205,30 +205,48 @@ namespace Start
 			{
 				foreach (var text in go.GetComponents<SpriteText>())
 				{
-					if (!string.IsNullOrEmpty(text.Text)) texts.Add(go.name + ": " + text.Text);
+					// A hidden label has its renderer turned off (SpriteText.Hide).
+					var renderer = text.GetComponent<Renderer>();
+					if (!string.IsNullOrEmpty(text.Text) && (renderer == null || renderer.enabled)) texts.Add(go.name + ": " + text.Text);
 				}
 			}
 			return texts;
 		}
 
 		/// <summary>
-		/// Runs one command of the start program's input and returns what it prints.
+		/// The frames a command that acts runs after it, as the screen goes on living.
+		/// </summary>
+		private const int FramesAfterActing = 10;
+
+		/// <summary>
+		/// The commands and the fewest words each takes, itself included.
+		/// </summary>
+		private static readonly Dictionary<string, int> commandWords = new Dictionary<string, int>
+		{
+			{ "tap", 2 }, { "release", 2 }, { "send", 3 }, { "type", 2 }, { "scroll", 3 }, { "slide", 3 }, { "drag", 3 },
+			{ "touch", 3 }, { "pause", 1 }, { "resume", 1 }, { "frames", 1 }, { "until", 2 }, { "scene", 1 }, { "texts", 1 },
+		};
+
+		private const string Usage = "commands: tap NAME | release NAME | send NAME METHOD [ARG] | type NAME TEXT | scroll NAME ITEM"
+			+ " | slide NAME VALUE | drag NAME TARGET | touch X Y [NAME] | pause | resume | frames N | until SCENE | scene | texts | quit"
+			+ " (a NAME may be followed by an index N: the N-th active object of that name)";
+
+		/// <summary>
+		/// Runs one command of the start program's input and returns what it prints. A command that
+		/// acts runs frames after it; an exception a handler throws is logged, as Unity logs it, and
+		/// the frames go on.
 		/// </summary>
 		public static string Execute(string line)
 		{
-			var words = line.Trim().Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
+			var words = line.Trim().Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
 			if (words.Length == 0) return string.Empty;
+			int fewest;
+			if (!commandWords.TryGetValue(words[0], out fewest) || words.Length < fewest) return Usage;
 			switch (words[0])
 			{
-			case "tap":
-				return EZGUIStandIn.Tap(words[1]) ? "tapped " + words[1] : "no control " + words[1];
-			case "send":
-				var target = GameObject.Find(words[1]);
-				if (target == null) return "no object " + words[1];
-				target.SendMessage(words[2].Split(' ')[0], words[2].Contains(" ") ? words[2].Substring(words[2].IndexOf(' ') + 1) : null);
-				return "sent " + words[2];
 			case "frames":
-				RunFrames(words.Length > 1 ? int.Parse(words[1]) : 1);
+				int count;
+				RunFrames(words.Length > 1 && int.TryParse(words[1], out count) ? count : 1);
 				return "scene " + Application.loadedLevelName;
 			case "until":
 				return (RunUntilScene(words[1], 3000) ? "scene " : "still in ") + Application.loadedLevelName;
@@ -236,9 +254,181 @@ namespace Start
 				return "scene " + Application.loadedLevelName;
 			case "texts":
 				return string.Join(Environment.NewLine, ShownTexts());
-			default:
-				return "commands: tap NAME | send NAME METHOD [ARG] | frames N | until SCENE | scene | texts | quit";
+			case "pause":
+				// The application goes to the background: no frames run until it comes back.
+				Engine.Pause(true);
+				return "paused";
 			}
+			string result;
+			try
+			{
+				result = Act(line, words);
+			}
+			catch (Exception e)
+			{
+				Debug.LogException(e);
+				result = words[0] + " threw " + e.GetType().Name;
+			}
+			RunFrames(FramesAfterActing);
+			return result;
+		}
+
+		/// <summary>
+		/// Does a command that acts on the game and returns what it prints.
+		/// </summary>
+		private static string Act(string line, string[] words)
+		{
+			var number = System.Globalization.CultureInfo.InvariantCulture;
+			int at = 1;
+			GameObject go;
+			switch (words[0])
+			{
+			case "tap":
+				go = FindNamed(words, ref at, 0);
+				return (EZGUIStandIn.Tap(go) ? "tapped " : "no control ") + Spec(words, 1, at);
+			case "release":
+				go = FindNamed(words, ref at, 0);
+				return (EZGUIStandIn.Release(go) ? "released " : "no control ") + Spec(words, 1, at);
+			case "send":
+				go = FindNamed(words, ref at, 1);
+				if (go == null) return "no object " + Spec(words, 1, at);
+				go.SendMessage(words[at], words.Length > at + 1 ? Rest(line, at + 1) : null);
+				return "sent " + words[at];
+			case "type":
+				// The text is the rest of the line as typed, spaces and all.
+				go = FindNamed(words, ref at, 1);
+				var field = go == null ? null : go.GetComponent<UITextField>();
+				if (field == null) return "no text field " + Spec(words, 1, at);
+				field.StandInType(Rest(line, at));
+				return "typed " + Spec(words, 1, at);
+			case "scroll":
+				go = FindNamed(words, ref at, 1);
+				var list = go == null ? null : go.GetComponentInChildren<UIScrollList>();
+				int item = int.Parse(words[at]);
+				if (list == null || list.GetItem(item - 1) == null) return "no item " + item + " in " + Spec(words, 1, at);
+				// A swipe ends with the list snapping to the item it stops on.
+				list.ScrollToItem(item - 1, 0f);
+				return "scrolled " + Spec(words, 1, at) + " to " + item;
+			case "slide":
+				go = FindNamed(words, ref at, 1);
+				var slider = go == null ? null : go.GetComponent<UISlider>();
+				if (slider == null) return "no slider " + Spec(words, 1, at);
+				slider.StandInSlide(float.Parse(words[at], number));
+				return "slid " + Spec(words, 1, at) + " to " + slider.Value.ToString(number);
+			case "drag":
+				go = FindNamed(words, ref at, 1);
+				var dragged = go == null ? null : go.GetComponent<AutoSpriteControlBase>();
+				int from = at;
+				var target = FindNamed(words, ref at, 0);
+				if (dragged == null) return "no control " + Spec(words, 1, from);
+				if (target == null) return "no object " + Spec(words, from, at);
+				Drag(dragged, target.transform.position);
+				return "dragged " + Spec(words, 1, from) + " to " + Spec(words, from, at);
+			case "touch":
+				var point = new Vector3(float.Parse(words[1], number), float.Parse(words[2], number), 0f);
+				at = 3;
+				go = words.Length > at ? FindNamed(words, ref at, 0) : null;
+				var control = go == null ? null : go.GetComponent<AutoSpriteControlBase>();
+				if (words.Length > 3 && control == null) return "no control " + Spec(words, 3, at);
+				Touch(point, control);
+				return "touched " + Spec(words, 1, at);
+			case "resume":
+				Engine.Pause(false);
+				return "resumed";
+			default:
+				return Usage;
+			}
+		}
+
+		/// <summary>
+		/// The active object named by words[at] (a name or a path, as GameObject.Find takes it), or,
+		/// when an index follows it and more words than the command's own arguments, the N-th active
+		/// object of that name, counting from 1. Moves at past what it read.
+		/// </summary>
+		private static GameObject FindNamed(string[] words, ref int at, int argumentsAfter)
+		{
+			var path = words[at++].Split('/');
+			int index;
+			if (words.Length - at <= argumentsAfter || !int.TryParse(words[at], out index))
+			{
+				index = 1;
+			}
+			else
+			{
+				at++;
+			}
+			return Engine.ActiveObjects().Where(go => HasPath(go.transform, path, path.Length - 1)).Skip(index - 1).FirstOrDefault();
+		}
+
+		/// <summary>
+		/// Whether the object and its parents are named as the path's parts up to the last.
+		/// </summary>
+		private static bool HasPath(Transform t, string[] path, int last)
+		{
+			return t.name == path[last] && (last == 0 || (t.parent != null && HasPath(t.parent, path, last - 1)));
+		}
+
+		/// <summary>
+		/// The words from the first to before the end, as the line gave them.
+		/// </summary>
+		private static string Spec(string[] words, int first, int end)
+		{
+			return string.Join(" ", words.Skip(first).Take(end - first));
+		}
+
+		/// <summary>
+		/// The line after its first count words and the one space after them, as typed.
+		/// </summary>
+		private static string Rest(string line, int count)
+		{
+			int i = 0;
+			for (int word = 0; word < count; word++)
+			{
+				while (i < line.Length && line[i] == ' ') i++;
+				while (i < line.Length && line[i] != ' ') i++;
+			}
+			return i < line.Length ? line.Substring(i + 1) : string.Empty;
+		}
+
+		/// <summary>
+		/// A finger on the screen point: the engine's Input reports it for a frame, then its lift for
+		/// a frame; the control, if one is given, takes the kit's press and, once the lift is seen,
+		/// the tap there.
+		/// </summary>
+		private static void Touch(Vector3 point, AutoSpriteControlBase control)
+		{
+			Input.StandInTouch(new Touch { position = point, phase = TouchPhase.Began });
+			if (control != null) control.StandInInput(POINTER_INFO.INPUT_EVENT.PRESS, point, point);
+			RunFrames(1);
+			Input.StandInTouch(new Touch { position = point, phase = TouchPhase.Ended });
+			RunFrames(1);
+			Input.StandInTouch(null);
+			if (control != null) control.StandInInput(POINTER_INFO.INPUT_EVENT.TAP, point, point);
+		}
+
+		/// <summary>
+		/// A finger presses the control, moves to the world point and lifts there, as the kit
+		/// delivers a drag (press, drag, then release, or release off the control when it did not
+		/// follow the finger); the engine's Input reports the finger, so what the game drags with it
+		/// goes there.
+		/// </summary>
+		private static void Drag(AutoSpriteControlBase control, Vector3 to)
+		{
+			var camera = Camera.main;
+			var press = camera.WorldToScreenPoint(control.transform.position);
+			var lift = camera.WorldToScreenPoint(to);
+			Input.StandInTouch(new Touch { position = press, phase = TouchPhase.Began });
+			control.StandInInput(POINTER_INFO.INPUT_EVENT.PRESS, press, press);
+			RunFrames(1);
+			Input.StandInTouch(new Touch { position = lift, phase = TouchPhase.Moved });
+			control.StandInInput(POINTER_INFO.INPUT_EVENT.DRAG, press, lift);
+			RunFrames(2);
+			Input.StandInTouch(new Touch { position = lift, phase = TouchPhase.Ended });
+			var shown = camera.WorldToScreenPoint(control.transform.position);
+			bool followed = Mathf.Abs(shown.x - lift.x) < 1f && Mathf.Abs(shown.y - lift.y) < 1f;
+			control.StandInInput(followed ? POINTER_INFO.INPUT_EVENT.RELEASE : POINTER_INFO.INPUT_EVENT.RELEASE_OFF, press, lift);
+			RunFrames(1);
+			Input.StandInTouch(null);
 		}
 	}
 }

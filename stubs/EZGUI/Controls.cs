@@ -1,7 +1,8 @@
 // Stand-in for the EZ GUI kit: the controls (AutoSpriteControlBase, UIButton, UIListItem,
 // UIRadioBtn, UIStateToggleBtn, UIProgressBar, UISlider, UIScrollKnob, UITextField).
-// Drawing is a placeholder. The controls keep their state, and a tap (delivered by the stand-in-only
-// StandInTap / StandInInput, or EZGUIStandIn.Tap) runs what the kit runs: the control's own change
+// Drawing is a placeholder. The controls keep their state, and a tap, release or drag (delivered by
+// the stand-in-only StandInTap / StandInRelease / StandInInput, or EZGUIStandIn.Tap / Release) runs
+// what the kit runs: the control's own change
 // (state, value, toggle, focus), then the input delegates the game set, then the value-changed
 // delegates and the method named by methodToInvoke on scriptWithMethodToInvoke (through the
 // engine's MonoBehaviour.Invoke, after `delay` seconds).
@@ -119,9 +120,15 @@ public class AutoSpriteControlBase : AutoSpriteBase, IUIObject
 	}
 
 	// Stand-in only (no such call in the kit): delivers one pointer event to this control, as the
-	// kit's input manager would. Returns false when the control takes no input (disabled, hidden,
-	// or not active in the hierarchy).
+	// kit's input manager would, with the pointer on the control. Returns false when the control
+	// takes no input (disabled, hidden, or not active in the hierarchy).
 	public bool StandInInput(POINTER_INFO.INPUT_EVENT evt)
+	{
+		return StandInInput(evt, transform.position, transform.position);
+	}
+
+	// Stand-in only: the same, with the pointer at devicePos after it was pressed at origPos.
+	public bool StandInInput(POINTER_INFO.INPUT_EVENT evt, Vector3 origPos, Vector3 devicePos)
 	{
 		if (!controlIsEnabled || IsHidden() || !gameObject.activeInHierarchy)
 		{
@@ -130,8 +137,8 @@ public class AutoSpriteControlBase : AutoSpriteBase, IUIObject
 		POINTER_INFO ptr = new POINTER_INFO();
 		ptr.evt = evt;
 		ptr.targetObj = this;
-		ptr.devicePos = transform.position;
-		ptr.origPos = transform.position;
+		ptr.devicePos = devicePos;
+		ptr.origPos = origPos;
 		OnInput(ref ptr);
 		return true;
 	}
@@ -144,6 +151,18 @@ public class AutoSpriteControlBase : AutoSpriteBase, IUIObject
 			return false;
 		}
 		return StandInInput(POINTER_INFO.INPUT_EVENT.TAP);
+	}
+
+	// Stand-in only: a touch lifted over this control after it moved (press, then release). Nothing
+	// is drawn, so the finger is taken to be at the screen's centre.
+	public bool StandInRelease()
+	{
+		Vector3 centre = new Vector3(Screen.width / 2f, Screen.height / 2f, 0f);
+		if (!StandInInput(POINTER_INFO.INPUT_EVENT.PRESS, centre, centre))
+		{
+			return false;
+		}
+		return StandInInput(POINTER_INFO.INPUT_EVENT.RELEASE, centre, centre);
 	}
 }
 

@@ -25,6 +25,14 @@ public static class EZGUIStandIn
 		return false;
 	}
 
+	// A touch lifted over the control on this object after it moved. Returns false when there is
+	// none or it takes no input.
+	public static bool Release(GameObject go)
+	{
+		AutoSpriteControlBase control = go == null ? null : go.GetComponent<AutoSpriteControlBase>();
+		return control != null && control.StandInRelease();
+	}
+
 	// Taps the control on the active object of that name (GameObject.Find).
 	public static bool Tap(string objectName)
 	{

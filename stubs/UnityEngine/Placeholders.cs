@@ -1,5 +1,5 @@
-// Stand-in for the Unity engine: placeholders for animation, sound, particles, colliders, input (no
-// touches, no keys) and the Android bridge (AndroidJavaObject/AndroidJavaClass calls answer the
+// Stand-in for the Unity engine: placeholders for animation, sound, particles, colliders, input (the
+// host's touch, no keys) and the Android bridge (AndroidJavaObject/AndroidJavaClass calls answer the
 // default value of the requested type, or a blank Java object where one is asked for). They keep what
 // is set on them and answer defaults; no clip has frames, so an animation or a sound that does not
 // loop has ended as soon as it is played.
@@ -205,15 +205,21 @@ namespace UnityEngine
 		NumberPad = 4,
 	}
 
-	// No touch screen, mouse or keyboard is attached.
+	// No mouse or keyboard is attached. The touch screen reports the one finger the host puts on it
+	// with the stand-in-only StandInTouch, until the host lifts it (StandInTouch(null)).
 	public static class Input
 	{
-		public static int touchCount { get { return 0; } }
+		static Touch? s_touch;
+
+		public static int touchCount { get { return s_touch.HasValue ? 1 : 0; } }
 		public static Vector3 mousePosition { get { return Vector3.zero; } }
 
-		public static Touch GetTouch(int index) { return default(Touch); }
+		public static Touch GetTouch(int index) { return index == 0 && s_touch.HasValue ? s_touch.Value : default(Touch); }
 		public static bool GetMouseButton(int button) { return false; }
 		public static bool GetKeyUp(KeyCode key) { return false; }
+
+		// Stand-in only: the finger's screen position and phase in the frames to come; null: no finger.
+		public static void StandInTouch(Touch? touch) { s_touch = touch; }
 	}
 
 	// The Java side of the Android player is not there: every call does nothing and answers default(T),

@@ -195,6 +195,16 @@ namespace UnityEngine
 			var local = new Vector3((v.x * 2f - 1f) * h * aspect, (v.y * 2f - 1f) * h, v.z);
 			return transform.TransformPoint(local);
 		}
+
+		// The inverse of ScreenToWorldPoint: the screen pixel that shows the world point.
+		public Vector3 WorldToScreenPoint(Vector3 position)
+		{
+			Vector3 local = transform.InverseTransformPoint(position);
+			Rect p = pixelRect;
+			float h = orthographicSize;
+			float aspect = p.height > 0f ? p.width / p.height : 1f;
+			return new Vector3(p.x + (local.x / (h * aspect) + 1f) / 2f * p.width, p.y + (local.y / h + 1f) / 2f * p.height, local.z);
+		}
 	}
 
 	public struct LayerMask

@@ -36,10 +36,10 @@ namespace Solleren.Tests
 				var plot = UnityEngine.StandIn.Engine.CreateBlank("Facility").AddComponent<FacilityView>();
 				plot.PanelId = 5;
 				Host.RunFrames(2);
-				Release(plot.transform.FindChild("button").gameObject);
-				Release(MenuItem(207).transform.FindChild(CityController.UI_NAME_FACILITY_CONSTRUCTION_BUTTON).gameObject);
+				Release("Facility/button");
+				Release(GameSession.NameOf(MenuItem(207).transform.FindChild(CityController.UI_NAME_FACILITY_CONSTRUCTION_BUTTON).gameObject));
 				Assert.Contains("title: Private House - Lv.1", Host.ShownTexts());
-				Release(GameObject.Find("constructionButton"));
+				Release("constructionButton");
 				Tap("rightButton");
 				Until(() => GameModel.Current.City.FacilityQueue.CheckBuilding(202, 5));
 
@@ -65,13 +65,12 @@ namespace Solleren.Tests
 		[Fact]
 		public void TrainingTroopsFromTheCardDetailQueuesThem()
 		{
-			GoToDeck();
+			GoTo("Deck");
 			try
 			{
 				var manaBefore = GameModel.Current.City.ResourceStatus.CurrentResource.Mana;
 				TapCard(5002);
-				var troopView = (CardTroopView)Object.FindObjectOfType(typeof(CardTroopView));
-				Release(troopView.transform.FindChild("troopButton").gameObject);
+				Release("troopButton");
 				Tap("productionButton");
 				Tap("rightButton");
 				Until(() => GameModel.Current.Card.TroopQueue.CheckTraining(5002));
@@ -99,11 +98,11 @@ namespace Solleren.Tests
 			var plot = UnityEngine.StandIn.Engine.CreateBlank("Facility").AddComponent<FacilityView>();
 			plot.PanelId = 8;
 			Host.RunFrames(2);
-			Release(plot.transform.FindChild("button").gameObject);
-			Release(MenuItem(209).transform.FindChild(CityController.UI_NAME_FACILITY_CONSTRUCTION_BUTTON).gameObject);
-			Assert.True(GameObject.Find("constructionButton").GetComponent<UIButton>().IsHidden());
+			Release("Facility/button");
+			Release(GameSession.NameOf(MenuItem(209).transform.FindChild(CityController.UI_NAME_FACILITY_CONSTRUCTION_BUTTON).gameObject));
+			Assert.Equal("no control constructionButton", Host.Execute("release constructionButton"));
 			Assert.Contains("spriteText: PrepareExtensionFacility\n100CP", Host.ShownTexts());
-			Release(GameObject.Find("chargeConstructionButton"));
+			Release("chargeConstructionButton");
 
 			Assert.Contains(Host.ShownTexts(), s => s.EndsWith("WaitReloadFacilityQueue"));
 			Tap("centerButton");
@@ -120,12 +119,11 @@ namespace Solleren.Tests
 		public void ACardWhoseUnitIsOutNeitherTrainsNorSells()
 		{
 			var sent = _game.Requests.Count;
-			GoToDeck();
+			GoTo("Deck");
 			try
 			{
 				TapCard(5004);
-				var troopView = (CardTroopView)Object.FindObjectOfType(typeof(CardTroopView));
-				Release(troopView.transform.FindChild("troopButton").gameObject);
+				Release("troopButton");
 				Assert.Contains(Host.ShownTexts(), s => s.EndsWith("TroopProductErrorMessage"));
 				Tap("centerButton");
 				Tap("sellCardButton");
@@ -155,19 +153,19 @@ namespace Solleren.Tests
 		private static void Tap(string objectName)
 		{
 			Assert.Equal("tapped " + objectName, Host.Execute("tap " + objectName));
-			Host.RunFrames(3);
 		}
 
 		private static void TapCard(int cardId)
 		{
-			var thumbnail = Object.FindObjectsOfType(typeof(CardThumbnailView)).Cast<CardThumbnailView>().First(v => v.CardId == cardId && v.gameObject.activeInHierarchy);
-			Assert.True(EZGUIStandIn.Tap(thumbnail.transform.FindChild("thumbnailButton").gameObject));
-			Host.RunFrames(5);
+			Tap(GameSession.NameOf(ListCard(cardId)));
 		}
 
+		/// <summary>
+		/// The footer's City button.
+		/// </summary>
 		private static void BackToCity()
 		{
-			GameModel.Current.SceneChanger.Change("City");
+			Assert.Equal("sent OnCityButton", Host.Execute("send Footer(Clone) OnCityButton"));
 			Assert.True(Host.RunUntilScene("City", 1500));
 		}
 
@@ -178,17 +176,14 @@ namespace Solleren.Tests
 		[Fact]
 		public void DraggingACardOffTheUnitAndDoneSavesTheUnit()
 		{
-			GoToDeck();
+			GoTo("Deck");
 			try
 			{
 				var unitView = (DeckUnitView)Object.FindObjectOfType(typeof(DeckUnitView));
 				var slot = unitView.deckStruct[2];
 				Assert.Equal(5003, slot.gameObject.GetComponent<CardThumbnailView>().CardId);
-				Input(slot.button, POINTER_INFO.INPUT_EVENT.PRESS, Vector3.zero);
-				Input(slot.button, POINTER_INFO.INPUT_EVENT.DRAG, new Vector3(0f, -200f, 0f));
-				// The finger carries the card far below the deck before it lets go.
-				slot.gameObject.transform.position = new Vector3(0f, -400f, 0f);
-				Host.RunFrames(5);
+				// The finger carries the card off the deck, into the card list.
+				Drag(GameSession.NameOf(slot.button.gameObject), "cardListViewGameObject");
 				Assert.Null(slot.gameObject);
 				Tap("exitButton");
 				Until(() => GameModel.Current.Card.Units.GetById(1).BackCardId == null && Start.Host.Execute("scene") == "scene City");
@@ -204,16 +199,6 @@ namespace Solleren.Tests
 			}
 		}
 
-		private static void Input(UIButton button, POINTER_INFO.INPUT_EVENT evt, Vector3 devicePos)
-		{
-			var ptr = new POINTER_INFO();
-			ptr.evt = evt;
-			ptr.targetObj = button;
-			ptr.origPos = Vector3.zero;
-			ptr.devicePos = devicePos;
-			button.OnInput(ref ptr);
-		}
-
 		/// <summary>
 		/// Job 11: in Union, card 5002 is dragged onto the base slot and card 5003 onto the material
 		/// slot; the union button opens the union window, whose union (past its warnings) runs the
@@ -222,18 +207,16 @@ namespace Solleren.Tests
 		[Fact]
 		public void UnitingTwoCardsLevelsUpTheBaseAndUsesUpTheMaterial()
 		{
-			GameModel.Current.SceneChanger.Change("Union");
-			Assert.True(Host.RunUntilScene("Union", 1500));
-			Host.RunFrames(10);
+			GoTo("Union");
 			try
 			{
-				DragFromList(5002, new Vector3(-110f, -108f, -20f));
-				DragFromList(5003, new Vector3(2f, -108f, -20f));
-				var unionView = (UnionDeckView)Object.FindObjectOfType(typeof(UnionDeckView));
-				Release(unionView.transform.FindChild("unionButton").gameObject);
+				// Each card goes where the navigation balloon's tip points: the base slot, then
+				// the material slot.
+				Drag(GameSession.NameOf(ListCard(5002)), "balloonTip");
+				Drag(GameSession.NameOf(ListCard(5003)), "balloonTip");
+				Release("unionDeckView/unionButton");
 				var window = (GeneralUnionWindow)Object.FindObjectOfType(typeof(GeneralUnionWindow));
-				Assert.True(EZGUIStandIn.Tap(window.transform.FindChild("unionButton").gameObject));
-				Host.RunFrames(5);
+				Tap(GameSession.NameOf(window.transform.FindChild("unionButton").gameObject));
 				// The warnings (a super rare material, its servants) are accepted one by one.
 				for (int i = 0; i < 5 && Host.Execute("tap acceptButton") == "tapped acceptButton"; i++)
 				{
@@ -265,13 +248,10 @@ namespace Solleren.Tests
 		public void AUnionWithoutABaseCardIsRefused()
 		{
 			var sent = _game.Requests.Count;
-			GameModel.Current.SceneChanger.Change("Union");
-			Assert.True(Host.RunUntilScene("Union", 1500));
-			Host.RunFrames(10);
+			GoTo("Union");
 			try
 			{
-				var unionView = (UnionDeckView)Object.FindObjectOfType(typeof(UnionDeckView));
-				Release(unionView.transform.FindChild("unionButton").gameObject);
+				Release("unionDeckView/unionButton");
 				Assert.Contains(Host.ShownTexts(), s => s.EndsWith("UnionCardNotSetWarningMessage"));
 				Tap("centerButton");
 				Assert.DoesNotContain(_game.Requests.Skip(sent), r => r.Contains("/union/"));
@@ -283,27 +263,24 @@ namespace Solleren.Tests
 		}
 
 		/// <summary>
-		/// A card of the list is dragged to a place of the screen and let go there.
+		/// The button of the list's thumbnail of the card.
 		/// </summary>
-		private static void DragFromList(int cardId, Vector3 to)
+		private static GameObject ListCard(int cardId)
 		{
-			var thumbnail = Object.FindObjectsOfType(typeof(CardThumbnailView)).Cast<CardThumbnailView>()
-				.First(v => v.CardId == cardId && v.gameObject.activeInHierarchy && v.transform.FindChild("thumbnailButton") != null);
-			var button = thumbnail.transform.FindChild("thumbnailButton").GetComponent<UIButton>();
-			Input(button, POINTER_INFO.INPUT_EVENT.PRESS, Vector3.zero);
-			Input(button, POINTER_INFO.INPUT_EVENT.DRAG, new Vector3(0f, -200f, 0f));
-			var deckView = (DeckView)Object.FindObjectOfType(typeof(DeckView));
-			deckView.GetCardListDragCard().transform.position = to;
-			Host.RunFrames(5);
+			return Object.FindObjectsOfType(typeof(CardThumbnailView)).Cast<CardThumbnailView>()
+				.First(v => v.CardId == cardId && v.gameObject.activeInHierarchy && v.transform.FindChild("thumbnailButton") != null)
+				.transform.FindChild("thumbnailButton").gameObject;
 		}
 
 		/// <summary>
-		/// The footer's Deck button.
+		/// The footer's button of the scene. The test adds the scene's InputProxy, which reads the
+		/// finger for a drag and which the host does not build yet.
 		/// </summary>
-		private static void GoToDeck()
+		private static void GoTo(string scene)
 		{
-			GameModel.Current.SceneChanger.Change("Deck");
-			Assert.True(Host.RunUntilScene("Deck", 1500));
+			Assert.Equal("sent On" + scene + "Button", Host.Execute("send Footer(Clone) On" + scene + "Button"));
+			Assert.True(Host.RunUntilScene(scene, 1500));
+			UnityEngine.StandIn.Engine.CreateBlank("InputProxy").AddComponent<InputProxy>();
 			Host.RunFrames(10);
 		}
 
@@ -314,20 +291,17 @@ namespace Solleren.Tests
 		}
 
 		/// <summary>
-		/// The player's finger leaves the control, inside the screen (the handlers that act on a
+		/// The player's finger leaves the control after it moved (the handlers that act on a
 		/// release rather than a tap).
 		/// </summary>
-		private static void Release(GameObject go)
+		private static void Release(string name)
 		{
-			var control = go.GetComponent<AutoSpriteControlBase>();
-			Assert.True(control.controlIsEnabled && !control.IsHidden() && go.activeInHierarchy, go.name + " takes no input");
-			var ptr = new POINTER_INFO();
-			ptr.evt = POINTER_INFO.INPUT_EVENT.RELEASE;
-			ptr.targetObj = control;
-			ptr.devicePos = new Vector3(Screen.width / 2f, Screen.height / 2f, 0f);
-			ptr.origPos = ptr.devicePos;
-			control.OnInput(ref ptr);
-			Host.RunFrames(2);
+			Assert.Equal("released " + name, Host.Execute("release " + name));
+		}
+
+		private static void Drag(string name, string target)
+		{
+			Assert.Equal("dragged " + name + " to " + target, Host.Execute("drag " + name + " " + target));
 		}
 	}
 }

@@ -29,13 +29,11 @@ namespace Solleren.Tests
 		public void DuelShowsTheRecordAndRegistersTheDeck()
 		{
 			int sent = _game.Requests.Count;
-			GameModel.Current.SceneChanger.Change("Duel");
-			Assert.True(Host.RunUntilScene("Duel", 600));
-			Host.RunFrames(10);
+			ToDuel();
 			Assert.Contains(_game.Requests.Skip(sent), r => r.StartsWith("POST /api/pvp/duel_info.php"));
-			var texts = Host.ShownTexts();
-			Assert.Contains("winLossText: TotalWinLoseFormat 7 5 2", texts);
-			Assert.Contains("rankingText: DuelRankOrder 12", texts);
+			// The record waits behind the duel reports, shown once they are closed.
+			Assert.Equal("TotalWinLoseFormat 7 5 2", GameObject.Find("winLossText").GetComponent<SpriteText>().Text);
+			Assert.Equal("DuelRankOrder 12", GameObject.Find("rankingText").GetComponent<SpriteText>().Text);
 
 			Assert.Equal("tapped deckButton", Host.Execute("tap deckButton"));
 			Assert.True(Host.RunUntilScene("DuelDeck", 600));
@@ -61,9 +59,7 @@ namespace Solleren.Tests
 		[Fact]
 		public void DuelCancelWithdrawsTheEntry()
 		{
-			GameModel.Current.SceneChanger.Change("Duel");
-			Assert.True(Host.RunUntilScene("Duel", 600));
-			Host.RunFrames(10);
+			ToDuel();
 			Assert.Equal("tapped deckButton", Host.Execute("tap deckButton"));
 			Assert.True(Host.RunUntilScene("DuelDeck", 600));
 			Host.RunFrames(10);
@@ -94,6 +90,7 @@ namespace Solleren.Tests
 		public void ChainDuelRegistersBothDecks()
 		{
 			int sent = _game.Requests.Count;
+			// The server's team also holds a league duel, which takes the footer's Duel button.
 			GameModel.Current.SceneChanger.Change("ChainDuel");
 			Assert.True(Host.RunUntilScene("ChainDuel", 600));
 			Host.RunFrames(10);
@@ -117,18 +114,15 @@ namespace Solleren.Tests
 		}
 
 		/// <summary>
-		/// Job 23: the Duel scene's league button opens LeagueDuel, which gets the team's member
-		/// order (/pvp/league_duel_member_info.php); the order button shows it in
-		/// LeagueDuelChangeOrder, and confirming an unchanged order sends nothing and goes back.
+		/// Job 23: the footer's Duel button, while a league duel is held, opens LeagueDuel, which
+		/// gets the team's member order (/pvp/league_duel_member_info.php); the order button shows
+		/// it in LeagueDuelChangeOrder, and confirming an unchanged order sends nothing and goes back.
 		/// </summary>
 		[Fact]
 		public void LeagueDuelShowsTheTeamsMemberOrder()
 		{
-			GameModel.Current.SceneChanger.Change("Duel");
-			Assert.True(Host.RunUntilScene("Duel", 600));
-			Host.RunFrames(10);
 			int sent = _game.Requests.Count;
-			Assert.Equal("tapped specialDuelButton", Host.Execute("tap specialDuelButton"));
+			Assert.Equal("sent OnDuelButton", Host.Execute("send Footer(Clone) OnDuelButton"));
 			Assert.True(Host.RunUntilScene("LeagueDuel", 600));
 			Host.RunFrames(10);
 			Assert.Contains(_game.Requests.Skip(sent), r => r.StartsWith("POST /api/pvp/league_duel_member_info.php"));
@@ -140,7 +134,8 @@ namespace Solleren.Tests
 			Assert.Equal("Aster Team", duel.OpponentTeamName);
 			Assert.Equal(1, duel.FinishedMatchCount);
 
-			Assert.Equal("tapped centerButton", Host.Execute("tap centerButton"));
+			// The leader's order notice shows on the first visit of the period.
+			Host.Execute("tap centerButton");
 			Assert.Equal("tapped duelOrderButton", Host.Execute("tap duelOrderButton"));
 			Assert.True(Host.RunUntilScene("LeagueDuelChangeOrder", 600));
 			Host.RunFrames(10);
@@ -182,7 +177,7 @@ namespace Solleren.Tests
 		public void NewWorldRegistrationEntersTheNewWorld()
 		{
 			ToWorldList();
-			ScrollWorldList(1);
+			ScrollWorldList(2);
 			Assert.Contains("worldName: Second World", Host.ShownTexts());
 			Assert.Equal("tapped registButton", Host.Execute("tap registButton"));
 			Assert.True(Host.RunUntilScene("UserRegistration", 600));
@@ -193,7 +188,7 @@ namespace Solleren.Tests
 			Host.RunFrames(5);
 
 			int sent = _game.Requests.Count;
-			UnityEngine.GameObject.Find("userNameField").GetComponent<UITextField>().StandInType("Newcomer");
+			Assert.Equal("typed userNameField", Host.Execute("type userNameField Newcomer"));
 			Assert.Equal("tapped userNameEntryView/decideButton", Host.Execute("tap userNameEntryView/decideButton"));
 			Host.RunFrames(5);
 			Assert.Contains("spriteText: [#24162A]UserRegisterConfirmationMessage Newcomer RandomDirection", Host.ShownTexts());
@@ -217,7 +212,7 @@ namespace Solleren.Tests
 		public void NewWorldRegistrationRefusesAnEmptyName()
 		{
 			ToWorldList();
-			ScrollWorldList(1);
+			ScrollWorldList(2);
 			Assert.Equal("tapped registButton", Host.Execute("tap registButton"));
 			Assert.True(Host.RunUntilScene("UserRegistration", 600));
 			Host.RunFrames(10);
@@ -227,7 +222,7 @@ namespace Solleren.Tests
 			Host.RunFrames(5);
 
 			int sent = _game.Requests.Count;
-			UnityEngine.GameObject.Find("userNameField").GetComponent<UITextField>().StandInType("   ");
+			Assert.Equal("typed userNameField", Host.Execute("type userNameField    "));
 			Assert.Equal("tapped userNameEntryView/decideButton", Host.Execute("tap userNameEntryView/decideButton"));
 			Host.RunFrames(5);
 			Assert.Contains("spriteText: [#24162A]PleaseInputUserName", Host.ShownTexts());
@@ -256,7 +251,7 @@ namespace Solleren.Tests
 		public void TakeOverCarriesTheOldWorldsCardsIntoTheNewWorld()
 		{
 			ToWorldList();
-			ScrollWorldList(2);
+			ScrollWorldList(3);
 			Assert.Contains("worldName: Rebirth World", Host.ShownTexts());
 			Assert.Equal("tapped registButton", Host.Execute("tap registButton"));
 			Assert.True(Host.RunUntilScene("TakeOverWorld", 600));
@@ -286,7 +281,7 @@ namespace Solleren.Tests
 			Assert.True(Host.RunUntilScene("TakeOverUserRegistration", 600));
 			Host.RunFrames(10);
 			int sent = _game.Requests.Count;
-			UnityEngine.GameObject.Find("userNameField").GetComponent<UITextField>().StandInType("Reborn");
+			Assert.Equal("typed userNameField", Host.Execute("type userNameField Reborn"));
 			Assert.Equal("tapped decideButton", Host.Execute("tap decideButton"));
 			Host.RunFrames(5);
 			Assert.Equal("tapped rightButton", Host.Execute("tap rightButton"));
@@ -301,10 +296,26 @@ namespace Solleren.Tests
 			Assert.Equal(1, GameModel.Current.World.WorldId);
 		}
 
+		/// <summary>
+		/// The footer's City button.
+		/// </summary>
 		private static void BackToCity()
 		{
-			GameModel.Current.SceneChanger.Change("City");
+			Assert.Equal("sent OnCityButton", Host.Execute("send Footer(Clone) OnCityButton"));
 			Assert.True(Host.RunUntilScene("City", 1500));
+		}
+
+		/// <summary>
+		/// The footer's Duel button leads to the league duel the player's team is in; its duel
+		/// button (past the leader's order notice, which shows on the first visit) to the Duel scene.
+		/// </summary>
+		private static void ToDuel()
+		{
+			Assert.Equal("sent OnDuelButton", Host.Execute("send Footer(Clone) OnDuelButton"));
+			Assert.True(Host.RunUntilScene("LeagueDuel", 600));
+			Host.Execute("tap centerButton");
+			Assert.Equal("tapped duelButton", Host.Execute("tap duelButton"));
+			Assert.True(Host.RunUntilScene("Duel", 600));
 		}
 
 		/// <summary>
@@ -323,12 +334,13 @@ namespace Solleren.Tests
 		/// </summary>
 		private static void SwitchWorld(string worldName)
 		{
-			GameModel.Current.SceneChanger.Change("WorldSwitching");
+			Assert.Equal("sent OnTitleButton", Host.Execute("send Footer(Clone) OnTitleButton"));
 			RunUntilLoaded("WorldSwitching");
 			var radio = UnityEngine.StandIn.Engine.ActiveObjects()
 				.Select(go => go.GetComponent<CommonUIRadioBtn>())
 				.Single(b => b != null && b.Text == worldName);
-			Assert.True(EZGUIStandIn.Tap(radio.gameObject));
+			var name = GameSession.NameOf(radio.gameObject);
+			Assert.Equal("tapped " + name, Host.Execute("tap " + name));
 			Assert.Contains("worldName: " + worldName, Host.ShownTexts());
 			Assert.Equal("tapped startButton", Host.Execute("tap startButton"));
 			Assert.True(Host.RunUntilScene("City", 1500));
@@ -340,7 +352,7 @@ namespace Solleren.Tests
 		/// </summary>
 		private static void ToWorldList()
 		{
-			GameModel.Current.SceneChanger.Change("WorldSwitching");
+			Assert.Equal("sent OnTitleButton", Host.Execute("send Footer(Clone) OnTitleButton"));
 			RunUntilLoaded("WorldSwitching");
 			Assert.Equal("tapped titleButton", Host.Execute("tap titleButton"));
 			Assert.True(Host.RunUntilScene("Title", 600));
@@ -353,12 +365,11 @@ namespace Solleren.Tests
 		}
 
 		/// <summary>
-		/// The player's swipe of the world list to the world at that index.
+		/// The player's swipe of the world list to the world at that place, counted from 1.
 		/// </summary>
-		private static void ScrollWorldList(int index)
+		private static void ScrollWorldList(int item)
 		{
-			UnityEngine.GameObject.Find("listView").GetComponentInChildren<UIScrollList>().ScrollToItem(index, 0f);
-			Host.RunFrames(5);
+			Assert.Equal("scrolled listView to " + item, Host.Execute("scroll listView " + item));
 		}
 	}
 }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using Solleren.TSS.Models;
 using Start;
 using Xunit;
@@ -43,6 +44,15 @@ namespace Solleren.Tests
 		/// The requests the server stand-in answered, oldest first ("POST /api/lot/draw.php ...").
 		/// </summary>
 		public List<string> Requests { get; } = new List<string>();
+
+		/// <summary>
+		/// The start program's name for the object: its name and its index among the active
+		/// objects of that name.
+		/// </summary>
+		public static string NameOf(UnityEngine.GameObject go)
+		{
+			return go.name + " " + (UnityEngine.StandIn.Engine.ActiveObjects().Where(o => o.name == go.name).ToList().IndexOf(go) + 1);
+		}
 
 		public void Dispose()
 		{

@@ -28,9 +28,7 @@ namespace Solleren.Tests
 		[Fact]
 		public void BookmarkingATileFromItsOutlineSendsItAndListsIt()
 		{
-			GameModel.Current.SceneChanger.Change("Map");
-			Assert.True(Host.RunUntilScene("Map", 600));
-			Host.RunFrames(20);
+			GoTo("Map");
 			Assert.Contains(_game.Requests, r => r.Contains("/map/map.php"));
 			Assert.Equal(202, ((SimpleVillage)GameModel.Current.WorldMap.MapData[44, 42].Detail.SimpleVillage).VillageId);
 			Assert.Equal(2, GameModel.Current.WorldMap.PersonalBookmarks.Count);
@@ -59,9 +57,7 @@ namespace Solleren.Tests
 		[Fact]
 		public void BaseCaptureButtonOpensTheTargetListWithItsNotices()
 		{
-			GameModel.Current.SceneChanger.Change("Map");
-			Assert.True(Host.RunUntilScene("Map", 600));
-			Host.RunFrames(20);
+			GoTo("Map");
 			Assert.True(EZGUIStandIn.Tap("baseCaptureButtonPrefab(Clone)"));
 			Host.RunFrames(20);
 
@@ -86,9 +82,8 @@ namespace Solleren.Tests
 			unitPanel.GetComponent<DungeonUnitSelectionView>();
 			HoldControls<UIRadioBtn>(unitPanel.transform.FindChild("tabController").GetComponent<DungeonTabController>(), "tabList", 3);
 
-			GameModel.Current.SceneChanger.Change("Dungeon");
-			Assert.True(Host.RunUntilScene("Dungeon", 600));
-			Host.RunFrames(60);
+			GoTo("Dungeon");
+			Host.RunFrames(40);
 			Assert.Contains(_game.Requests, r => r.Contains("/dungeon/get_dungeon.php"));
 			Assert.Contains("dungeonName: Old Mine", Host.ShownTexts());
 
@@ -138,6 +133,8 @@ namespace Solleren.Tests
 		[Fact]
 		public void StrifeInformationShowsTheStrifeAndOpensItsMap()
 		{
+			// The server's footer answer leads to the war, not the strife: the scene is changed as
+			// the war button does while a strife is held.
 			GameModel.Current.SceneChanger.Change("StrifeInformation");
 			Assert.True(Host.RunUntilScene("StrifeInformation", 600));
 			Host.RunFrames(20);
@@ -161,9 +158,7 @@ namespace Solleren.Tests
 		[Fact]
 		public void BookmarkAtThePersonalLimitIsRefused()
 		{
-			GameModel.Current.SceneChanger.Change("Map");
-			Assert.True(Host.RunUntilScene("Map", 600));
-			Host.RunFrames(20);
+			GoTo("Map");
 			CloseDialogs();
 			var bookmarks = GameModel.Current.WorldMap.PersonalBookmarks;
 			var held = bookmarks.ToList();
@@ -201,6 +196,8 @@ namespace Solleren.Tests
 		[Fact]
 		public void StrifeDeckIsClosedOnceThePreparationHasEnded()
 		{
+			// The server's footer answer leads to the war, not the strife: the scene is changed as
+			// the war button does while a strife is held.
 			GameModel.Current.SceneChanger.Change("StrifeInformation");
 			Assert.True(Host.RunUntilScene("StrifeInformation", 600));
 			Host.RunFrames(20);
@@ -216,13 +213,24 @@ namespace Solleren.Tests
 		}
 
 		/// <summary>
-		/// Closes the dialogs the scene left open (as their close buttons do) and goes back to City.
+		/// Closes the dialogs the scene left open (as their close buttons do) and goes back to City
+		/// with the footer's City button.
 		/// </summary>
 		private static void LeaveForCity()
 		{
 			CloseDialogs();
-			GameModel.Current.SceneChanger.Change("City");
+			Assert.Equal("sent OnCityButton", Host.Execute("send Footer(Clone) OnCityButton"));
 			Assert.True(Host.RunUntilScene("City", 600));
+		}
+
+		/// <summary>
+		/// The footer's button of the scene.
+		/// </summary>
+		private static void GoTo(string scene)
+		{
+			Assert.Equal("sent On" + scene + "Button", Host.Execute("send Footer(Clone) On" + scene + "Button"));
+			Assert.True(Host.RunUntilScene(scene, 600));
+			Host.RunFrames(10);
 		}
 
 		/// <summary>

@@ -225,7 +225,10 @@ namespace Solleren.Tests
 		public void PictureBoxOffersItsRewardsOneByOneAndExtendsTheCardHolder()
 		{
 			Assert.True(GameModel.Current.Card.MaxCardNum < 110);
-			Enter("PictureBox");
+			Enter("Deck");
+			Assert.Equal("tapped pictureBoxButton", Host.Execute("tap pictureBoxButton"));
+			Assert.True(Host.RunUntilScene("PictureBox", 600));
+			Host.RunFrames(10);
 			int sent = _game.Requests.Count;
 			Assert.Contains(Texts(), t => t.Contains("Collected 5 cards."));
 
@@ -244,7 +247,7 @@ namespace Solleren.Tests
 			GameModel.Current.CloseDialog();
 			if (Application.loadedLevelName != "City")
 			{
-				GameModel.Current.SceneChanger.Change("City");
+				Assert.Equal("sent OnCityButton", Host.Execute("send Footer(Clone) OnCityButton"));
 				Assert.True(Host.RunUntilScene("City", 600));
 			}
 		}
@@ -255,9 +258,21 @@ namespace Solleren.Tests
 			Assert.DoesNotContain(Texts(), t => t.Contains("Exception") || t.Contains("Object reference"));
 		}
 
+		/// <summary>
+		/// Lot, Shop and Deck open from the footer's buttons; the other scenes from buttons the
+		/// host's scenes do not offer (the shop's menu, the CP popup, rewards), and the scene is
+		/// changed as those change it.
+		/// </summary>
 		private static void Enter(string scene)
 		{
-			GameModel.Current.SceneChanger.Change(scene);
+			if (scene == "Lot" || scene == "Shop" || scene == "Deck")
+			{
+				Assert.Equal("sent On" + scene + "Button", Host.Execute("send Footer(Clone) On" + scene + "Button"));
+			}
+			else
+			{
+				GameModel.Current.SceneChanger.Change(scene);
+			}
 			Assert.True(Host.RunUntilScene(scene, 600));
 			Host.RunFrames(10);
 		}

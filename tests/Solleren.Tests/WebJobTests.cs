@@ -44,9 +44,21 @@ namespace Solleren.Tests
 		}
 
 		/// <summary>
-		/// Changes to the scene as a footer button does and lets its page load.
+		/// The footer's button of the scene; its page loads.
 		/// </summary>
 		private static UniWebView OpenScene(string scene)
+		{
+			Assert.Equal("sent On" + scene + "Button", Host.Execute("send Footer(Clone) On" + scene + "Button"));
+			Assert.True(Host.RunUntilScene(scene, 600));
+			return Page();
+		}
+
+		/// <summary>
+		/// A scene whose button the host's scenes do not offer (Mail and Report open from the map's
+		/// side buttons while there is news of them, Help from the war play guide): the scene is
+		/// changed as that button changes it.
+		/// </summary>
+		private static UniWebView ChangeScene(string scene)
 		{
 			GameModel.Current.WebViewController.Close();
 			GameModel.Current.SceneChanger.Change(scene);
@@ -55,11 +67,13 @@ namespace Solleren.Tests
 			return Page();
 		}
 
+		/// <summary>
+		/// The footer's City button.
+		/// </summary>
 		private static void BackToCity()
 		{
-			GameModel.Current.SceneChanger.Change("City");
+			Assert.Equal("sent OnCityButton", Host.Execute("send Footer(Clone) OnCityButton"));
 			Assert.True(Host.RunUntilScene("City", 600));
-			Host.RunFrames(5);
 		}
 
 		[Fact]
@@ -133,7 +147,7 @@ namespace Solleren.Tests
 		[Fact]
 		public void MailOpensTheInboxWithTheSessionsTssid()
 		{
-			var page = OpenScene("Mail");
+			var page = ChangeScene("Mail");
 			Assert.Equal(GameModel.Current.HtmlBaseURL + "/mail/inbox.php?" + Tssid, page.currentUrl);
 			BackToCity();
 		}
@@ -149,7 +163,7 @@ namespace Solleren.Tests
 		[Fact]
 		public void ReportOpensTheReportListWithTheSessionsTssid()
 		{
-			var page = OpenScene("Report");
+			var page = ChangeScene("Report");
 			Assert.Equal(GameModel.Current.HtmlBaseURL + "/report/list.php?" + Tssid + "&war_flg=0&strife_flg=0", page.currentUrl);
 			BackToCity();
 		}
@@ -157,7 +171,7 @@ namespace Solleren.Tests
 		[Fact]
 		public void AReportLinkFetchesTheBattleForPlaybackAndThenOpensItsDetailPage()
 		{
-			var page = OpenScene("Report");
+			var page = ChangeScene("Report");
 			int sent = _game.Requests.Count;
 			page.StandInNavigate(GameModel.Current.HtmlBaseURL + "/report/list.php?open_battle_report_id=7");
 			Host.RunFrames(20);
@@ -186,7 +200,7 @@ namespace Solleren.Tests
 			// As the war play guide's help button does.
 			var url = GameModel.Current.HtmlBaseURL + "/help/detail.php?" + Tssid + "&cid=15";
 			GameModel.Current.TargetHelpURL = url;
-			var page = OpenScene("Help");
+			var page = ChangeScene("Help");
 			Assert.NotNull(page);
 			Assert.Equal(url, page.currentUrl);
 			BackToCity();
@@ -204,21 +218,38 @@ namespace Solleren.Tests
 			BackToCity();
 		}
 
+		/// <summary>
+		/// Option opens from Title (the footer's Title button, then WorldSwitching's); its back
+		/// button leads to Title again.
+		/// </summary>
 		[Fact]
 		public void OptionVolumeIsKeptForTheNextVisit()
 		{
-			GameModel.Current.SceneChanger.Change("Option");
-			Assert.True(Host.RunUntilScene("Option", 600));
-			Host.RunFrames(2);
-			GameObject.Find("masterSoundSlider").GetComponent<UISlider>().StandInSlide(0.25f);
+			Assert.Equal("sent OnTitleButton", Host.Execute("send Footer(Clone) OnTitleButton"));
+			for (int i = 0; i < 600 && Application.loadedLevelName != "WorldSwitching"; i++) Host.RunFrames(1);
+			Assert.Equal("tapped titleButton", Host.Execute("tap titleButton"));
+			Assert.True(Host.RunUntilScene("Title", 600));
+			ToOption();
+			Assert.Equal("slid masterSoundSlider to 0.25", Host.Execute("slide masterSoundSlider 0.25"));
 			Assert.Equal(0.25f, PlayerPrefs.GetFloat(OptionController.keyMASTER));
 
-			BackToCity();
-			GameModel.Current.SceneChanger.Change("Option");
-			Assert.True(Host.RunUntilScene("Option", 600));
-			Host.RunFrames(2);
+			Assert.Equal("tapped backButton", Host.Execute("tap backButton"));
+			Assert.True(Host.RunUntilScene("Title", 600));
+			ToOption();
 			Assert.Equal(0.25f, GameObject.Find("masterSoundSlider").GetComponent<UISlider>().Value);
-			BackToCity();
+			Assert.Equal("tapped backButton", Host.Execute("tap backButton"));
+			Assert.True(Host.RunUntilScene("Title", 600));
+			Host.Execute("send TitleController OnStartButton");
+			Assert.Equal("tapped centerButton", Host.Execute("tap centerButton"));
+			Assert.True(Host.RunUntilScene("WorldSelection", 600));
+			Assert.Equal("tapped startButton", Host.Execute("tap startButton"));
+			Assert.True(Host.RunUntilScene("City", 1500));
+		}
+
+		private static void ToOption()
+		{
+			Assert.Equal("tapped optionButton", Host.Execute("tap optionButton"));
+			Assert.True(Host.RunUntilScene("Option", 600));
 		}
 
 		[Fact]
@@ -240,10 +271,9 @@ namespace Solleren.Tests
 		{
 			GameModel.Current.User.ClearNewInfo();
 			int sent = _game.Requests.Count;
-			UnityEngine.StandIn.Engine.Pause(true);
-			Host.RunFrames(2);
-			UnityEngine.StandIn.Engine.Pause(false);
-			Host.RunFrames(30);
+			Assert.Equal("paused", Host.Execute("pause"));
+			Assert.Equal("resumed", Host.Execute("resume"));
+			Host.RunFrames(20);
 			Assert.Contains(Since(sent), r => r.Contains("/startup/synchronize.php"));
 			// The login data the server sent back is the game's again.
 			Assert.Equal(2, GameModel.Current.User.NewInfo.Mail);
