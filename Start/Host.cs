@@ -164,7 +164,71 @@ namespace Start
 				// The scene's panel manager, which the controller finds by name.
 				Engine.CreateBlank("UIPanelManager").AddComponent<UIPanelManager>();
 				break;
+			case "Report":
+				// The battle playback card prefab's effect prefabs: their clips end with the event that
+				// ends the effect.
+				var playback = typeof(ReportController).GetField("battlePlaybackView", field).GetValue(controller);
+				var card = ((GameObject)typeof(BattlePlaybackView).GetField("battlePlaybackCardPrefab", field).GetValue(playback)).GetComponent<BattlePlaybackCard>();
+				foreach (var name in new[] { "invocationEffectPrefab", "statusEffectPrefab" })
+				{
+					EndEvent((GameObject)typeof(BattlePlaybackCard).GetField(name, field).GetValue(card), "OnAnimationEnd");
+				}
+				break;
+			case "Duel":
+				// The duel report panel prefab (the same in ChainDuel and LeagueDuel).
+				DuelReportPanelClips((GameObject)typeof(DuelView).GetField("duelReportPanelPrefab", field).GetValue(typeof(DuelController).GetField("view", field).GetValue(controller)));
+				break;
+			case "ChainDuel":
+				DuelReportPanelClips((GameObject)typeof(ChainDuelView).GetField("duelReportPanelPrefab", field).GetValue(typeof(ChainDuelController).GetField("chainDuelView", field).GetValue(controller)));
+				break;
+			case "LeagueDuel":
+				DuelReportPanelClips((GameObject)typeof(LeagueDuelController).GetField("duelReportPanelPrefab", field).GetValue(controller));
+				break;
+			case "Opening":
+				// The story: OpeningAnimation's clips, each three seconds long, play one after another;
+				// their events start and end each sentence, and the last clip's event ends the story.
+				var story = Engine.CreateBlank("OpeningAnimation");
+				story.AddComponent<OpeningAnimation>();
+				var sentences = new[] { "First", "Second", "Third", "Fourth", "Fifth" };
+				for (int i = 0; i < 6; i++)
+				{
+					var clip = new AnimationClip { name = "OPAnimation0" + (i + 1) };
+					if (i > 0 && i < 5) clip.AddEvent(new AnimationEvent { time = 0f, functionName = sentences[i] + "SentenceStart" });
+					clip.AddEvent(new AnimationEvent { time = 3f, functionName = i < 5 ? sentences[i] + "SentenceEnd" : "AnimationEnd" });
+					story.animation.AddClip(clip, clip.name);
+				}
+				break;
 			}
+		}
+
+		/// <summary>
+		/// The duel report panel prefab: the chain duel's start and win-or-lose effects end with their
+		/// end event; the rank battle cut-in and the versus clips (on objects with DuelAnimation) with
+		/// the ones that start the versus and the HP bars.
+		/// </summary>
+		private static void DuelReportPanelClips(GameObject prefab)
+		{
+			const BindingFlags field = BindingFlags.NonPublic | BindingFlags.Instance;
+			var panel = prefab.GetComponent<DuelReportPanelView>();
+			foreach (var name in new[] { "chainDuelStartEffect", "winOrLoseSprite" })
+			{
+				EndEvent(((Component)typeof(DuelReportPanelView).GetField(name, field).GetValue(panel)).gameObject, "OnAnimationEnd");
+			}
+			foreach (var name in new[] { "rankBattleCutIn", "versus" })
+			{
+				var clipOwner = ((Animation)typeof(DuelReportPanelView).GetField(name + "Animation", field).GetValue(panel)).gameObject;
+				clipOwner.AddComponent<DuelAnimation>();
+				EndEvent(clipOwner, name == "versus" ? "DuelVersusAnimationEnd" : "DuelRankBattleCutInEnd");
+			}
+		}
+
+		/// <summary>
+		/// Gives the default clip of the object's animation an event at its end.
+		/// </summary>
+		private static void EndEvent(GameObject owner, string functionName)
+		{
+			var clip = owner.animation.clip;
+			clip.AddEvent(new AnimationEvent { time = clip.length, functionName = functionName });
 		}
 
 		/// <summary>

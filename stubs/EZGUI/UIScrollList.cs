@@ -179,10 +179,11 @@ public class UIScrollList : MonoBehaviour, IUIObject
 		clientClippingRect = new Rect3D(new Vector3(-w, h, 0f), new Vector3(w, h, 0f), new Vector3(-w, -h, 0f));
 	}
 
-	// Items: GameObject form takes the IUIListObject on that object (the object itself is used).
+	// Items: GameObject form takes the IUIListObject on that object (the object itself is used); the
+	// kit's list prefabs carry one, so a blank prefab's copy is asked for a UIListItemContainer.
 	public void AddItem(GameObject itemGO)
 	{
-		IUIListObject item = itemGO.GetComponent<IUIListObject>();
+		IUIListObject item = itemGO.GetComponent<IUIListObject>() ?? itemGO.GetComponent<UIListItemContainer>();
 		if (item == null)
 		{
 			Debug.LogError("The object \"" + itemGO.name + "\" has no list item component.");

@@ -19,7 +19,8 @@
 // - Instantiate of a blank object gives a blank object.
 // - A blank object answers GetComponent<T> (and GetComponentInChildren<T>) with a blank T added on
 //   demand, and Transform.Find/FindChild of a child it lacks with a blank child of that name: what
-//   the scene or prefab would have held there.
+//   the scene or prefab would have held there. A component added on demand to a scene object gets
+//   its Awake even when the object is inactive (the prefab's component woke when its copy was made).
 // - Engine.CreateBlank(name) makes a blank scene object for the start program.
 using System;
 using System.Collections.Generic;
@@ -85,7 +86,7 @@ namespace UnityEngine.StandIn
 		internal static Component AddOnDemand(GameObject go, Type type)
 		{
 			if (!typeof(Component).IsAssignableFrom(type) || type.IsAbstract || type.ContainsGenericParameters) return null;
-			return Engine.AddComponent(go, type);
+			return Engine.AddComponent(go, type, true);
 		}
 
 		internal static void Fill(Component c)

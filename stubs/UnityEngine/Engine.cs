@@ -3,8 +3,9 @@
 //
 //   UnityEngine.StandIn.Engine.SceneLoader = name => { ... };  // called by Application.LoadLevel(name):
 //                                                              // build the scene's objects there
-//   UnityEngine.StandIn.Engine.RunFrame();        // one frame: Start, Update, Invoke, coroutines,
-//   UnityEngine.StandIn.Engine.RunFrames(n);      //   LateUpdate, end-of-frame coroutines, Destroy, level load
+//   UnityEngine.StandIn.Engine.RunFrame();        // one frame: Start, Update, Invoke, coroutines, animations
+//   UnityEngine.StandIn.Engine.RunFrames(n);      //   (and their events), LateUpdate, end-of-frame coroutines,
+//                                                 //   Destroy, level load
 //   UnityEngine.StandIn.Engine.FrameTime = 1f/30; // game seconds a frame advances Time (default 1/30)
 //   UnityEngine.StandIn.Engine.ActiveObjects();   // the scene's GameObjects that are active in the hierarchy
 //   UnityEngine.StandIn.Engine.CreateBlank(name); // a blank scene object, as a scene would hold it: it
@@ -14,8 +15,9 @@
 //
 // Frames do not wait for real time: a caller that waits for HTTP replies (WWW) sleeps between frames.
 // Awake and OnEnable are sent when a component is added to an active object (or when its object becomes
-// active), OnDisable/OnDestroy when it is disabled/destroyed. Exceptions thrown by a script are logged
-// with Debug.LogException and the frame goes on, as in Unity.
+// active; a blank object's component added on demand gets its Awake at once, see BlankObjects.cs),
+// OnDisable/OnDestroy when it is disabled/destroyed (an Animation stops when its object is deactivated).
+// Exceptions thrown by a script are logged with Debug.LogException and the frame goes on, as in Unity.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -79,6 +81,7 @@ namespace UnityEngine.StandIn
 					if (b.m_started && Live(b)) Messages.Send(b, "Update");
 				RunInvokes();
 				StepCoroutines();
+				StepAnimations();
 				foreach (MonoBehaviour b in behaviours)
 					if (b.m_started && Live(b)) Messages.Send(b, "LateUpdate");
 				s_endOfFrame = true;
@@ -143,7 +146,11 @@ namespace UnityEngine.StandIn
 			return list;
 		}
 
-		internal static Component AddComponent(GameObject go, Type type)
+		internal static Component AddComponent(GameObject go, Type type) { return AddComponent(go, type, false); }
+
+		// awakeEvenInactive: a component supplied on demand for a prefab's copy woke when the copy was
+		// made, even if the copy has been set inactive since (Awake only; OnEnable waits for activation).
+		internal static Component AddComponent(GameObject go, Type type, bool awakeEvenInactive)
 		{
 			if (type == null || !typeof(Component).IsAssignableFrom(type) || type.IsAbstract || type == typeof(Transform))
 			{
@@ -165,13 +172,13 @@ namespace UnityEngine.StandIn
 			try { BlankObjects.Fill(c); }
 			finally { s_filling--; }
 			if (nested) return c;
-			if (!go.m_asset && go.activeInHierarchy) Wake(c);
+			if (!go.m_asset && (go.activeInHierarchy || awakeEvenInactive)) Wake(c);
 			while (s_pendingWake.Count > 0)
 			{
 				Component[] pending = s_pendingWake.ToArray();
 				s_pendingWake.Clear();
 				foreach (Component p in pending)
-					if (!p.m_gameObject.m_asset && p.m_gameObject.activeInHierarchy) Wake(p);
+					if (!p.m_gameObject.m_asset && (p.m_gameObject.activeInHierarchy || awakeEvenInactive)) Wake(p);
 			}
 			return c;
 		}
@@ -247,6 +254,9 @@ namespace UnityEngine.StandIn
 				if (b != null && b.m_awoken && b.enabled && !c.m_destroyed) Messages.Send(c, "OnDisable");
 				var mb = c as MonoBehaviour;
 				if (mb != null) StopCoroutines(mb, x => true);
+				// An animation stops with its object, as Unity's legacy Animation does.
+				var animation = c as Animation;
+				if (animation != null) animation.Stop();
 			}
 		}
 
@@ -335,6 +345,24 @@ namespace UnityEngine.StandIn
 			if (loader == null) return;
 			try { loader(name); }
 			catch (Exception e) { Debug.LogException(e); }
+		}
+
+		// ---- animations ----
+
+		static void StepAnimations()
+		{
+			var list = new List<Animation>();
+			foreach (GameObject go in s_objects)
+			{
+				if (!go.activeInHierarchy) continue;
+				foreach (Component c in go.m_components)
+				{
+					var a = c as Animation;
+					if (a != null && Live(a)) list.Add(a);
+				}
+			}
+			foreach (Animation a in list)
+				if (Live(a)) a.Step(Time.s_deltaTime);
 		}
 
 		// ---- Invoke ----

@@ -1,11 +1,16 @@
-// Stand-in for the Unity engine: placeholders for animation, sound, particles, colliders, input (no
-// touches, no keys) and the Android bridge (AndroidJavaObject/AndroidJavaClass calls answer the
-// default value of the requested type, or a blank Java object where one is asked for). They keep what
-// is set on them and answer defaults; no clip has frames, so an animation or a sound that does not
-// loop has ended as soon as it is played.
+// Stand-in for the Unity engine: legacy animation, and placeholders for sound, particles, colliders,
+// input (no touches, no keys) and the Android bridge (AndroidJavaObject/AndroidJavaClass calls answer
+// the default value of the requested type, or a blank Java object where one is asked for). The
+// placeholders keep what is set on them and answer defaults; no sound clip has frames, so a sound that
+// does not loop has ended as soon as it is played.
+// Animation: a played clip runs, frame by frame, for its length (its keys are not drawn) and raises
+// its events by name on its object, as Unity's animation events do; one that does not loop then stops.
+// A clip's length is a placeholder: one second, or up to its last event. A blank object's Animation has
+// a blank default clip, and a name it has no clip of gets a blank clip (prefab content not written).
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using UnityEngine.StandIn;
 
 namespace UnityEngine
 {
@@ -18,7 +23,31 @@ namespace UnityEngine
 
 	public class AnimationClip : Object
 	{
-		public float length { get { return 0f; } }
+		const float BlankLength = 1f;
+
+		internal readonly List<AnimationEvent> m_events = new List<AnimationEvent>();
+
+		public float length
+		{
+			get
+			{
+				float length = BlankLength;
+				foreach (AnimationEvent e in m_events) length = Math.Max(length, e.time);
+				return length;
+			}
+		}
+
+		public void AddEvent(AnimationEvent evt)
+		{
+			m_events.Add(evt);
+			m_events.Sort((a, b) => a.time.CompareTo(b.time));
+		}
+	}
+
+	public sealed class AnimationEvent
+	{
+		public string functionName { get; set; }
+		public float time { get; set; }
 	}
 
 	public class AnimationState
@@ -26,6 +55,7 @@ namespace UnityEngine
 		internal string m_name;
 		internal AnimationClip m_clip;
 		internal bool m_playing;
+		internal int m_plays;
 
 		public float speed { get; set; } = 1f;
 		public float time { get; set; }
@@ -33,9 +63,24 @@ namespace UnityEngine
 
 	public class Animation : Behaviour, IEnumerable
 	{
-		readonly List<AnimationState> m_states = new List<AnimationState>();
+		// Not readonly: Instantiate gives the copy the clips of its original.
+		List<AnimationState> m_states = new List<AnimationState>();
+		AnimationClip m_clip;
 
-		public AnimationClip clip { get; set; }
+		public AnimationClip clip
+		{
+			get
+			{
+				if (m_clip == null && m_gameObject != null && m_gameObject.m_blank) clip = new AnimationClip { name = "clip" };
+				return m_clip;
+			}
+			set
+			{
+				m_clip = value;
+				if (value != null) AddClip(value, value.name);
+			}
+		}
+
 		public WrapMode wrapMode { get; set; }
 
 		public AnimationState this[string name] { get { return State(name); } }
@@ -49,14 +94,17 @@ namespace UnityEngine
 			return state;
 		}
 
-		bool Runs(AnimationState s) { return s.m_playing && wrapMode == WrapMode.Loop; }
+		public void AddClip(AnimationClip clip, string newName)
+		{
+			State(newName).m_clip = clip;
+		}
 
 		public bool isPlaying
 		{
 			get
 			{
 				foreach (AnimationState s in m_states)
-					if (Runs(s)) return true;
+					if (s.m_playing) return true;
 				return false;
 			}
 		}
@@ -64,7 +112,7 @@ namespace UnityEngine
 		public bool IsPlaying(string name)
 		{
 			foreach (AnimationState s in m_states)
-				if (s.m_name == name) return Runs(s);
+				if (s.m_name == name) return s.m_playing;
 			return false;
 		}
 
@@ -76,6 +124,7 @@ namespace UnityEngine
 			AnimationState state = State(animation);
 			state.time = 0f;
 			state.m_playing = true;
+			state.m_plays++;
 			return true;
 		}
 
@@ -88,10 +137,44 @@ namespace UnityEngine
 		{
 			foreach (AnimationState s in m_states)
 				if (s.m_name == name) return s.m_clip;
-			return clip != null && clip.name == name ? clip : null;
+			return null;
 		}
 
-		public IEnumerator GetEnumerator() { return m_states.ToArray().GetEnumerator(); }
+		public IEnumerator GetEnumerator()
+		{
+			if (clip != null) State(clip.name);
+			return m_states.ToArray().GetEnumerator();
+		}
+
+		// One frame (called by the engine stand-in): each playing clip's time moves on by the frame's
+		// time at its speed, the events it passes are sent to the scripts on this object, and a clip
+		// that does not loop stops at its end. An event that plays or stops the animation ends the frame.
+		internal void Step(float deltaTime)
+		{
+			foreach (AnimationState s in m_states.ToArray())
+			{
+				if (!s.m_playing) continue;
+				int plays = s.m_plays;
+				float length = s.m_clip.length, from = s.time, to = from + deltaTime * s.speed;
+				bool loops = wrapMode == WrapMode.Loop, ends = !loops && to >= length;
+				while (true)
+				{
+					float until = loops ? Math.Min(to, length) : to;
+					foreach (AnimationEvent e in s.m_clip.m_events.ToArray())
+					{
+						if (e.time < from || (e.time >= until && !ends) || !m_gameObject.activeInHierarchy) continue;
+						if (!Messages.SendToObject(m_gameObject, e.functionName, null))
+							Debug.LogError("AnimationEvent '" + e.functionName + "' on animation '" + s.m_name + "' has no receiver!");
+						if (s.m_plays != plays || !s.m_playing) return;
+					}
+					if (!loops || to < length) break;
+					from = 0f;
+					to -= length;
+				}
+				s.time = ends ? 0f : to;
+				if (ends) s.m_playing = false;
+			}
+		}
 	}
 
 	public struct Keyframe

@@ -142,6 +142,34 @@ namespace Solleren.Tests
 		}
 
 		/// <summary>
+		/// Job 11: in Deck, the empty skill slot of a card at home offers the skill stock: its button
+		/// fetches the stock and opens the "add to union" panel with the stocked skills listed.
+		/// </summary>
+		[Fact]
+		public void TheSkillStockButtonOpensTheAddToUnionPanelWithItsList()
+		{
+			GoToDeck();
+			try
+			{
+				TapCard(5002);
+				var sent = _game.Requests.Count;
+				var addButton = Object.FindObjectsOfType(typeof(SpriteText)).Cast<SpriteText>()
+					.First(t => t.Text == "SkillStockUnionAdd" && t.gameObject.activeInHierarchy).transform.parent.gameObject;
+				Assert.True(EZGUIStandIn.Tap(addButton));
+				Host.RunFrames(30);
+
+				Assert.Contains(_game.Requests.Skip(sent), r => r.Contains("/union/get_stock_skill.php"));
+				Assert.Contains("skillsInStocksText: SkillsInStock 2", Host.ShownTexts());
+				Assert.Contains("TopLabel: Flame Slash Lv1", Host.ShownTexts());
+				Assert.Contains("TopLabel: Wind Arrow Lv1", Host.ShownTexts());
+			}
+			finally
+			{
+				BackToCity();
+			}
+		}
+
+		/// <summary>
 		/// Runs frames until the server's reply has done its work (or 600 frames have passed).
 		/// </summary>
 		private static void Until(System.Func<bool> done)

@@ -8,8 +8,8 @@ namespace Solleren.Tests
 {
 	/// <summary>
 	/// The duel jobs (duel, chain duel, league duel) and the jobs that change the logged-in world
-	/// (new-world registration, world switching, take-over). Each test starts and ends in City,
-	/// logged into the home world ("Stand-in World", id 1).
+	/// (the Opening before the world list, new-world registration, world switching, take-over).
+	/// Each test starts and ends in City, logged into the home world ("Stand-in World", id 1).
 	/// </summary>
 	[Collection("Game")]
 	public class DuelJobTests
@@ -299,6 +299,31 @@ namespace Solleren.Tests
 
 			SwitchWorld("Stand-in World");
 			Assert.Equal(1, GameModel.Current.World.WorldId);
+		}
+
+		/// <summary>
+		/// Job 2: the agreement page's consent on Title opens the Opening, whose story shows its
+		/// sentences in turn and goes on to the world list; the player enters the home world.
+		/// </summary>
+		[Fact]
+		public void TheOpeningAfterTheAgreementTellsItsStoryAndGoesOnToTheWorldList()
+		{
+			GameModel.Current.SceneChanger.Change("WorldSwitching");
+			RunUntilLoaded("WorldSwitching");
+			Assert.Equal("tapped titleButton", Host.Execute("tap titleButton"));
+			Assert.True(Host.RunUntilScene("Title", 600));
+			Assert.Equal("sent Agreement true", Host.Execute("send CommonObject Agreement true"));
+			Assert.True(Host.RunUntilScene("Opening", 600));
+			Host.RunFrames(150);
+			Assert.Contains("openingTextPrefab(Clone): OpeningSecondSentence", Host.ShownTexts());
+			Host.RunFrames(90);
+			Assert.Contains("openingTextPrefab(Clone): OpeningThirdSentence", Host.ShownTexts());
+			Assert.DoesNotContain("openingTextPrefab(Clone): OpeningSecondSentence", Host.ShownTexts());
+
+			Assert.True(Host.RunUntilScene("WorldSelection", 900));
+			Host.RunFrames(10);
+			Assert.Equal("tapped startButton", Host.Execute("tap startButton"));
+			Assert.True(Host.RunUntilScene("City", 1500));
 		}
 
 		private static void BackToCity()

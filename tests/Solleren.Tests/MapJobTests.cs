@@ -54,7 +54,8 @@ namespace Solleren.Tests
 
 		/// <summary>
 		/// Job 13: on the map, the side button of the base captures asks the server for the
-		/// alliance's list with its notices, and opens the list of targets and the first notice.
+		/// alliance's list with its notices, and opens the list of targets and the first notice;
+		/// the list's filter shows only the matching targets.
 		/// </summary>
 		[Fact]
 		public void BaseCaptureButtonOpensTheTargetListWithItsNotices()
@@ -69,6 +70,15 @@ namespace Solleren.Tests
 			Assert.Contains("spriteText: Bandit Fort (50,50)", Host.ShownTexts());
 			Assert.Contains("spriteText: Wolf Den (36,52)", Host.ShownTexts());
 			Assert.Contains("spriteText: Bandit Fort is under attack.", Host.ShownTexts());
+
+			// The "not dispatched" filter leaves out the fort a unit is sent to; "all" brings it back.
+			Assert.True(EZGUIStandIn.Tap("filterNoDispatchButton"));
+			Host.RunFrames(20);
+			Assert.DoesNotContain("spriteText: Bandit Fort (50,50)", Host.ShownTexts());
+			Assert.Contains("spriteText: Wolf Den (36,52)", Host.ShownTexts());
+			Assert.True(EZGUIStandIn.Tap("filterShowAllButton"));
+			Host.RunFrames(20);
+			Assert.Contains("spriteText: Bandit Fort (50,50)", Host.ShownTexts());
 			LeaveForCity();
 		}
 

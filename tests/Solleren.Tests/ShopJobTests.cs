@@ -27,6 +27,14 @@ namespace Solleren.Tests
 		public void LotDrawsAGoldLotWithATicketAndShowsTheCards()
 		{
 			EnterLot();
+			// The ticket page lists the ticket draws with the player's tickets.
+			Assert.Equal("tapped ticketLotPageButton", Host.Execute("tap ticketLotPageButton"));
+			Host.RunFrames(5);
+			Assert.Contains("ticketName: TicketLot_Knight", Texts());
+			Assert.Contains("ticketCount: x2", Texts());
+			Assert.Contains("ticketName: TicketLot_Goddess", Texts());
+			Assert.Equal("tapped lotPackPageButton", Host.Execute("tap lotPackPageButton"));
+			Host.RunFrames(5);
 			int sent = _game.Requests.Count;
 			Assert.Equal(1, GameModel.Current.Lot.UserTickets.Gold);
 
@@ -40,6 +48,15 @@ namespace Solleren.Tests
 			Assert.Contains("\"lot_type\":2", draw);
 			Assert.Equal(0, GameModel.Current.Lot.UserTickets.Gold);
 			Assert.Contains(Texts(), t => t.Contains("Dusk Rogue"));
+
+			// Closing the share dialog fills the chance gauge: the chance draw's result replaces the
+			// first one.
+			Assert.Equal("tapped closeButton", Host.Execute("tap closeButton"));
+			Host.RunFrames(5);
+			Assert.Equal("tapped centerButton", Host.Execute("tap centerButton"));
+			Host.RunFrames(10);
+			Assert.Contains("cardName: Gale Archer", Texts());
+			Assert.DoesNotContain(Texts(), t => t.Contains("Dusk Rogue"));
 		}
 
 		[Fact]

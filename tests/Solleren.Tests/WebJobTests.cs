@@ -163,10 +163,10 @@ namespace Solleren.Tests
 			Host.RunFrames(20);
 			Assert.Contains(Since(sent), r => r.Contains("/battle/get_report.php") && r.Contains("\"report_id\":7"));
 			Assert.Contains(Host.ShownTexts(), t => t == "title: Battle at Aster Keep");
-			// The player skips the playback.
-			Assert.Equal("tapped effectSkipButton", Host.Execute("tap effectSkipButton"));
-			Host.RunFrames(2);
-			Assert.Equal("tapped rightButton", Host.Execute("tap rightButton"));
+			// The playback runs through its phases, turns and effects to the result panel, whose
+			// close button ends it.
+			Host.RunFrames(450);
+			Assert.Equal("tapped battlePlaybackResultPanelPrefab(Clone)/closeButton", Host.Execute("tap battlePlaybackResultPanelPrefab(Clone)/closeButton"));
 			Host.RunFrames(5);
 			Assert.Equal(GameModel.Current.HtmlBaseURL + "/report/detail.php?" + Tssid + "&id=7&m=&u=0", Page().currentUrl);
 			BackToCity();
