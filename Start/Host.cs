@@ -190,6 +190,12 @@ namespace Start
 					sidePanel.AddComponent<MapSidePanelController>();
 					controller.transform.FindChild("tileOutlineController").gameObject.name = "TileOutlineAndDetailController";
 					controller.transform.FindChild("sortieController").gameObject.name = "SortieController";
+					// The outline panel's dispatch opens the scene's one sortie panel, as the map and the
+					// detail panel do.
+					var outlineSortieField = typeof(TileOutlineAndDetailController).GetField("sortieController", field);
+					var tileOutline = controller.transform.FindChild("TileOutlineAndDetailController").GetComponent<TileOutlineAndDetailController>();
+					UnityEngine.Object.DestroyImmediate(((Component)outlineSortieField.GetValue(tileOutline)).gameObject);
+					outlineSortieField.SetValue(tileOutline, controller.transform.FindChild("SortieController").GetComponent<SortieController>());
 					// The side buttons and the map reach one base-capture view: the side buttons
 					// initialise it first, the map then gives it itself.
 					var baseCaptureField = typeof(WorldMapController).GetField("baseCaptureView", field);
