@@ -296,6 +296,7 @@ public class DeckView : MonoBehaviour
             cardDetailPanel = Instantiate(detailPanel, new Vector3(0.0f, 0.0f, -51.0f), Quaternion.identity) as GameObject;
             detailPopUpView = cardDetailPanel.GetComponent<CardDetailPopupView>();
             cardDetailPanel.name = "CardDetailPanel";
+            TutorialGuideController.Join(detailPopUpView);
         }
         
         detailPopUpView.PopupFromCardList(

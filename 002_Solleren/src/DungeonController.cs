@@ -586,6 +586,7 @@ public class DungeonController : GameEventDrivenBehavior {
             unitPanel = Instantiate(prefab) as GameObject;
             unitPanel.transform.parent = dungeonView.transform;
             unitPanel.transform.position = new Vector3(0, 0, -365);
+            TutorialGuideController.Join(unitPanel.GetComponent<DungeonUnitSelectionView>());
         }
         var view = unitPanel.GetComponent<DungeonUnitSelectionView>();
         var popup = unitPanel.GetComponent<UIBistateInteractivePanel>();
@@ -603,6 +604,7 @@ public class DungeonController : GameEventDrivenBehavior {
             huntTimePanel = Instantiate(prefab) as GameObject;
             huntTimePanel.transform.parent = dungeonView.transform;
             huntTimePanel.transform.position = new Vector3(0, 0, -360);
+            TutorialGuideController.Join(huntTimePanel.GetComponent<HuntTimeSelectionView>());
         }
         var view = huntTimePanel.GetComponent<HuntTimeSelectionView>();
         var panel = huntTimePanel.GetComponent<UIPanel>();

@@ -74,6 +74,7 @@ public class TileOutlineAndDetailController : GameEventDrivenBehavior
             mapTileOutlinePanel.name = "MapTileOutlinePanel";
             mapTileOutlinePanel.transform.parent = transform;
             mapTileOutlinePanel.transform.localPosition = new Vector3(0f, 26.5f, -40f);
+            TutorialGuideController.Join(mapTileOutlinePanel.GetComponent<WorldMapTileOutlineView>());
         }
 
         outlineView = mapTileOutlinePanel.GetComponent<WorldMapTileOutlineView>();
@@ -89,6 +90,7 @@ public class TileOutlineAndDetailController : GameEventDrivenBehavior
             mapTileDetailPanel.name = "MapTileDetailPanel";
             mapTileDetailPanel.transform.parent = transform;
             mapTileDetailPanel.transform.localPosition = new Vector3(0f, 0f, -50f);
+            TutorialGuideController.Join(mapTileDetailPanel.GetComponent<MapTileDetailView>());
         }
 
         detailView = mapTileDetailPanel.GetComponent<MapTileDetailView>();

@@ -57,6 +57,7 @@ public class TroopDispatchTutorialController : MonoBehaviour
 		{
 			this.guide = Utility.InstantiateGetComponent<TutorialView>(this.gameObject, this.tutorialPrefab);
 		}
+		Debug.Log("TroopDispatchTutorial:" + tutorial.Name + " (" + tutorial.Type + ") " + pos);
 		this.guide.Show(tutorial, pos);
 	}
 
@@ -64,6 +65,7 @@ public class TroopDispatchTutorialController : MonoBehaviour
 	{
 		if (this.guide != null)
 		{
+			Debug.Log("TroopDispatchTutorial:Hide");
 			this.guide.Hide();
 			this.guide = null;
 		}

@@ -6,8 +6,9 @@ using Solleren.TSS.ViewModels;
 
 /// <summary>
 /// チュートリアルガイド: built with a scene whose objects raise tutorial events, it joins those
-/// events to TutorialViews. A step shows the guide of its type at the step's position (so an arrow
-/// and a balloon can stand together); null hides the guides.
+/// events, and those of the views their creators make later and hand on (Join), to TutorialViews.
+/// A step shows the guide of its type at the step's position (so an arrow and a balloon can stand
+/// together); null hides the guides.
 /// </summary>
 public class TutorialGuideController : MonoBehaviour
 {
@@ -50,6 +51,40 @@ public class TutorialGuideController : MonoBehaviour
 		}
 	}
 
+	/// <summary>
+	/// Joins to the scene's guide, if the scene has one, a view its creator made from a prefab after
+	/// the scene loaded: the dungeon's hunt time and unit panels, the map's tile outline and detail
+	/// panels, the deck's card detail panel (whose troop view hands on the production panel it makes).
+	/// </summary>
+	public static void Join(Component view)
+	{
+		var guide = (TutorialGuideController)FindObjectOfType(typeof(TutorialGuideController));
+		if (guide == null)
+		{
+			return;
+		}
+		if (view is HuntTimeSelectionView)
+		{
+			((HuntTimeSelectionView)view).DungeonEntryTutorialChanged += guide.Show;
+		}
+		if (view is DungeonUnitSelectionView)
+		{
+			((DungeonUnitSelectionView)view).DungeonEntryTutorialChanged += guide.Show;
+		}
+		if (view is WorldMapTileOutlineView)
+		{
+			((WorldMapTileOutlineView)view).TroopDispatchTutorialChanged += guide.Show;
+		}
+		if (view is MapTileDetailView)
+		{
+			((MapTileDetailView)view).TroopDispatchTutorialChanged += guide.Show;
+		}
+		if (view is CardDetailPopupView)
+		{
+			((CardDetailPopupView)view).SetTutorialDelegate(productView => productView.GetComponent<TroopProductView>().TroopProductionTutorialChanged += guide.Show, guide.Show);
+		}
+	}
+
 	private void Show(Tutorial tutorial, Vector3 pos)
 	{
 		Show(tutorial, pos, null);
@@ -62,6 +97,7 @@ public class TutorialGuideController : MonoBehaviour
 			Hide();
 			return;
 		}
+		Debug.Log("TutorialGuide:" + tutorial.Name + " (" + tutorial.Type + ") " + pos);
 		Guide(tutorial.Type).Show(tutorial, pos, moveFunc);
 	}
 
@@ -72,6 +108,7 @@ public class TutorialGuideController : MonoBehaviour
 			Hide();
 			return;
 		}
+		Debug.Log("TutorialGuide:" + type.Value + " " + text + " " + pos);
 		Guide(type.Value).Show(type.Value, text, pos);
 	}
 
@@ -91,9 +128,10 @@ public class TutorialGuideController : MonoBehaviour
 
 	private void Hide()
 	{
-		foreach (var guide in guides.Values)
+		foreach (var guide in guides)
 		{
-			guide.Hide();
+			Debug.Log("TutorialGuide:Hide " + guide.Key);
+			guide.Value.Hide();
 		}
 		guides.Clear();
 	}

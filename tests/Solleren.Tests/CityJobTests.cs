@@ -183,27 +183,30 @@ namespace Solleren.Tests
 
 		/// <summary>
 		/// Job 7: a tutorial key quest the quest page hands over (hook key_quest_data) shows its
-		/// guide in City: the arrow of the quest's first step.
+		/// guides on the panels the map makes when they are first needed: the troop dispatch quest's
+		/// step beside the touched tile's outline panel, and the sortie panel's arrow, which follows
+		/// the sortie model while the dispatch dialog is open.
 		/// </summary>
 		[Fact]
-		public void ATutorialKeyQuestFromTheQuestPageShowsItsGuideInCity()
+		public void ATutorialKeyQuestFromTheQuestPageShowsItsGuidesOnTheMapsPanels()
 		{
 			var keyQuest = GameModel.Current.User.KeyQuest;
 			Assert.Null(GameObject.Find("TutorialGuide"));
 			try
 			{
-				GameModel.Current.SceneChanger.Change("Quest");
-				Assert.True(Host.RunUntilScene("Quest", 600));
-				Host.RunFrames(5);
-				var page = (UniWebView)Object.FindObjectOfType(typeof(UniWebView));
-				page.StandInNavigate(GameModel.Current.HtmlBaseURL + "/quest/index.php?key_quest_data=" + System.Uri.EscapeDataString("{\"quest_id\":22,\"is_complete\":false}"));
-				Host.RunFrames(5);
-				BackToCity();
-				Host.RunFrames(5);
+				GoTo("Quest");
+				Assert.Equal("sent StandInNavigate", Host.Execute("send UniWebviewObject StandInNavigate http://localhost/quest/index.php?key_quest_data={\"quest_id\":5,\"is_complete\":false}"));
+				GoTo("Map");
+				Assert.Equal("touched 320 568 WorldMapController/button", Host.Execute("touch 320 568 WorldMapController/button"));
+				// The home tile's step stands beside the outline panel (the map's own balloon at y 120).
+				Assert.Contains(GameObject.Find("TutorialGuideController").transform.Cast<Transform>(), guide => guide.position.y == 137f);
 
-				var guide = GameObject.Find("TutorialGuide");
-				Assert.NotNull(guide);
-				Assert.True(guide.transform.FindChild("arrow").gameObject.activeSelf);
+				Tap("dispatchButton");
+				Host.RunFrames(20);
+				Tap("sortieButton");
+				Assert.True(GameObject.Find("SortieController/tutorialController/TutorialGuide/arrow").activeSelf);
+				Tap("leftButton");
+				Assert.Null(GameObject.Find("SortieController/tutorialController/TutorialGuide"));
 			}
 			finally
 			{
