@@ -201,6 +201,16 @@ namespace Start
 					sidePanel.AddComponent<WarSidePanelController>();
 					Engine.CreateBlank("WarMapHeaderController").AddComponent<WarMapHeaderController>();
 				}
+				// The side panel's coordinate panel reads the camera's tile from the scene's map view;
+				// its X and Y fields take numbers only.
+				var side = sidePanel.GetComponent(sceneName == "Map" ? typeof(MapSidePanelController) : typeof(WarSidePanelController));
+				var wholeView = side.GetType().GetField("mapWholeView", field);
+				wholeView.SetValue(side, wholeView.FieldType == typeof(GameObject) ? (object)map.gameObject : map.GetComponent<MapWholeView>());
+				var axis = ((Component)side.GetType().GetField("inputAxisPanel", field).GetValue(side)).GetComponent<MapSearchAxisPanel>();
+				foreach (var name in new[] { "inputTextX", "inputTextY" })
+				{
+					typeof(CommonUITextField).GetField("numberOnly", field).SetValue(typeof(MapSearchAxisPanel).GetField(name, field).GetValue(axis), true);
+				}
 				break;
 			case "Deck":
 			case "DuelDeck":
@@ -245,6 +255,8 @@ namespace Start
 					}
 					HoldList(entryUnits, "formationLabelViews", 3);
 					DuelReportPanelClips((GameObject)typeof(ChainDuelView).GetField("duelReportPanelPrefab", field).GetValue(typeof(ChainDuelController).GetField("chainDuelView", field).GetValue(controller)));
+					// The order panel stays closed until the order button opens it.
+					controller.transform.FindChild("orderChangePanel").gameObject.SetActive(false);
 				}
 				var order = controller.transform.Find(sceneName == "ChainDuel" ? "orderChangePanel/chainDuelOrderView"
 					: "chainDuelDeckView/chainDuelOrderChangePanel/chainDuelOrderView").GetComponent<ChainDuelOrderView>();
@@ -333,7 +345,7 @@ namespace Start
 		/// <summary>
 		/// The duel report panel prefab: the chain duel's start and win-or-lose effects end with their
 		/// end event; the rank battle cut-in and the versus clips (on objects with DuelAnimation) with
-		/// the ones that start the versus and the HP bars.
+		/// the ones that start the versus and the HP bars; the league's final result has its rounds.
 		/// </summary>
 		private static void DuelReportPanelClips(GameObject prefab)
 		{
@@ -349,6 +361,9 @@ namespace Start
 				clipOwner.AddComponent<DuelAnimation>();
 				EndEvent(clipOwner, name == "versus" ? "DuelVersusAnimationEnd" : "DuelRankBattleCutInEnd");
 			}
+			// The league's final result panel, which the report panel loads, has a row for each round
+			// of a league (six: the server's league has three played and three to go).
+			HoldList(((GameObject)Resources.Load("LeagueDuel/Prefabs/LeagueDuelFinalResultPanel")).GetComponent<LeagueDuelFinalResultView>(), "rounds", 6);
 		}
 
 		/// <summary>

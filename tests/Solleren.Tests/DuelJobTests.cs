@@ -31,9 +31,15 @@ namespace Solleren.Tests
 			int sent = _game.Requests.Count;
 			ToDuel();
 			Assert.Contains(_game.Requests.Skip(sent), r => r.StartsWith("POST /api/pvp/duel_info.php"));
-			// The record waits behind the duel reports, shown once they are closed.
-			Assert.Equal("TotalWinLoseFormat 7 5 2", GameObject.Find("winLossText").GetComponent<SpriteText>().Text);
-			Assert.Equal("DuelRankOrder 12", GameObject.Find("rankingText").GetComponent<SpriteText>().Text);
+			// The record waits behind the duel reports, shown once they are closed: all at once, then
+			// the panels left (the league's final result among them) one by one.
+			Assert.Equal("tapped panelCloseButton", Host.Execute("tap panelCloseButton"));
+			Assert.Equal("tapped rightButton", Host.Execute("tap rightButton"));
+			for (int i = 0; i < 10 && Host.Execute("tap nextButton") == "tapped nextButton"; i++)
+			{
+			}
+			Assert.Contains("winLossText: TotalWinLoseFormat 7 5 2", Host.ShownTexts());
+			Assert.Contains("rankingText: DuelRankOrder 12", Host.ShownTexts());
 
 			Assert.Equal("tapped deckButton", Host.Execute("tap deckButton"));
 			Assert.True(Host.RunUntilScene("DuelDeck", 600));
@@ -99,6 +105,11 @@ namespace Solleren.Tests
 			Assert.Contains("winLossText: TotalWinLoseFormat 4 3 1", texts);
 			Assert.Contains("rankingText: DuelRankOrder 8", texts);
 			Assert.Contains("entryText: ChainDuelDeckLabel 2", texts);
+			// The order panel opens only from its button.
+			Assert.DoesNotContain(texts, t => t.StartsWith("opponentName:"));
+			Assert.Equal("tapped orderButton", Host.Execute("tap orderButton"));
+			Assert.Contains("opponentName: ChainDuelOrderChangeOpponentName Rival Aster", Host.ShownTexts());
+			Assert.Equal("tapped orderChangePanel/closeButton", Host.Execute("tap orderChangePanel/closeButton"));
 
 			Assert.Equal("tapped ChainDuelEntryUnitView/deckButton", Host.Execute("tap ChainDuelEntryUnitView/deckButton"));
 			Assert.True(Host.RunUntilScene("ChainDuelDeck", 600));

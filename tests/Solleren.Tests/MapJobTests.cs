@@ -81,6 +81,39 @@ namespace Solleren.Tests
 		}
 
 		/// <summary>
+		/// Job 13 from the map: a leader registers the NPC fort at (38, 42) from its tile detail, which
+		/// then offers the target's information; deleting the target there refreshes the tile detail,
+		/// which offers the registration again.
+		/// </summary>
+		[Fact]
+		public void AFortRegisteredFromItsTileDetailAndDeletedRefreshesTheTileDetail()
+		{
+			GoTo("Map");
+			CloseDialogs();
+			MoveMapTo("release positionButtonPrefab(Clone)", 38, 42);
+			Assert.Equal("touched 320 568 WorldMapController/button", Host.Execute("touch 320 568 WorldMapController/button"));
+			Assert.Equal("tapped detailButton", Host.Execute("tap detailButton"));
+			Assert.Equal("released baseCaptureButton", Host.Execute("release baseCaptureButton"));
+			Assert.Equal("tapped rightButton", Host.Execute("tap rightButton"));
+			Host.RunFrames(20);
+			Assert.Contains(_game.Requests, r => r.Contains("/base_capture/register_base_capture.php {\"map_pos\":{\"x\":38,\"y\":42}"));
+			Assert.Equal("tapped centerButton", Host.Execute("tap centerButton"));
+			Assert.Contains("spriteText: BaseCaptureInformationButtonLabel", Host.ShownTexts());
+
+			Assert.Equal("released baseCaptureButton", Host.Execute("release baseCaptureButton"));
+			Host.RunFrames(20);
+			Assert.Contains("spriteText: Stone Fort (38,42)", Host.ShownTexts());
+			Assert.Equal("tapped deleteButton", Host.Execute("tap deleteButton"));
+			Assert.Equal("tapped rightButton", Host.Execute("tap rightButton"));
+			Host.RunFrames(20);
+			Assert.Contains(_game.Requests, r => r.Contains("/base_capture/delete_base_capture.php {\"base_capture_id\":3"));
+			Assert.Contains("spriteText: BaseCaptureRegistButtonLabel", Host.ShownTexts());
+			// The map is centred on the home again, as the other tests find it.
+			MoveMapTo("release positionButtonPrefab(Clone)", 40, 40);
+			LeaveForCity();
+		}
+
+		/// <summary>
 		/// Job 24: the dungeon screen lists the server's dungeons; choosing one, a hunt time and the
 		/// current unit, and accepting, sends the hunt and counts the unit as hunting. The two-hour
 		/// hunt is long enough to be cut: the reduce button asks, and the accept sends the cut.
@@ -93,12 +126,9 @@ namespace Solleren.Tests
 			Assert.Contains(_game.Requests, r => r.Contains("/dungeon/get_dungeon.php"));
 			Assert.Contains("dungeonName: Old Mine", Host.ShownTexts());
 
-			Assert.True(EZGUIStandIn.Tap("dungeonItemPrefab(Clone)/button"));
-			Host.RunFrames(5);
-			Assert.True(EZGUIStandIn.Tap("HuntTimeSelectionPanel(Clone)/selectButtons1"));
-			Host.RunFrames(5);
-			Assert.True(EZGUIStandIn.Tap("DungeonUnitSelectionPanel(Clone)/huntButton"));
-			Host.RunFrames(5);
+			Assert.Equal("tapped dungeonItemPrefab(Clone)/button", Host.Execute("tap dungeonItemPrefab(Clone)/button"));
+			Assert.Equal("tapped HuntTimeSelectionPanel(Clone)/selectButtons1", Host.Execute("tap HuntTimeSelectionPanel(Clone)/selectButtons1"));
+			Assert.Equal("tapped DungeonUnitSelectionPanel(Clone)/huntButton", Host.Execute("tap DungeonUnitSelectionPanel(Clone)/huntButton"));
 			Assert.Equal("tapped rightButton", Host.Execute("tap rightButton"));
 			Host.RunFrames(20);
 
@@ -141,9 +171,9 @@ namespace Solleren.Tests
 			Assert.Contains(_game.Requests, r => r.Contains("/war/mapinfo.php"));
 			Assert.Contains("Text: Attack the east camp.", Host.ShownTexts());
 
-			// The player taps the enemy camp at (16, 16): its outline panel opens.
-			GameObject.Find("tileOutlineController").GetComponent<WarTileOutlineController>().DisplayMapTileOutlineView(Vector3.zero, 16, 16);
-			Host.RunFrames(5);
+			// The player moves the map to the enemy camp at (16, 16) and taps it: its outline opens.
+			MoveMapTo("tap villagePanelButton", 16, 16);
+			Assert.Equal("touched 320 568 WarMapController/button", Host.Execute("touch 320 568 WarMapController/button"));
 			Assert.Equal("tapped dispatchButton", Host.Execute("tap dispatchButton"));
 			Host.RunFrames(20);
 			Assert.Equal(403, GameModel.Current.War.MapModel.Village.CurrentVillageId);
@@ -252,6 +282,18 @@ namespace Solleren.Tests
 			CloseDialogs();
 			Assert.Equal("sent OnCityButton", Host.Execute("send Footer(Clone) OnCityButton"));
 			Assert.True(Host.RunUntilScene("City", 600));
+		}
+
+		/// <summary>
+		/// Opens the map's coordinate panel with the side button's command, types the tile's
+		/// coordinates and moves the map there: the tile is then at the screen's centre.
+		/// </summary>
+		private static void MoveMapTo(string opener, int x, int y)
+		{
+			Assert.Equal(opener.Replace("tap ", "tapped ").Replace("release ", "released "), Host.Execute(opener));
+			Assert.Equal("typed inputTextX", Host.Execute("type inputTextX " + x));
+			Assert.Equal("typed inputTextY", Host.Execute("type inputTextY " + y));
+			Assert.Equal("tapped moveAxisButton", Host.Execute("tap moveAxisButton"));
 		}
 
 		/// <summary>
