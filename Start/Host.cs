@@ -48,7 +48,7 @@ namespace Start
 		/// <summary>
 		/// Scenes where cards are dragged: their InputProxy reads the finger.
 		/// </summary>
-		private static readonly string[] scenesWithDrag = { "Deck", "DuelDeck", "ChainDuelDeck", "WarDeck", "Union", "TakeOverCards" };
+		private static readonly string[] scenesWithDrag = { "Deck", "DuelDeck", "ChainDuelDeck", "WarDeck", "WarCardSelector", "Union", "TakeOverCards" };
 
 		/// <summary>
 		/// The port of the server stand-in: the one the shipped config's base_url names.
@@ -187,7 +187,8 @@ namespace Start
 				HoldList(sortiePanel.transform.FindChild("tabController").GetComponent<SortieTabController>(), "tabList", 3);
 				if (sceneName == "Map")
 				{
-					sidePanel.AddComponent<MapSidePanelController>();
+					// Its position button reads the map.
+					typeof(MapSidePanelController).GetField("mapWholeView", field).SetValue(sidePanel.AddComponent<MapSidePanelController>(), map.gameObject);
 					controller.transform.FindChild("tileOutlineController").gameObject.name = "TileOutlineAndDetailController";
 					controller.transform.FindChild("sortieController").gameObject.name = "SortieController";
 					// The side buttons and the map reach one base-capture view: the side buttons
@@ -198,8 +199,15 @@ namespace Start
 				}
 				else
 				{
-					sidePanel.AddComponent<WarSidePanelController>();
+					// Its coordinate button reads the map.
+					typeof(WarSidePanelController).GetField("mapWholeView", field).SetValue(sidePanel.AddComponent<WarSidePanelController>(), map.GetComponent<MapWholeView>());
 					Engine.CreateBlank("WarMapHeaderController").AddComponent<WarMapHeaderController>();
+				}
+				// The side panel's coordinate fields take digits only.
+				var axisPanel = sidePanel.transform.Find("inputAxisPanel").GetComponent<MapSearchAxisPanel>();
+				foreach (var axis in new[] { "inputTextX", "inputTextY" })
+				{
+					typeof(CommonUITextField).GetField("numberOnly", field).SetValue(typeof(MapSearchAxisPanel).GetField(axis, field).GetValue(axisPanel), true);
 				}
 				break;
 			case "Deck":
@@ -224,6 +232,10 @@ namespace Start
 					typeof(CardDeckView).GetField("deckViewGameObject", field).SetValue(((DeckController)controller).cardDeckView, deckView.gameObject);
 				}
 				break;
+			case "WarCardSelector":
+				// The row of the chosen cards stands above the card list.
+				controller.transform.Find("deckView/selectedCardsArea").position = new Vector3(0f, 250f, 0f);
+				break;
 			case "Shop":
 				// The cost-up dialog finds the scene's panel manager by name.
 				controller.transform.FindChild("panelManager").gameObject.name = "PanelManager";
@@ -235,7 +247,9 @@ namespace Start
 			case "ChainDuel":
 			case "ChainDuelDeck":
 				// A slot for each unit of the chain duel, each with a card image for each card of
-				// the unit; the order panel's places for the own and the opponent's units.
+				// the unit; the order panel's places for the own and the opponent's units, the
+				// opponent's right of the own, whose box takes in the places 64 apart and the
+				// dragged unit, drawn 3 in front.
 				if (sceneName == "ChainDuel")
 				{
 					var entryUnits = controller.transform.Find("chainDuelView/ChainDuelEntryUnitView").GetComponent<ChainDuelEntryUnitView>();
@@ -250,6 +264,8 @@ namespace Start
 					: "chainDuelDeckView/chainDuelOrderChangePanel/chainDuelOrderView").GetComponent<ChainDuelOrderView>();
 				HoldList(order, "ownOrderItemPosList", 3);
 				HoldList(order, "opponentOrderItemPosList", 3);
+				((GameObject)typeof(ChainDuelOrderView).GetField("opponentOrderRoot", field).GetValue(order)).transform.localPosition = new Vector3(300f, 0f, 0f);
+				((GameObject)typeof(ChainDuelOrderView).GetField("ownOrderListItemPrefab", field).GetValue(order)).GetComponent<BoxCollider>().size = new Vector3(280f, 60f, 8f);
 				break;
 			case "Dungeon":
 				// The panels' prefabs hold their duration buttons and unit tabs.
@@ -271,11 +287,14 @@ namespace Start
 				DuelReportPanelClips((GameObject)typeof(LeagueDuelController).GetField("duelReportPanelPrefab", field).GetValue(controller));
 				break;
 			case "LeagueDuelChangeOrder":
-				// The member and the opponent row prefabs' cards.
+				// The member and the opponent row prefabs' cards; a member row's box takes in the rows
+				// 50 apart and the dragged row, drawn 3 in front; the opponents stand right of them.
 				var teamOrder = controller.transform.Find("changeOrderView/teamMemberOrderView").GetComponent<LeagueDuelTeamMemberOrderView>();
 				var memberRow = (GameObject)typeof(LeagueDuelTeamMemberOrderView).GetField("leagueDuelMemberPrefab", field).GetValue(teamOrder);
 				HoldList(memberRow.GetComponent<LeagueDuelMemberDragItem>(), "cards", 3);
+				memberRow.GetComponent<BoxCollider>().size = new Vector3(280f, 46f, 8f);
 				var opponentsOrder = controller.transform.Find("changeOrderView/opponentsOrderView").GetComponent<LeagueDuelOpponentsOrderView>();
+				opponentsOrder.transform.localPosition = new Vector3(300f, 0f, 0f);
 				var opponentRow = (GameObject)typeof(LeagueDuelOpponentsOrderView).GetField("LeagueDuelOpponentPrefab", field).GetValue(opponentsOrder);
 				HoldList(opponentRow.GetComponent<LeagueDuelMemberItem>(), "cards", 3);
 				break;
@@ -647,7 +666,7 @@ namespace Start
 		/// A finger presses the control, moves to the world point and lifts there, as the kit
 		/// delivers a drag (press, drag, then release, or release off the control when it did not
 		/// follow the finger); the engine's Input reports the finger, so what the game drags with it
-		/// goes there.
+		/// goes there, and rests there a frame before the lift, touching what lies there.
 		/// </summary>
 		private static void Drag(AutoSpriteControlBase control, Vector3 to)
 		{
@@ -659,7 +678,7 @@ namespace Start
 			RunFrames(1);
 			Input.StandInTouch(new Touch { position = lift, phase = TouchPhase.Moved });
 			control.StandInInput(POINTER_INFO.INPUT_EVENT.DRAG, press, lift);
-			RunFrames(2);
+			RunFrames(3);
 			Input.StandInTouch(new Touch { position = lift, phase = TouchPhase.Ended });
 			var shown = camera.WorldToScreenPoint(control.transform.position);
 			bool followed = Mathf.Abs(shown.x - lift.x) < 1f && Mathf.Abs(shown.y - lift.y) < 1f;

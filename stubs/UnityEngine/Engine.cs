@@ -3,9 +3,9 @@
 //
 //   UnityEngine.StandIn.Engine.SceneLoader = name => { ... };  // called by Application.LoadLevel(name):
 //                                                              // build the scene's objects there
-//   UnityEngine.StandIn.Engine.RunFrame();        // one frame: Start, Update, Invoke, coroutines, animations
-//   UnityEngine.StandIn.Engine.RunFrames(n);      //   (and their events), LateUpdate, end-of-frame coroutines,
-//                                                 //   Destroy, level load
+//   UnityEngine.StandIn.Engine.RunFrame();        // one frame: Start, trigger contacts, Update, Invoke,
+//   UnityEngine.StandIn.Engine.RunFrames(n);      //   coroutines, animations (and their events), LateUpdate,
+//                                                 //   end-of-frame coroutines, Destroy, level load
 //   UnityEngine.StandIn.Engine.FrameTime = 1f/30; // game seconds a frame advances Time (default 1/30)
 //   UnityEngine.StandIn.Engine.ActiveObjects();   // the scene's GameObjects that are active in the hierarchy
 //   UnityEngine.StandIn.Engine.CreateBlank(name); // a blank scene object, as a scene would hold it: it
@@ -18,6 +18,10 @@
 // active; a blank object's component added on demand gets its Awake at once, see BlankObjects.cs),
 // OnDisable/OnDestroy when it is disabled/destroyed (an Animation stops when its object is deactivated).
 // Exceptions thrown by a script are logged with Debug.LogException and the frame goes on, as in Unity.
+// Trigger contacts, as the physics step before Update raises them: two enabled colliders of active objects
+// whose boxes (Collider.bounds) overlap touch, and the scripts of both objects get OnTriggerEnter(other)
+// the first frame, OnTriggerStay(other) the frames after and OnTriggerExit(other) the frame they part (no
+// rigidbodies or trigger flags are held: every collider counts as a trigger).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -77,6 +81,7 @@ namespace UnityEngine.StandIn
 					b.m_started = true;
 					Messages.Send(b, "Start");
 				}
+				StepTriggers();
 				foreach (MonoBehaviour b in behaviours)
 					if (b.m_started && Live(b)) Messages.Send(b, "Update");
 				RunInvokes();
@@ -363,6 +368,64 @@ namespace UnityEngine.StandIn
 			}
 			foreach (Animation a in list)
 				if (Live(a)) a.Step(Time.s_deltaTime);
+		}
+
+		// ---- trigger contacts ----
+
+		static HashSet<(Collider, Collider)> s_touching = new HashSet<(Collider, Collider)>();
+
+		static void StepTriggers()
+		{
+			var colliders = new List<Collider>();
+			foreach (GameObject go in s_objects)
+			{
+				if (!go.activeInHierarchy || go.m_asset) continue;
+				foreach (Component c in go.m_components)
+				{
+					var collider = c as Collider;
+					if (collider != null && collider.enabled && !c.m_destroyed) colliders.Add(collider);
+				}
+			}
+			// Only the pairs where a side has a script that takes the messages are looked at.
+			var touching = new HashSet<(Collider, Collider)>();
+			for (int i = 0; i < colliders.Count; i++)
+			{
+				if (!HearsTriggers(colliders[i].m_gameObject)) continue;
+				for (int j = 0; j < colliders.Count; j++)
+				{
+					Collider a = colliders[i], b = colliders[j];
+					if (a.m_gameObject == b.m_gameObject || touching.Contains((b, a)) || !Overlap(a.bounds, b.bounds)) continue;
+					touching.Add((a, b));
+				}
+			}
+			HashSet<(Collider, Collider)> before = s_touching;
+			s_touching = touching;
+			foreach ((Collider a, Collider b) in before)
+				if (!touching.Contains((a, b)) && !touching.Contains((b, a))) Touch(a, b, "OnTriggerExit");
+			foreach ((Collider a, Collider b) in touching)
+				Touch(a, b, before.Contains((a, b)) || before.Contains((b, a)) ? "OnTriggerStay" : "OnTriggerEnter");
+		}
+
+		static bool HearsTriggers(GameObject go)
+		{
+			foreach (Component c in go.m_components)
+			{
+				var b = c as MonoBehaviour;
+				if (b != null && (Messages.Has(b, "OnTriggerEnter") || Messages.Has(b, "OnTriggerStay") || Messages.Has(b, "OnTriggerExit"))) return true;
+			}
+			return false;
+		}
+
+		static bool Overlap(Bounds a, Bounds b)
+		{
+			Vector3 amin = a.min, amax = a.max, bmin = b.min, bmax = b.max;
+			return amin.x <= bmax.x && bmin.x <= amax.x && amin.y <= bmax.y && bmin.y <= amax.y && amin.z <= bmax.z && bmin.z <= amax.z;
+		}
+
+		static void Touch(Collider a, Collider b, string message)
+		{
+			if (!a.m_destroyed && !b.m_destroyed) Messages.SendToObject(a.m_gameObject, message, b);
+			if (!a.m_destroyed && !b.m_destroyed) Messages.SendToObject(b.m_gameObject, message, a);
 		}
 
 		// ---- Invoke ----

@@ -1,6 +1,7 @@
-// Stand-in for the Unity engine: legacy animation, and placeholders for sound, particles, colliders,
-// input (the host's touch, no keys) and the Android bridge (AndroidJavaObject/AndroidJavaClass calls
-// answer the default value of the requested type, or a blank Java object where one is asked for). The
+// Stand-in for the Unity engine: legacy animation, and placeholders for sound, particles, colliders
+// (their boxes, whose overlaps Engine.cs raises as trigger contacts), input (the host's touch, no
+// keys) and the Android bridge (AndroidJavaObject/AndroidJavaClass calls answer the default value of
+// the requested type, or a blank Java object where one is asked for). The
 // placeholders keep what is set on them and answer defaults; no sound clip has frames, so a sound that
 // does not loop has ended as soon as it is played.
 // Animation: a played clip runs, frame by frame, for its length (its keys are not drawn) and raises

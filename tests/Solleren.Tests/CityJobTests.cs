@@ -192,7 +192,7 @@ namespace Solleren.Tests
 			Assert.Null(GameObject.Find("TutorialGuide"));
 			try
 			{
-				GameModel.Current.SceneChanger.Change("Quest");
+				Assert.Equal("sent OnQuestButton", Host.Execute("send Footer(Clone) OnQuestButton"));
 				Assert.True(Host.RunUntilScene("Quest", 600));
 				Host.RunFrames(5);
 				var page = (UniWebView)Object.FindObjectOfType(typeof(UniWebView));

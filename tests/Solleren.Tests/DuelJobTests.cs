@@ -84,7 +84,8 @@ namespace Solleren.Tests
 		/// <summary>
 		/// Job 22: the chain duel (reached from the footer's Duel button while a chain duel is held)
 		/// shows its record; the entry unit's deck button opens ChainDuelDeck, whose entry button and
-		/// confirmation register both chain decks (/pvp/register_chain_duel.php).
+		/// confirmation register both chain decks (/pvp/register_chain_duel.php); the order panel's
+		/// drag swaps the units, which its confirmation registers in the new order.
 		/// </summary>
 		[Fact]
 		public void ChainDuelRegistersBothDecks()
@@ -111,13 +112,26 @@ namespace Solleren.Tests
 			Assert.Contains(_game.Requests.Skip(sent), r => r.StartsWith("POST /api/pvp/register_chain_duel.php {\"deck\":[{\"card_id\":[5001,5002,5003],\"formation_id\":1},{\"card_id\":[5004,5005,5006],\"formation_id\":2}]"));
 			Assert.Contains("spriteText: [#24162A]Registered.", Host.ShownTexts());
 			Assert.Equal(new int?[] { 5004, 5005, 5006 }, GameModel.Current.Duel.ChainDuel.Decks[1].CardId.ToArray());
+
+			// Back in ChainDuel, the order panel: the second unit dragged onto the first goes first.
+			Assert.Equal("tapped centerButton", Host.Execute("tap centerButton"));
+			Assert.True(Host.RunUntilScene("ChainDuel", 600));
+			Assert.Equal("tapped ChainDuelEntryUnitView/orderButton", Host.Execute("tap ChainDuelEntryUnitView/orderButton"));
+			Assert.Equal("dragged ownOrderListItemPrefab(Clone) 2 to ownOrderListItemPrefab(Clone) 1", Host.Execute("drag ownOrderListItemPrefab(Clone) 2 ownOrderListItemPrefab(Clone) 1"));
+			sent = _game.Requests.Count;
+			Assert.Equal("tapped submitButton", Host.Execute("tap submitButton"));
+			Assert.Equal("tapped rightButton", Host.Execute("tap rightButton"));
+			Host.RunFrames(30);
+			Assert.Contains(_game.Requests.Skip(sent), r => r.StartsWith("POST /api/pvp/register_chain_duel.php {\"deck\":[{\"card_id\":[5004,5005,5006],\"formation_id\":2},{\"card_id\":[5001,5002,5003],\"formation_id\":1}]"));
+			Host.Execute("tap centerButton");
 			BackToCity();
 		}
 
 		/// <summary>
 		/// Job 23: the footer's Duel button, while a league duel is held, opens LeagueDuel, which
 		/// gets the team's member order (/pvp/league_duel_member_info.php); the order button shows
-		/// it in LeagueDuelChangeOrder, and confirming an unchanged order sends nothing and goes back.
+		/// it in LeagueDuelChangeOrder, where the third member dragged onto the second swaps them and
+		/// the confirmation sends the new order (/pvp/register_league_duel_member_info.php).
 		/// </summary>
 		[Fact]
 		public void LeagueDuelShowsTheTeamsMemberOrder()
@@ -131,7 +145,7 @@ namespace Solleren.Tests
 			Assert.Contains("leagueTitleText: Spring League", texts);
 			Assert.Contains("teamNameText: Stand-in Team", texts);
 			var duel = GameModel.Current.Duel;
-			Assert.Equal(new[] { 1001, 1002 }, duel.LeagueDuelMatchInfos.Select(m => m.Member.UserId).ToArray());
+			Assert.Equal(new[] { 1001, 1002, 1004 }, duel.LeagueDuelMatchInfos.Select(m => m.Member.UserId).ToArray());
 			Assert.Equal("Aster Team", duel.OpponentTeamName);
 			Assert.Equal(1, duel.FinishedMatchCount);
 
@@ -148,9 +162,11 @@ namespace Solleren.Tests
 			Assert.Contains("memberName: Rival Birch", texts);
 
 			sent = _game.Requests.Count;
+			Assert.Equal("dragged leagueDuelMemberPrefab(Clone) 3 to leagueDuelMemberPrefab(Clone) 2", Host.Execute("drag leagueDuelMemberPrefab(Clone) 3 leagueDuelMemberPrefab(Clone) 2"));
 			Assert.Equal("tapped confirmButton", Host.Execute("tap confirmButton"));
+			Assert.Equal("tapped rightButton", Host.Execute("tap rightButton"));
 			Assert.True(Host.RunUntilScene("LeagueDuel", 600));
-			Assert.DoesNotContain(_game.Requests.Skip(sent), r => r.Contains("/pvp/register_league_duel_member_info.php"));
+			Assert.Contains(_game.Requests.Skip(sent), r => r.StartsWith("POST /api/pvp/register_league_duel_member_info.php") && r.Contains("[1001,1004,1002]"));
 			BackToCity();
 		}
 
@@ -323,7 +339,7 @@ namespace Solleren.Tests
 		[Fact]
 		public void TheOpeningAfterTheAgreementTellsItsStoryAndGoesOnToTheWorldList()
 		{
-			GameModel.Current.SceneChanger.Change("WorldSwitching");
+			Assert.Equal("sent OnTitleButton", Host.Execute("send Footer(Clone) OnTitleButton"));
 			RunUntilLoaded("WorldSwitching");
 			Assert.Equal("tapped titleButton", Host.Execute("tap titleButton"));
 			Assert.True(Host.RunUntilScene("Title", 600));
@@ -364,12 +380,11 @@ namespace Solleren.Tests
 		}
 
 		/// <summary>
-		/// Waits for a scene whose controller never fades the screen in (WorldSwitching).
+		/// Waits for the scene to load and fade in (WorldSwitching's footer fades it in).
 		/// </summary>
 		private static void RunUntilLoaded(string sceneName)
 		{
-			for (int i = 0; i < 600 && Application.loadedLevelName != sceneName; i++) Host.RunFrames(1);
-			Assert.Equal(sceneName, Application.loadedLevelName);
+			Assert.True(Host.RunUntilScene(sceneName, 600));
 			Host.RunFrames(10);
 		}
 

@@ -35,16 +35,17 @@ namespace Solleren.Tests
 			// The world map's side panel is the map's, not the war's.
 			Assert.DoesNotContain("title: WarTacticsList", Host.ShownTexts());
 
-			// The player taps the tile at (44, 42): its outline panel opens.
-			GameObject.Find("TileOutlineAndDetailController").GetComponent<TileOutlineAndDetailController>().DisplayMapTileOutlineView(Vector3.zero, 44, 42);
-			Host.RunFrames(5);
+			// The side panel's coordinates move the map to (44, 42); the tile at the centre, tapped,
+			// opens its outline panel.
+			Assert.Equal("released positionButtonPrefab(Clone)", Host.Execute("release positionButtonPrefab(Clone)"));
+			MoveAndTouch(44, 42, "WorldMapController/button");
 			Assert.Equal("tapped bookmarkButton", Host.Execute("tap bookmarkButton"));
 			Host.RunFrames(5);
 			// A sub-leader chooses the kind of bookmark first, then takes the default name.
 			Assert.Contains("description: ChooseBookmarkType", Host.ShownTexts());
-			Assert.True(EZGUIStandIn.Tap("bookmarkTypeSelectDialogPrefab(Clone)/bookmarkButton"));
+			Assert.Equal("tapped bookmarkTypeSelectDialogPrefab(Clone)/bookmarkButton", Host.Execute("tap bookmarkTypeSelectDialogPrefab(Clone)/bookmarkButton"));
 			Host.RunFrames(5);
-			Assert.True(EZGUIStandIn.Tap("bookmarkNameInputDialogPrefab(Clone)/acceptButton"));
+			Assert.Equal("tapped bookmarkNameInputDialogPrefab(Clone)/acceptButton", Host.Execute("tap bookmarkNameInputDialogPrefab(Clone)/acceptButton"));
 			Host.RunFrames(20);
 
 			Assert.Contains(_game.Requests, r => r.Contains("/map/set_bookmark.php") && r.Contains("\"map_x\":44") && r.Contains("\"map_y\":42"));
@@ -61,7 +62,7 @@ namespace Solleren.Tests
 		public void BaseCaptureButtonOpensTheTargetListWithItsNotices()
 		{
 			GoTo("Map");
-			Assert.True(EZGUIStandIn.Tap("baseCaptureButtonPrefab(Clone)"));
+			Assert.Equal("tapped baseCaptureButtonPrefab(Clone)", Host.Execute("tap baseCaptureButtonPrefab(Clone)"));
 			Host.RunFrames(20);
 
 			Assert.Contains(_game.Requests, r => r.Contains("/base_capture/get_base_capture_list.php {\"require_notification\":true"));
@@ -70,11 +71,11 @@ namespace Solleren.Tests
 			Assert.Contains("spriteText: Bandit Fort is under attack.", Host.ShownTexts());
 
 			// The "not dispatched" filter leaves out the fort a unit is sent to; "all" brings it back.
-			Assert.True(EZGUIStandIn.Tap("filterNoDispatchButton"));
+			Assert.Equal("tapped filterNoDispatchButton", Host.Execute("tap filterNoDispatchButton"));
 			Host.RunFrames(20);
 			Assert.DoesNotContain("spriteText: Bandit Fort (50,50)", Host.ShownTexts());
 			Assert.Contains("spriteText: Wolf Den (36,52)", Host.ShownTexts());
-			Assert.True(EZGUIStandIn.Tap("filterShowAllButton"));
+			Assert.Equal("tapped filterShowAllButton", Host.Execute("tap filterShowAllButton"));
 			Host.RunFrames(20);
 			Assert.Contains("spriteText: Bandit Fort (50,50)", Host.ShownTexts());
 			LeaveForCity();
@@ -93,11 +94,11 @@ namespace Solleren.Tests
 			Assert.Contains(_game.Requests, r => r.Contains("/dungeon/get_dungeon.php"));
 			Assert.Contains("dungeonName: Old Mine", Host.ShownTexts());
 
-			Assert.True(EZGUIStandIn.Tap("dungeonItemPrefab(Clone)/button"));
+			Assert.Equal("tapped dungeonItemPrefab(Clone)/button", Host.Execute("tap dungeonItemPrefab(Clone)/button"));
 			Host.RunFrames(5);
-			Assert.True(EZGUIStandIn.Tap("HuntTimeSelectionPanel(Clone)/selectButtons1"));
+			Assert.Equal("tapped HuntTimeSelectionPanel(Clone)/selectButtons1", Host.Execute("tap HuntTimeSelectionPanel(Clone)/selectButtons1"));
 			Host.RunFrames(5);
-			Assert.True(EZGUIStandIn.Tap("DungeonUnitSelectionPanel(Clone)/huntButton"));
+			Assert.Equal("tapped DungeonUnitSelectionPanel(Clone)/huntButton", Host.Execute("tap DungeonUnitSelectionPanel(Clone)/huntButton"));
 			Host.RunFrames(5);
 			Assert.Equal("tapped rightButton", Host.Execute("tap rightButton"));
 			Host.RunFrames(20);
@@ -141,9 +142,10 @@ namespace Solleren.Tests
 			Assert.Contains(_game.Requests, r => r.Contains("/war/mapinfo.php"));
 			Assert.Contains("Text: Attack the east camp.", Host.ShownTexts());
 
-			// The player taps the enemy camp at (16, 16): its outline panel opens.
-			GameObject.Find("tileOutlineController").GetComponent<WarTileOutlineController>().DisplayMapTileOutlineView(Vector3.zero, 16, 16);
-			Host.RunFrames(5);
+			// The coordinate button moves the map to the enemy camp at (16, 16); the camp at the
+			// centre, tapped, opens its outline panel.
+			Assert.Equal("tapped villagePanelButton", Host.Execute("tap villagePanelButton"));
+			MoveAndTouch(16, 16, "WarMapController/button");
 			Assert.Equal("tapped dispatchButton", Host.Execute("tap dispatchButton"));
 			Host.RunFrames(20);
 			Assert.Equal(403, GameModel.Current.War.MapModel.Village.CurrentVillageId);
@@ -163,7 +165,7 @@ namespace Solleren.Tests
 		[Fact]
 		public void StrifeInformationShowsTheStrifeAndOpensItsMap()
 		{
-			GameModel.Current.SceneChanger.Change("WarInformation");
+			Assert.Equal("sent OnWarButton", Host.Execute("send Footer(Clone) OnWarButton"));
 			Assert.True(Host.RunUntilScene("WarInformation", 600));
 			Host.RunFrames(20);
 			Assert.Equal("tapped strifeButton", Host.Execute("tap strifeButton"));
@@ -201,11 +203,11 @@ namespace Solleren.Tests
 				}
 				int before = _game.Requests.Count;
 
-				GameObject.Find("TileOutlineAndDetailController").GetComponent<TileOutlineAndDetailController>().DisplayMapTileOutlineView(Vector3.zero, 40, 40);
-				Host.RunFrames(5);
+				Assert.Equal("released positionButtonPrefab(Clone)", Host.Execute("release positionButtonPrefab(Clone)"));
+				MoveAndTouch(40, 40, "WorldMapController/button");
 				Assert.Equal("tapped bookmarkButton", Host.Execute("tap bookmarkButton"));
 				Host.RunFrames(5);
-				Assert.True(EZGUIStandIn.Tap("bookmarkTypeSelectDialogPrefab(Clone)/bookmarkButton"));
+				Assert.Equal("tapped bookmarkTypeSelectDialogPrefab(Clone)/bookmarkButton", Host.Execute("tap bookmarkTypeSelectDialogPrefab(Clone)/bookmarkButton"));
 				Host.RunFrames(5);
 
 				Assert.Contains(Host.ShownTexts(), t => t.EndsWith("PersonalBookmarkMaxMessage"));
@@ -227,9 +229,10 @@ namespace Solleren.Tests
 		[Fact]
 		public void StrifeDeckIsClosedOnceThePreparationHasEnded()
 		{
-			// The server's footer answer leads to the war, not the strife: the scene is changed as
-			// the war button does while a strife is held.
-			GameModel.Current.SceneChanger.Change("StrifeInformation");
+			// The footer's war button leads to the war information, whose strife button to the strife's.
+			Assert.Equal("sent OnWarButton", Host.Execute("send Footer(Clone) OnWarButton"));
+			Assert.True(Host.RunUntilScene("WarInformation", 600));
+			Assert.Equal("tapped strifeButton", Host.Execute("tap strifeButton"));
 			Assert.True(Host.RunUntilScene("StrifeInformation", 600));
 			Host.RunFrames(20);
 			Assert.Equal(StrifeModel.StrifeStates.StrifeBeforeTheStart, GameModel.Current.Strife.StrifeState);
@@ -252,6 +255,19 @@ namespace Solleren.Tests
 			CloseDialogs();
 			Assert.Equal("sent OnCityButton", Host.Execute("send Footer(Clone) OnCityButton"));
 			Assert.True(Host.RunUntilScene("City", 600));
+		}
+
+		/// <summary>
+		/// Types the tile's coordinates into the side panel's coordinate panel the player opened,
+		/// moves the map there and touches the screen's centre, over the map's button.
+		/// </summary>
+		private static void MoveAndTouch(int x, int y, string mapButton)
+		{
+			Assert.Equal("typed inputTextX", Host.Execute("type inputTextX " + x));
+			Assert.Equal("typed inputTextY", Host.Execute("type inputTextY " + y));
+			Assert.Equal("tapped moveAxisButton", Host.Execute("tap moveAxisButton"));
+			Host.RunFrames(20);
+			Assert.Equal("touched 320 568 " + mapButton, Host.Execute("touch 320 568 " + mapButton));
 		}
 
 		/// <summary>

@@ -235,7 +235,8 @@ namespace Solleren.Tests
 			Assert.True(medals < 100);
 
 			var row = Array.Find(UnityEngine.Object.FindObjectsOfType(typeof(SpriteText)), t => ((SpriteText)t).Text == "War Banner");
-			Assert.True(EZGUIStandIn.Tap(((SpriteText)row).transform.parent.Find("exchangeButton").gameObject));
+			var exchange = GameSession.NameOf(((SpriteText)row).transform.parent.Find("exchangeButton").gameObject);
+			Assert.Equal("tapped " + exchange, Host.Execute("tap " + exchange));
 			Host.RunFrames(5);
 
 			Assert.Contains(Texts(), t => t.Contains("ShortageMedalExchangeMessage " + medals));
@@ -254,7 +255,7 @@ namespace Solleren.Tests
 				int sent = _game.Requests.Count;
 
 				Assert.Equal("tapped ageConfirmationPanel/closeButton", Host.Execute("tap ageConfirmationPanel/closeButton"));
-				Assert.True(Host.RunUntilScene("City", 600));
+				Assert.True(Host.RunUntilScene("Shop", 600));
 				Assert.DoesNotContain(Since(sent), r => r.Contains("/charge/"));
 				Assert.Null(user.Birthdate.Data);
 			}
@@ -359,15 +360,27 @@ namespace Solleren.Tests
 		}
 
 		/// <summary>
-		/// Lot, Shop and Deck open from the footer's buttons; the other scenes from buttons the
-		/// host's scenes do not offer (the shop's menu, the CP popup, rewards), and the scene is
-		/// changed as those change it.
+		/// Lot, Shop and Deck open from the footer's buttons, ChargeCP and MedalShop from the shop's,
+		/// PresentBox from the picture box's (opened from Deck). Offer's shop button is hidden (Noah
+		/// has no offer) and the not-enough-CP popup that also leads there needs a price above the
+		/// player's CP, which none in the server data is: the scene is changed as they change it.
 		/// </summary>
 		private static void Enter(string scene)
 		{
 			if (scene == "Lot" || scene == "Shop" || scene == "Deck")
 			{
 				Assert.Equal("sent On" + scene + "Button", Host.Execute("send Footer(Clone) On" + scene + "Button"));
+			}
+			else if (scene != "Offer")
+			{
+				var button = scene == "ChargeCP" ? "purchaseCPButton" : scene == "MedalShop" ? "medalShopButton" : "presentButton";
+				Enter(scene == "PresentBox" ? "Deck" : "Shop");
+				if (scene == "PresentBox")
+				{
+					Assert.Equal("tapped pictureBoxButton", Host.Execute("tap pictureBoxButton"));
+					Assert.True(Host.RunUntilScene("PictureBox", 600));
+				}
+				Assert.Equal("tapped " + button, Host.Execute("tap " + button));
 			}
 			else
 			{

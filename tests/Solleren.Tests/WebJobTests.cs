@@ -54,9 +54,20 @@ namespace Solleren.Tests
 		}
 
 		/// <summary>
-		/// A scene whose button the host's scenes do not offer (Mail and Report open from the map's
-		/// side buttons while there is news of them, Help from the war play guide): the scene is
-		/// changed as that button changes it.
+		/// Taps the button that opens the scene (City's side buttons for the mail and the reports
+		/// there is news of, the war play guide's help button); the scene's page loads.
+		/// </summary>
+		private static UniWebView OpenWith(string button, string scene)
+		{
+			Assert.Equal("tapped " + button, Host.Execute("tap " + button));
+			Assert.True(Host.RunUntilScene(scene, 600));
+			Host.RunFrames(5);
+			return Page();
+		}
+
+		/// <summary>
+		/// A scene whose button the host's scenes do not offer (ProfileForMap opens from a map tile
+		/// detail's owner button): the scene is changed as that button changes it.
 		/// </summary>
 		private static UniWebView ChangeScene(string scene)
 		{
@@ -171,7 +182,7 @@ namespace Solleren.Tests
 		[Fact]
 		public void MailOpensTheInboxWithTheSessionsTssid()
 		{
-			var page = ChangeScene("Mail");
+			var page = OpenWith("mailButtonPrefab(Clone)", "Mail");
 			Assert.Equal(GameModel.Current.HtmlBaseURL + "/mail/inbox.php?" + Tssid, page.currentUrl);
 			LeaveByTheFooterAfterAPoll();
 		}
@@ -187,7 +198,7 @@ namespace Solleren.Tests
 		[Fact]
 		public void ReportOpensTheReportListWithTheSessionsTssid()
 		{
-			var page = ChangeScene("Report");
+			var page = OpenWith("reportButtonPrefab(Clone)", "Report");
 			Assert.Equal(GameModel.Current.HtmlBaseURL + "/report/list.php?" + Tssid + "&war_flg=0&strife_flg=0", page.currentUrl);
 			BackToCity();
 		}
@@ -195,7 +206,7 @@ namespace Solleren.Tests
 		[Fact]
 		public void AReportLinkFetchesTheBattleForPlaybackAndThenOpensItsDetailPage()
 		{
-			var page = ChangeScene("Report");
+			var page = OpenWith("reportButtonPrefab(Clone)", "Report");
 			int sent = _game.Requests.Count;
 			page.StandInNavigate(GameModel.Current.HtmlBaseURL + "/report/list.php?open_battle_report_id=7");
 			Host.RunFrames(20);
@@ -227,10 +238,11 @@ namespace Solleren.Tests
 		[Fact]
 		public void HelpOpensTheHelpPageTheCallerChose()
 		{
-			// As the war play guide's help button does.
+			// The war play guide's help button, in the war information the footer's war button opens.
 			var url = GameModel.Current.HtmlBaseURL + "/help/detail.php?" + Tssid + "&cid=15";
-			GameModel.Current.TargetHelpURL = url;
-			var page = ChangeScene("Help");
+			Assert.Equal("sent OnWarButton", Host.Execute("send Footer(Clone) OnWarButton"));
+			Assert.True(Host.RunUntilScene("WarInformation", 600));
+			var page = OpenWith("moreHelpButtonListItemPrefab(Clone)", "Help");
 			Assert.NotNull(page);
 			Assert.Equal(url, page.currentUrl);
 			// A link on the page asks for a sync, which waits while the page holds the tasks.
@@ -281,7 +293,7 @@ namespace Solleren.Tests
 		public void OptionVolumeIsKeptForTheNextVisit()
 		{
 			Assert.Equal("sent OnTitleButton", Host.Execute("send Footer(Clone) OnTitleButton"));
-			for (int i = 0; i < 600 && Application.loadedLevelName != "WorldSwitching"; i++) Host.RunFrames(1);
+			Assert.True(Host.RunUntilScene("WorldSwitching", 600));
 			Assert.Equal("tapped titleButton", Host.Execute("tap titleButton"));
 			Assert.True(Host.RunUntilScene("Title", 600));
 			ToOption();
