@@ -360,7 +360,8 @@ namespace Start
 		/// <summary>
 		/// The duel report panel prefab: the chain duel's start and win-or-lose effects end with their
 		/// end event; the rank battle cut-in and the versus clips (on objects with DuelAnimation) with
-		/// the ones that start the versus and the HP bars; the league's final result has its rounds.
+		/// the ones that start the versus and the HP bars; the result panels it loads end with the
+		/// events that let them go on; the league's final result has its rounds.
 		/// </summary>
 		private static void DuelReportPanelClips(GameObject prefab)
 		{
@@ -368,7 +369,7 @@ namespace Start
 			var panel = prefab.GetComponent<DuelReportPanelView>();
 			foreach (var name in new[] { "chainDuelStartEffect", "winOrLoseSprite" })
 			{
-				EndEvent(((Component)typeof(DuelReportPanelView).GetField(name, field).GetValue(panel)).gameObject, "OnAnimationEnd");
+				EndEvent(((Component)typeof(DuelReportPanelView).GetField(name, field).GetValue(panel)).gameObject, "OnAnimationEnd", name == "chainDuelStartEffect" ? "StartEffect" : null);
 			}
 			foreach (var name in new[] { "rankBattleCutIn", "versus" })
 			{
@@ -376,17 +377,49 @@ namespace Start
 				clipOwner.AddComponent<DuelAnimation>();
 				EndEvent(clipOwner, name == "versus" ? "DuelVersusAnimationEnd" : "DuelRankBattleCutInEnd");
 			}
+			// The chain duel's win-or-lose effect and the players' order icons cut their cells from
+			// the effect atlas their material holds.
+			var atlas = new Material((Shader)null) { name = "ChainDuelEffect", mainTexture = new Texture2D(1024, 512) };
+			((Component)typeof(DuelReportPanelView).GetField("winOrLoseSprite", field).GetValue(panel)).renderer.sharedMaterial = atlas;
+			foreach (var name in new[] { "duelOwnUserView", "duelOpponentUserView" })
+			{
+				var user = typeof(DuelReportPanelView).GetField(name, field).GetValue(panel);
+				((Component)typeof(DuelUserView).GetField("orderIcon", field).GetValue(user)).renderer.sharedMaterial = atlas;
+			}
+			// The result panels it loads: the win-or-lose symbol's clips (on an object with
+			// DuelAnimation) end with the event that enables the next button; so does the league
+			// round result's animation, on its child; the league's final result shows itself at the
+			// end of its own.
+			var winLose = ((GameObject)Resources.Load("Duel/Prefabs/WinLosePanel")).GetComponent<WinLosePanelView>();
+			var symbol = ((Component)typeof(WinLosePanelView).GetField("winLoseSprite", field).GetValue(winLose)).gameObject;
+			symbol.GetComponent<DuelAnimation>();
+			EndEvent(symbol, "DuelWinOrLoseAnimationEnd", "DuelWin");
+			EndEvent(symbol, "DuelWinOrLoseAnimationEnd", "DuelLose");
+			var round = ((GameObject)Resources.Load("LeagueDuel/Prefabs/LeagueDuelResultPanel")).GetComponent<LeagueDuelResultView>();
+			var roundAnimation = ((Component)typeof(LeagueDuelResultView).GetField("resultAnimation", field).GetValue(round)).gameObject;
+			roundAnimation.GetComponent<LeagueDuelResultAnimation>();
+			EndEvent(roundAnimation, "ResultAnimationFinished");
+			var final = (GameObject)Resources.Load("LeagueDuel/Prefabs/LeagueDuelFinalResultPanel");
+			final.GetComponent<LeagueDuelResultAnimation>();
+			EndEvent(final, "FinalResultAnimationFinished");
 			// The league's final result panel, which the report panel loads, has a row for each round
 			// of a league (six: the server's league has three played and three to go).
 			HoldList(((GameObject)Resources.Load("LeagueDuel/Prefabs/LeagueDuelFinalResultPanel")).GetComponent<LeagueDuelFinalResultView>(), "rounds", 6);
 		}
 
 		/// <summary>
-		/// Gives the default clip of the object's animation an event at its end.
+		/// Gives the object's clip of that name (its default clip when no name is given) an event at
+		/// its end, once: a prefab asset loaded from Resources keeps it for the next scene.
 		/// </summary>
-		private static void EndEvent(GameObject owner, string functionName)
+		private static void EndEvent(GameObject owner, string functionName, string clipName = null)
 		{
-			var clip = owner.animation.clip;
+			var clip = clipName == null ? owner.animation.clip : owner.animation.GetClip(clipName);
+			if (clip == null)
+			{
+				clip = new AnimationClip { name = clipName };
+				owner.animation.AddClip(clip, clipName);
+			}
+			if (clip.events.Any(e => e.functionName == functionName)) return;
 			clip.AddEvent(new AnimationEvent { time = clip.length, functionName = functionName });
 		}
 

@@ -5,8 +5,8 @@ using Solleren.TSS.RPC;
 
 /// <summary>
 /// チーム対抗戦の対戦結果パネル: the result of one league round (the matches of the members and
-/// the team's win or loss), shown among the duel reports. Its animation enables the next button
-/// when it ends (LeagueDuelResultAnimation).
+/// the team's win or loss), shown among the duel reports. Its animation, on a child, enables the
+/// next button when it ends (LeagueDuelResultAnimation, beside it, finds this view on its parent).
 /// </summary>
 public class LeagueDuelResultView : MonoBehaviour
 {
@@ -31,6 +31,9 @@ public class LeagueDuelResultView : MonoBehaviour
 
 	[SerializeField]
 	private List<SpriteText> matches = null;	// 1試合ごとの結果
+
+	[SerializeField]
+	private Animation resultAnimation = null;
 	#endregion
 
 	private UIPanel panel;
@@ -75,9 +78,9 @@ public class LeagueDuelResultView : MonoBehaviour
 		this.nextButton.Text = (isLastPanel && duelReport.IsLastReport) ? TermDefinition.Instance.Close : TermDefinition.Instance.Next;
 		// Enabled again by the animation event at its end.
 		this.SetNextButtonState(false);
-		if (this.animation != null)
+		if (this.resultAnimation != null)
 		{
-			this.animation.Play();
+			this.resultAnimation.Play();
 		}
 		else
 		{

@@ -38,6 +38,8 @@ namespace UnityEngine
 			}
 		}
 
+		public AnimationEvent[] events { get { return m_events.ToArray(); } }
+
 		public void AddEvent(AnimationEvent evt)
 		{
 			m_events.Add(evt);

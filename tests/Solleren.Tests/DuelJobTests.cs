@@ -89,19 +89,31 @@ namespace Solleren.Tests
 
 		/// <summary>
 		/// Job 22: the chain duel (reached from the footer's Duel button while a chain duel is held)
-		/// shows its record; the entry unit's deck button opens ChainDuelDeck, whose entry button and
-		/// confirmation register both chain decks (/pvp/register_chain_duel.php); the order panel's
-		/// drag swaps the units, which its confirmation registers in the new order.
+		/// plays its reports to their end and shows its record; the entry unit's deck button opens
+		/// ChainDuelDeck, whose entry button and confirmation register both chain decks
+		/// (/pvp/register_chain_duel.php); the order panel's drag swaps the units, which its
+		/// confirmation registers in the new order.
 		/// </summary>
 		[Fact]
 		public void ChainDuelRegistersBothDecks()
 		{
 			int sent = _game.Requests.Count;
-			// The server's team also holds a league duel, which takes the footer's Duel button.
-			GameModel.Current.SceneChanger.Change("ChainDuel");
+			// The server's team also holds a league duel, which takes the footer's Duel button: a
+			// page's link leads there.
+			Assert.Equal("sent ChangeScene", Host.Execute("send CommonObject ChangeScene ChainDuel"));
 			Assert.True(Host.RunUntilScene("ChainDuel", 600));
 			Host.RunFrames(10);
 			Assert.Contains(_game.Requests.Skip(sent), r => r.StartsWith("POST /api/pvp/pvpcard_character.php {\"is_chain_duel\":true"));
+			// The league's two rounds, then the two chain duels: each battle's effects end by
+			// themselves, a tap shows its result, whose next button the end of its clip enables; the
+			// last one's marks them all read.
+			for (int i = 0; i < 40 && !_game.Requests.Skip(sent).Any(r => r.Contains("/pvp/acquire_reward_duel.php")); i++)
+			{
+				Host.RunFrames(60);
+				Host.Execute("tap screenTapButton");
+				Host.Execute("tap nextButton");
+			}
+			Assert.Contains(_game.Requests.Skip(sent), r => r.Contains("/pvp/acquire_reward_duel.php {\"duel_id\":[1,2,11,12]"));
 			var texts = Host.ShownTexts();
 			Assert.Contains("winLossText: TotalWinLoseFormat 4 3 1", texts);
 			Assert.Contains("rankingText: DuelRankOrder 8", texts);
