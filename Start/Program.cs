@@ -8,8 +8,10 @@ namespace Start
 	{
 		public static int Main(string[] args)
 		{
-			using (StandIn.GameServer.Start(Host.ServerPort()))
+			using (var server = StandIn.GameServer.Start(Host.ServerPort()))
 			{
+				// The requests the game sends, as the server's log shows them.
+				server.Log = request => Console.WriteLine("server: " + request);
 				Host.Boot();
 				Console.WriteLine(Host.Execute("frames 1"));
 				string line;

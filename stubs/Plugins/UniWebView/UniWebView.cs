@@ -1,10 +1,11 @@
 // Stand-in for UniWebView, the in-game browser plug-in: a plain stand-in for the native web view.
 // It keeps the URL, the insets, the shown state, the URL schemes it listens for and the pages
-// loaded; it renders nothing and fetches nothing. Load raises OnLoadBegin and then OnLoadComplete
-// (success) in the second Update after it, unless Stop comes first: the native view loads on its
-// own, so a view destroyed in the frame its Load was asked for raises neither. The start program
-// delivers a tap on a link in the page through StandInNavigate: a URL of a listened scheme raises
-// OnReceivedMessage, any other URL is loaded.
+// loaded (and logs each page's URL, as the address bar would show it); it renders nothing and
+// fetches nothing. Load raises OnLoadBegin and then OnLoadComplete (success) in the second Update
+// after it, unless Stop comes first: the native view loads on its own, so a view destroyed in the
+// frame its Load was asked for raises neither. The start program delivers a tap on a link in the
+// page through StandInNavigate: a URL of a listened scheme raises OnReceivedMessage, any other URL
+// is loaded.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -113,6 +114,7 @@ public class UniWebView : MonoBehaviour
 		loadingUrl = null;
 		currentUrl = loading;
 		history.Add(loading);
+		Debug.Log("UniWebView loaded " + loading);
 		if (OnLoadComplete != null) OnLoadComplete(this, true, null);
 	}
 }
