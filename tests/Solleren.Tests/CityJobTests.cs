@@ -165,9 +165,9 @@ namespace Solleren.Tests
 			{
 				TapCard(5002);
 				var sent = _game.Requests.Count;
-				var addButton = Object.FindObjectsOfType(typeof(SpriteText)).Cast<SpriteText>()
-					.First(t => t.Text == "SkillStockUnionAdd" && t.gameObject.activeInHierarchy).transform.parent.gameObject;
-				Tap(GameSession.NameOf(addButton));
+				// The second skill slot is the card's empty one.
+				Assert.Contains("spriteText: SkillStockUnionAdd", Host.ShownTexts());
+				Tap("skillOutlinePrefab(Clone)/button 2");
 				Host.RunFrames(30);
 
 				Assert.Contains(_game.Requests.Skip(sent), r => r.Contains("/union/get_stock_skill.php"));

@@ -79,6 +79,32 @@ namespace Solleren.Tests
 		}
 
 		[Fact]
+		public void ACallbackThatThrowsIsLoggedOnceWithItsPlaceAndFaultsTheTaskForItsErrorHandlers()
+		{
+			var logged = new List<string>();
+			UnityEngine.Application.RegisterLogCallback((condition, stackTrace, type) => logged.Add(type + " " + condition));
+			try
+			{
+				IEnumerable<Exception> reported = null;
+				var task = new Task<int>(success => Request(success, new CancellationTokenSource(), 3))
+					.OnComplete(t => { throw new InvalidOperationException("callback broke"); });
+				task.OnErrorAsOne(errors => reported = errors.ToList());
+
+				Run(task);
+
+				var line = Assert.Single(logged);
+				Assert.StartsWith("Exception InvalidOperationException: callback broke", line);
+				Assert.Contains(nameof(ACallbackThatThrowsIsLoggedOnceWithItsPlaceAndFaultsTheTaskForItsErrorHandlers), line);
+				Assert.Equal(TaskStatus.Faulted, task.Status);
+				Assert.IsType<InvalidOperationException>(Assert.Single(reported));
+			}
+			finally
+			{
+				UnityEngine.Application.RegisterLogCallback(null);
+			}
+		}
+
+		[Fact]
 		public void CancelEndsTheTaskAndSignalsItsTokenSource()
 		{
 			var cts = new CancellationTokenSource();

@@ -79,6 +79,14 @@ namespace Solleren.Tests
 		}
 
 		/// <summary>
+		/// A tap on a link of the shown page to that path of the game's web pages.
+		/// </summary>
+		private static void Navigate(string pathAndQuery)
+		{
+			Assert.Equal("sent StandInNavigate", Host.Execute("send UniWebviewObject StandInNavigate " + GameModel.Current.HtmlBaseURL + pathAndQuery));
+		}
+
+		/// <summary>
 		/// Lets the footer's new-info poll come due on a page that holds the game's tasks, then
 		/// leaves the page as the command does, for City: the held request goes out and City loads.
 		/// </summary>
@@ -114,8 +122,7 @@ namespace Solleren.Tests
 			Assert.Equal(GameModel.Current.HtmlBaseURL + "/quest/index.php?" + Tssid, page.currentUrl);
 			Assert.True(page.StandInShown);
 			// The page's link starts the navigation guide, whose go-to button leads to its scene.
-			page.StandInNavigate(GameModel.Current.HtmlBaseURL + "/quest/index.php?start_quest_navi=" + System.Uri.EscapeDataString("{\"asset_name\":\"city\",\"next_scene_name\":\"City\"}"));
-			Host.RunFrames(5);
+			Navigate("/quest/index.php?start_quest_navi=" + System.Uri.EscapeDataString("{\"asset_name\":\"city\",\"next_scene_name\":\"City\"}"));
 			Assert.Contains("spriteText: GoTo City", Host.ShownTexts());
 			LeaveAfterAPoll("tap changeSceneButton", "tapped changeSceneButton");
 		}
@@ -206,10 +213,10 @@ namespace Solleren.Tests
 		[Fact]
 		public void AReportLinkFetchesTheBattleForPlaybackAndThenOpensItsDetailPage()
 		{
-			var page = OpenWith("reportButtonPrefab(Clone)", "Report");
+			OpenWith("reportButtonPrefab(Clone)", "Report");
 			int sent = _game.Requests.Count;
-			page.StandInNavigate(GameModel.Current.HtmlBaseURL + "/report/list.php?open_battle_report_id=7");
-			Host.RunFrames(20);
+			Navigate("/report/list.php?open_battle_report_id=7");
+			Host.RunFrames(10);
 			Assert.Contains(Since(sent), r => r.Contains("/battle/get_report.php") && r.Contains("\"report_id\":7"));
 			Assert.Contains(Host.ShownTexts(), t => t == "title: Battle at Aster Keep");
 			// The playback runs through its phases, turns and effects to the result panel, whose
@@ -228,10 +235,20 @@ namespace Solleren.Tests
 			Assert.Equal(GameModel.Current.HtmlBaseURL + "/profile/index.php?" + Tssid, page.currentUrl);
 			LeaveByTheFooterAfterAPoll();
 
-			// A map tile's owner button opens that player's profile.
-			GameModel.Current.HtmlData.ProfileId = 1002;
-			page = ChangeScene("ProfileForMap");
-			Assert.Equal(GameModel.Current.HtmlBaseURL + "/profile/user.php?" + Tssid + "&id=1002&from_unity=true", page.currentUrl);
+			// A map tile's owner button opens that player's profile: the map moved to the rival's
+			// keep, the tile touched, its detail, the owner's name released.
+			Assert.Equal("sent OnMapButton", Host.Execute("send Footer(Clone) OnMapButton"));
+			Assert.True(Host.RunUntilScene("Map", 600));
+			Assert.Equal("released positionButtonPrefab(Clone)", Host.Execute("release positionButtonPrefab(Clone)"));
+			Assert.Equal("typed inputTextX", Host.Execute("type inputTextX 47"));
+			Assert.Equal("typed inputTextY", Host.Execute("type inputTextY 45"));
+			Assert.Equal("tapped moveAxisButton", Host.Execute("tap moveAxisButton"));
+			Assert.Equal("touched 320 568 WorldMapController/button", Host.Execute("touch 320 568 WorldMapController/button"));
+			Assert.Equal("tapped detailButton", Host.Execute("tap detailButton"));
+			Assert.Equal("released ownerButton", Host.Execute("release ownerButton"));
+			Assert.True(Host.RunUntilScene("ProfileForMap", 600));
+			Host.RunFrames(5);
+			Assert.Equal(GameModel.Current.HtmlBaseURL + "/profile/user.php?" + Tssid + "&id=1002&from_unity=true", Page().currentUrl);
 			LeaveByTheFooterAfterAPoll();
 		}
 
@@ -247,7 +264,7 @@ namespace Solleren.Tests
 			Assert.Equal(url, page.currentUrl);
 			// A link on the page asks for a sync, which waits while the page holds the tasks.
 			int sent = _game.Requests.Count;
-			page.StandInNavigate(url + "&synchronize_flag=1");
+			Navigate("/help/detail.php?" + Tssid + "&cid=15&synchronize_flag=1");
 			LeaveByTheFooterAfterAPoll();
 			Assert.Contains(Since(sent), r => r.Contains("/startup/synchronize.php"));
 		}
