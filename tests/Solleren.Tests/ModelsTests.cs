@@ -240,5 +240,21 @@ namespace Solleren.Tests
 			game.HandleRpcoderException(retention);
 			Assert.Empty(scenes.Calls);
 		}
+
+		/// <summary>
+		/// The tiles loaded around the world's corner stay on the grid: with an even size the last
+		/// column is Size - 1 - Size/2.
+		/// </summary>
+		[Fact]
+		public void TheLoadedRangeAtTheWorldsCornerEndsAtTheGridsLastCell()
+		{
+			var map = new MapData(100, null);
+			var loaded = new Solleren.TSS.Models.Range();
+			map.MapDetailLoaded += range => loaded = range;
+
+			map.SetLoadedFlag(49, 49, 10);
+
+			Assert.Equal(new[] { 44, 44, 49, 49 }, new[] { loaded.MinX, loaded.MinY, loaded.MaxX, loaded.MaxY });
+		}
 	}
 }

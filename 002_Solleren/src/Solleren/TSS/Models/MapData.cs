@@ -236,12 +236,11 @@ namespace Solleren.TSS.Models
         public void SetLoadedFlag(int centerX, int centerY, int size)
         {
             int halfSize = Size / 2;
-            // The range is clamped to the grid on each side. The upper bound can reach +Size/2,
-            // which is one cell past the grid when Size is even.
+            // The range is clamped to the grid on each side: from -Size/2 to Size - 1 - Size/2.
             int minX = Math.Max(centerX - size / 2, -halfSize);
-            int maxX = Math.Min(centerX + size / 2, halfSize);
+            int maxX = Math.Min(centerX + size / 2, Size - 1 - halfSize);
             int minY = Math.Max(centerY - size / 2, -halfSize);
-            int maxY = Math.Min(centerY + size / 2, halfSize);
+            int maxY = Math.Min(centerY + size / 2, Size - 1 - halfSize);
 
             var loadedRange = new Range(minX, minY, maxX, maxY);
 
