@@ -190,6 +190,32 @@ namespace Solleren.Tests
 		}
 
 		/// <summary>
+		/// The war map's deck button opens the war deck, whose card button opens the war card
+		/// selector: a card dragged from the list into the selected cards is set as the war deck.
+		/// </summary>
+		[Fact]
+		public void TheWarCardSelectorSetsTheCardDraggedIntoTheWarDeck()
+		{
+			Assert.Equal("sent OnWarButton", Host.Execute("send Footer(Clone) OnWarButton"));
+			Assert.True(Host.RunUntilScene("WarInformation", 600));
+			Assert.Equal("tapped warMapButton", Host.Execute("tap warMapButton"));
+			Assert.True(Host.RunUntilScene("WarMap", 600));
+			Host.RunFrames(20);
+			Assert.Equal("tapped deckButtonPrefab(Clone)", Host.Execute("tap deckButtonPrefab(Clone)"));
+			Assert.True(Host.RunUntilScene("WarDeck", 600));
+			Host.RunFrames(20);
+			Assert.Equal("tapped warCardSelectButton", Host.Execute("tap warCardSelectButton"));
+			Assert.True(Host.RunUntilScene("WarCardSelector", 600));
+			Host.RunFrames(20);
+
+			Assert.Equal("dragged cardThumbnailPrefab(Clone)/thumbnailButton 1 to selectedCardsArea", Host.Execute("drag cardThumbnailPrefab(Clone)/thumbnailButton 1 selectedCardsArea"));
+			Assert.Equal("tapped finishButton", Host.Execute("tap finishButton"));
+			Assert.True(Host.RunUntilScene("WarDeck", 600));
+			Assert.Contains(_game.Requests, r => r.Contains("/war/set_deck.php {\"card_ids\":[5006,5002,5003]"));
+			LeaveForCity();
+		}
+
+		/// <summary>
 		/// Job 26: the strife information (where the war information's strife button leads while a
 		/// strife is held) shows the server's strife between the teams; its map button synchronizes
 		/// the strife and opens the war map on the strife's map.
