@@ -165,6 +165,15 @@ namespace Start
 				Engine.CreateBlank("VillagePanel").AddComponent<VillagePanelView>();
 				var outline = controller.transform.FindChild("facilityOutlinePanel").GetComponent<FacilityOutlineView>();
 				((Component)typeof(FacilityOutlineView).GetField("detailButton", field).GetValue(outline)).gameObject.name = CityController.UI_NAME_FACILITY_DETAIL_BUTTON;
+				// The side buttons stand in their own column outside the panels, as the map's side
+				// panel holds them: the village list's area button, the battle queue's attack button
+				// and the facility queue's action button.
+				var sideButtons = new GameObject("sidePanelButtons");
+				sideButtons.transform.parent = controller.transform;
+				typeof(VillageListView).GetField("sidePanelButtons", field).SetValue(controller.transform.FindChild("villageListPanel").GetComponent<VillageListView>(), sideButtons);
+				typeof(BattleQueueView).GetField("sidePanelButtons", field).SetValue(controller.transform.FindChild("battleQueuePanel").GetComponent<BattleQueueView>(), sideButtons);
+				var queue = controller.transform.FindChild("facilityQueuePanel").GetComponent<FacilityQueueView>();
+				((Component)typeof(FacilityQueueView).GetField("actionButton", field).GetValue(queue)).transform.parent = sideButtons.transform;
 				break;
 			case "Map":
 			case "WarMap":
@@ -239,12 +248,28 @@ namespace Start
 				}
 				break;
 			case "WarCardSelector":
-				// The row of the chosen cards stands above the card list.
+			case "TakeOverCards":
+				// The row of the chosen cards stands above the card list; the take-over's five slots
+				// stand a card and a gap apart around its centre.
 				controller.transform.Find("deckView/selectedCardsArea").position = new Vector3(0f, 250f, 0f);
+				if (sceneName == "TakeOverCards")
+				{
+					var selectorPanel = ((GameObject)typeof(CardSelectorDeckView).GetField("cardPanelPrefab", field).GetValue(controller.transform.Find("deckView").GetComponent<CardSelectorDeckView>())).GetComponent<CardSelectorPanel>();
+					typeof(CardSelectorPanel).GetField("itemSpacingX", field).SetValue(selectorPanel, 110f);
+					typeof(CardSelectorPanel).GetField("posisionX", field).SetValue(selectorPanel, -220f);
+				}
 				break;
 			case "Shop":
 				// The cost-up dialog finds the scene's panel manager by name.
 				controller.transform.FindChild("panelManager").gameObject.name = "PanelManager";
+				break;
+			case "WorldSelection":
+				// The recommended-world popup opens only when the controller shows it to a new player.
+				controller.transform.FindChild("recommendedWorldView").gameObject.SetActive(false);
+				break;
+			case "PictureBox":
+				// The card detail panel opens only when a card is tapped.
+				controller.transform.Find("pictureBoxView/cardDetailInfo").gameObject.SetActive(false);
 				break;
 			case "ChargeCP":
 				// The age panel opens only when the birthdate is asked for.
@@ -282,6 +307,13 @@ namespace Start
 				var unitPanel = (GameObject)Resources.Load("Dungeon/Prefabs/DungeonUnitSelectionPanel");
 				unitPanel.GetComponent<DungeonUnitSelectionView>();
 				HoldList(unitPanel.transform.FindChild("tabController").GetComponent<DungeonTabController>(), "tabList", 3);
+				// The report panels' growth list has a row for each card of a unit.
+				foreach (var reportPanel in new[] { "GoalReportPanel", "NormalReportPanel" })
+				{
+					var report = ((GameObject)Resources.Load("Dungeon/Prefabs/" + reportPanel)).GetComponent<DungeonReportView>();
+					typeof(DungeonReportView).GetField("simpleGrowthList", field).SetValue(report,
+						Enumerable.Range(0, 3).Select(i => report.transform.FindChild("simpleGrowthList" + i).gameObject).ToArray());
+				}
 				break;
 			case "LeagueDuel":
 				// The player's row and the rows of the team's two other members, each with a card
@@ -307,8 +339,9 @@ namespace Start
 				HoldList(opponentRow.GetComponent<LeagueDuelMemberItem>(), "cards", 3);
 				break;
 			case "Lot":
-				// The ticket, special, collabo and box lot pages stay inactive until they are opened.
-				foreach (var page in new[] { "ticketLotView", "specialLotView", "collaboLotView", "boxLotView" })
+				// The ticket, special and collabo lot pages stay inactive until they are opened (the box
+				// lot page is closed by LotView.Initialize, after its Awake).
+				foreach (var page in new[] { "ticketLotView", "specialLotView", "collaboLotView" })
 				{
 					controller.transform.Find("lotView/" + page).gameObject.SetActive(false);
 				}
@@ -318,6 +351,7 @@ namespace Start
 				HoldPanels(controller, (UIPanelManager)typeof(RegisterNewWorldController).GetField("panelManager", field).GetValue(controller), 0,
 					"goddessSpeech", "transferCodeView", "userNameEntryView", "locationSelectView");
 				SetDirections(controller.transform.FindChild("locationSelectView").GetComponent<LocationSelectView>());
+				HoldInvitation(controller);
 				break;
 			case "TakeOverUserRegistration":
 				// The scene's panel manager, which the controller finds by name; the flow's first
@@ -325,6 +359,7 @@ namespace Start
 				var takeOverPanels = Engine.CreateBlank("UIPanelManager").AddComponent<UIPanelManager>();
 				HoldPanels(controller, takeOverPanels, 1, "locationSelectView", "userNameEntryView");
 				SetDirections(controller.transform.FindChild("locationSelectView").GetComponent<LocationSelectView>());
+				HoldInvitation(controller);
 				break;
 			case "Report":
 				// The battle playback card prefab's effect prefabs: their clips end with the event that
@@ -361,7 +396,8 @@ namespace Start
 		/// The duel report panel prefab: the chain duel's start and win-or-lose effects end with their
 		/// end event; the rank battle cut-in and the versus clips (on objects with DuelAnimation) with
 		/// the ones that start the versus and the HP bars; the result panels it loads end with the
-		/// events that let them go on; the league's final result has its rounds.
+		/// events that let them go on; the league's round result has its matches, its final result
+		/// its rounds.
 		/// </summary>
 		private static void DuelReportPanelClips(GameObject prefab)
 		{
@@ -399,6 +435,8 @@ namespace Start
 			var roundAnimation = ((Component)typeof(LeagueDuelResultView).GetField("resultAnimation", field).GetValue(round)).gameObject;
 			roundAnimation.GetComponent<LeagueDuelResultAnimation>();
 			EndEvent(roundAnimation, "ResultAnimationFinished");
+			// Its list of the round's matches has a row for each member of a team.
+			HoldList(round, "matches", 3);
 			var final = (GameObject)Resources.Load("LeagueDuel/Prefabs/LeagueDuelFinalResultPanel");
 			final.GetComponent<LeagueDuelResultAnimation>();
 			EndEvent(final, "FinalResultAnimationFinished");
@@ -464,6 +502,21 @@ namespace Start
 			{
 				typeof(LocationView).GetField("id", field).SetValue(location.GetValue(view),
 					Enum.Parse(typeof(WorldSelectionViewModel.DirectionID), location.Name.Substring("location".Length)));
+			}
+		}
+
+		/// <summary>
+		/// The name entry panel's invitation label, notice and code field stand under its invitation
+		/// root, which the panel hides for a world that cannot invite.
+		/// </summary>
+		private static void HoldInvitation(Component controller)
+		{
+			const BindingFlags field = BindingFlags.NonPublic | BindingFlags.Instance;
+			var entry = controller.transform.FindChild("userNameEntryView").GetComponent<UserNameEntryView>();
+			var root = (GameObject)typeof(UserNameEntryView).GetField("invitationRoot", field).GetValue(entry);
+			foreach (var name in new[] { "invitationLabel", "invitationNotice", "invitationCodeField" })
+			{
+				((Component)typeof(UserNameEntryView).GetField(name, field).GetValue(entry)).transform.parent = root.transform;
 			}
 		}
 

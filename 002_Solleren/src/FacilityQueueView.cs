@@ -6,7 +6,8 @@ using Solleren.TSS.RPC;
 
 /// <summary>
 /// 施設キューパネル: the facility works queued in the current village, each with the time left,
-/// and the finish-now button (wired by CityController), enabled while there is work.
+/// and the finish-now button (wired by CityController), enabled while there is work. City's
+/// action button, which brings the panel in, is wired here to CityController.OnActionButton.
 /// </summary>
 public class FacilityQueueView : MonoBehaviour
 {
@@ -22,6 +23,9 @@ public class FacilityQueueView : MonoBehaviour
 
 	[SerializeField]
 	private UIButton finishConstructionNowButton = null;	// 即時完成
+
+	[SerializeField]
+	private UIButton actionButton = null;	// 行動ボタン
 	#endregion
 
 	public UIButton FinishConstructionNowButton
@@ -32,6 +36,7 @@ public class FacilityQueueView : MonoBehaviour
 	void Start()
 	{
 		this.background.Title = TermDefinition.Instance.Header_ConstructionInformation;
+		this.actionButton.SetInputDelegate(GameObject.Find("CityController").GetComponent<CityController>().OnActionButton);
 	}
 
 	/// <summary>
