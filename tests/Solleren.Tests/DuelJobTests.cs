@@ -222,6 +222,8 @@ namespace Solleren.Tests
 			ToWorldList();
 			ScrollWorldList(2);
 			Assert.Contains("worldName: Second World", Host.ShownTexts());
+			// The recommended world is offered to a new player only; Second World cannot invite.
+			Assert.DoesNotContain(Host.ShownTexts(), t => t.Contains("CloseRecommendedWorld"));
 			Assert.Equal("tapped registButton", Host.Execute("tap registButton"));
 			Assert.True(Host.RunUntilScene("UserRegistration", 600));
 			Host.RunFrames(10);
@@ -241,6 +243,7 @@ namespace Solleren.Tests
 			Assert.Equal("tapped rightButton", Host.Execute("tap rightButton"));
 			Host.RunFrames(5);
 
+			Assert.DoesNotContain(Host.ShownTexts(), t => t.Contains("InviteCode"));
 			int sent = _game.Requests.Count;
 			Assert.Equal("typed userNameField", Host.Execute("type userNameField Newcomer"));
 			Assert.Equal("tapped userNameEntryView/decideButton", Host.Execute("tap userNameEntryView/decideButton"));
@@ -320,6 +323,12 @@ namespace Solleren.Tests
 			Host.RunFrames(10);
 			Assert.Contains("titleDeck: Title_TakeOverCards (Old World)", Host.ShownTexts());
 			Assert.Equal("tapped centerButton", Host.Execute("tap centerButton"));
+			// The third card dragged off leaves two: Done asks for three, and the card goes back.
+			Assert.Equal("dragged cardPrefab(Clone)/Button 3 to cardListViewGameObject", Host.Execute("drag cardPrefab(Clone)/Button 3 cardListViewGameObject"));
+			Assert.Equal("tapped finishButton", Host.Execute("tap finishButton"));
+			Assert.Contains(Host.ShownTexts(), t => t.EndsWith("TakeOverLackCardMessage 3"));
+			Assert.Equal("tapped centerButton", Host.Execute("tap centerButton"));
+			Assert.Equal("dragged cardThumbnailPrefab(Clone)/thumbnailButton 1 to selectedCardsArea", Host.Execute("drag cardThumbnailPrefab(Clone)/thumbnailButton 1 selectedCardsArea"));
 			Assert.Equal("tapped finishButton", Host.Execute("tap finishButton"));
 			Host.RunFrames(5);
 			Assert.Contains("takeOverCardsOfWorldMessage: TakeOverCardsOfSubWorldInfo Old World 3", Host.ShownTexts());

@@ -126,6 +126,7 @@ namespace Solleren.Tests
 			Host.RunFrames(60);
 			Assert.Contains(_game.Requests, r => r.Contains("/dungeon/get_dungeon.php"));
 			Assert.Contains("dungeonName: Old Mine", Host.ShownTexts());
+			Assert.Contains("growthInfo: CombatPowerGrowthInDungeon 431 434", Host.ShownTexts());
 
 			Assert.Equal("tapped dungeonItemPrefab(Clone)/button", Host.Execute("tap dungeonItemPrefab(Clone)/button"));
 			Host.RunFrames(5);

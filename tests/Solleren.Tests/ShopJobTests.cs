@@ -332,6 +332,7 @@ namespace Solleren.Tests
 			Host.RunFrames(10);
 			int sent = _game.Requests.Count;
 			Assert.Contains(Texts(), t => t.Contains("Collected 5 cards."));
+			Assert.DoesNotContain("title: Detail", Texts());
 
 			Assert.Equal("tapped centerButton", Host.Execute("tap centerButton"));
 			Host.RunFrames(30);
