@@ -98,8 +98,6 @@ class AndroidWebViewController : AndroidControllerBase, Solleren.TSS.Models.IWeb
     {
         CustomDebug.Log("OnReceivedMessageForUniWeb RawMessage : " + message.rawMessage);
         
-        this.CheckURL(message);
-
         webView.url = message.rawMessage;
         webView.Load();
     }
