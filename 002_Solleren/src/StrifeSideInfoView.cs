@@ -38,9 +38,9 @@ public class StrifeSideInfoView : MonoBehaviour {
         StopAllCoroutines();
         SetMatchingColumn();
         SetRateColumn();
-        if (GameModel.Current.Strife.StrifeState == StrifeModel.StrifeStates.BeforeEntry) {
+        if (GameModel.Current.Strife.StrifeState == StrifeModel.StrifeStates.InEntry) {
             if (removeEntryButton == null) {
-                // Created lazily on the first BeforeEntry update; later updates only show or hide
+                // Created lazily on the first InEntry update; later updates only show or hide
                 // it.
                 removeEntryButton = Utility.InstantiateGetComponent<CommonUIButton>(gameObject, removeEntryButtonPrefab);
                 removeEntryButton.Text = TermDefinition.Instance.DuelCancelButton;
@@ -48,7 +48,7 @@ public class StrifeSideInfoView : MonoBehaviour {
                 removeEntryButton.SetSize(removeEntryButtonWidth, removeEntryButtonHeight);
             }
             Utility.SetActiveRecursively(removeEntryButton.gameObject, true);
-            // Delegate is set again on each update while in BeforeEntry.
+            // Delegate is set again on each update while in InEntry.
             removeEntryButton.SetInputDelegate(OnRemoveEntryButton);
 
             StartCoroutine(MatchingTimeCountDown());
