@@ -20,6 +20,7 @@ public class StopAccountExplanationController : EventDrivenBehavior
 
     private void Start()
     {
+        GameModel.Current.SceneChanger.FadeIn();
         // The handler is removed through AddDisposable, so it does not outlive this behaviour.
         GameModel.Current.HookController.MessageReceived += HookReceived;
         AddDisposable(GameModel.Current.HookController, x => { x.MessageReceived -= HookReceived; });
