@@ -319,6 +319,7 @@ namespace Solleren.Tests
 			Assert.True(Host.RunUntilScene("TakeOverCards", 600));
 			Host.RunFrames(10);
 			Assert.Contains("titleDeck: Title_TakeOverCards (Old World)", Host.ShownTexts());
+			Assert.Contains("cardCount: TakeOverCardsCount 3 3", Host.ShownTexts());
 			Assert.Equal("tapped centerButton", Host.Execute("tap centerButton"));
 			Assert.Equal("tapped finishButton", Host.Execute("tap finishButton"));
 			Host.RunFrames(5);

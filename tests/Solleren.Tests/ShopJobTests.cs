@@ -134,7 +134,7 @@ namespace Solleren.Tests
 			Host.RunFrames(5);
 			Assert.Equal("tapped lButton", Host.Execute("tap lButton"));
 			Host.RunFrames(5);
-			Assert.Contains(Texts(), t => t.Contains("PurchaseMessage"));
+			Assert.Contains(Texts(), t => t.Contains("PurchaseMessage Gold Boost (short) 7"));
 			Assert.Equal("tapped rightButton", Host.Execute("tap rightButton"));
 			Host.RunFrames(30);
 

@@ -217,7 +217,7 @@ namespace Solleren.Tests
 			int sent = _game.Requests.Count;
 			Navigate("/report/list.php?open_battle_report_id=7");
 			Host.RunFrames(10);
-			Assert.Contains(Since(sent), r => r.Contains("/battle/get_report.php") && r.Contains("\"report_id\":7"));
+			Assert.Single(Since(sent), r => r.Contains("/battle/get_report.php") && r.Contains("\"report_id\":7"));
 			Assert.Contains(Host.ShownTexts(), t => t == "title: Battle at Aster Keep");
 			// The playback runs through its phases, turns and effects to the result panel, whose
 			// close button ends it.
