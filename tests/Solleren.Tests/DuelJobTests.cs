@@ -322,6 +322,7 @@ namespace Solleren.Tests
 			Assert.True(Host.RunUntilScene("TakeOverCards", 600));
 			Host.RunFrames(10);
 			Assert.Contains("titleDeck: Title_TakeOverCards (Old World)", Host.ShownTexts());
+			Assert.Contains("cardCount: TakeOverCardsCount 3 3", Host.ShownTexts());
 			Assert.Equal("tapped centerButton", Host.Execute("tap centerButton"));
 			// The third card dragged off leaves two: Done asks for three, and the card goes back.
 			Assert.Equal("dragged cardPrefab(Clone)/Button 3 to cardListViewGameObject", Host.Execute("drag cardPrefab(Clone)/Button 3 cardListViewGameObject"));
