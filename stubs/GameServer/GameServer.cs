@@ -1,6 +1,7 @@
 // Stand-in for the game's server. Not the real server: it answers each API path the client calls
-// with a fixed JSON reply kept in data/<group>/<name>.php.json, and an rpcoderError reply for a
-// path it has no file for.
+// with a fixed JSON reply kept in data/<group>/<name>.php.json (a world whose base_url ends in a
+// folder of data/ has its own replies there first), and an rpcoderError reply for a path it has no
+// file for.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -89,14 +90,20 @@ namespace StandIn
 
 		/// <summary>
 		/// The reply for a request path. The client posts to "&lt;base&gt;/api/&lt;group&gt;/&lt;name&gt;.php";
-		/// only the last two segments pick the file, so any prefix is served.
+		/// the last two segments pick the file, so any prefix is served. A path whose first segment is
+		/// a folder of data/ (a world's own base_url, "/world2/api/...") is answered from that folder's
+		/// file first, then from data/.
 		/// </summary>
 		public string Reply(string path)
 		{
 			var parts = path.Trim('/').Split('/');
 			string text = null;
 			if (parts.Length >= 2 && parts[parts.Length - 1].EndsWith(".php", StringComparison.Ordinal))
-				text = Read(parts[parts.Length - 2] + "/" + parts[parts.Length - 1] + ".json");
+			{
+				var name = parts[parts.Length - 2] + "/" + parts[parts.Length - 1] + ".json";
+				if (parts.Length > 2) text = Read(parts[0] + "/" + name);
+				text = text ?? Read(name);
+			}
 			if (text == null)
 				return "{\"rpcoderError\":{\"errorType\":\"RESTART\",\"message\":\"The stand-in server has no reply for " + path.Replace("\"", "") + "\"}}";
 			return Fill(text, 0);
