@@ -85,10 +85,10 @@ namespace Solleren.Tests
 		/// <summary>
 		/// The free build queue holds one work a village: the home village is building already, so
 		/// its plot's construction goes through the paid extra queue (its price on the button), which
-		/// waits while a queued work awaits its reload, and nothing is sent.
+		/// asks for the CP; declined, nothing is sent.
 		/// </summary>
 		[Fact]
-		public void ASecondBuildInABusyVillageTakesThePaidQueueAndWaitsForTheQueue()
+		public void ASecondBuildInABusyVillageTakesThePaidQueueAndAsksForItsCp()
 		{
 			var sent = _game.Requests.Count;
 			Release(GameSession.NameOf(Plot(8)));
@@ -97,8 +97,8 @@ namespace Solleren.Tests
 			Assert.Contains("spriteText: PrepareExtensionFacility\n100CP", Host.ShownTexts());
 			Release("chargeConstructionButton");
 
-			Assert.Contains(Host.ShownTexts(), s => s.EndsWith("WaitReloadFacilityQueue"));
-			Tap("centerButton");
+			Assert.Contains(Host.ShownTexts(), s => s.EndsWith("ChargeBuildFacilityConfirmation Storehouse 100"));
+			Tap("leftButton");
 			Assert.DoesNotContain(_game.Requests.Skip(sent), r => r.Contains("/facility/"));
 		}
 

@@ -249,7 +249,7 @@ namespace Solleren.Tests
 			Assert.Equal("tapped rightButton", Host.Execute("tap rightButton"));
 			Assert.True(Host.RunUntilScene("City", 1500));
 
-			Assert.Contains(_game.Requests.Skip(sent), r => r.StartsWith("POST /api/startup/regist.php")
+			Assert.Contains(_game.Requests.Skip(sent), r => r.StartsWith("POST /world2/api/startup/regist.php")
 				&& r.Contains("\"user_name\":\"Newcomer\",\"card_number\":1,\"world_id\":2,\"direction_id\":2,"));
 			Assert.Equal(2, GameModel.Current.World.WorldId);
 			Assert.True(GameModel.Current.GameWorlds.Single(w => w.WorldId == 2).RegistFlg);

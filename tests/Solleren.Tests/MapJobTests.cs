@@ -146,6 +146,7 @@ namespace Solleren.Tests
 			Host.RunFrames(20);
 			Assert.Contains(_game.Requests, r => r.Contains("/dungeon/reduce_time.php"));
 			Assert.Contains(Host.ShownTexts(), t => t.Contains("ReduceDungeonTimeSuccessMessage"));
+			Assert.Equal(280, GameModel.Current.User.UserPoint.FreeCp);
 			LeaveForCity();
 		}
 
@@ -218,7 +219,8 @@ namespace Solleren.Tests
 		/// <summary>
 		/// Job 26: the strife information (where the war information's strife button leads while a
 		/// strife is held) shows the server's strife between the teams; its map button synchronizes
-		/// the strife and opens the war map on the strife's map.
+		/// the strife and opens the war map on the strife's map, whose deck button opens the running
+		/// strife's deck.
 		/// </summary>
 		[Fact]
 		public void StrifeInformationShowsTheStrifeAndOpensItsMap()
@@ -239,6 +241,8 @@ namespace Solleren.Tests
 			Host.RunFrames(20);
 			Assert.Contains(_game.Requests, r => r.Contains("/strife/synchronize.php"));
 			Assert.Contains(_game.Requests, r => r.Contains("/strife/map.php"));
+			Assert.Equal("tapped deckButtonPrefab(Clone)", Host.Execute("tap deckButtonPrefab(Clone)"));
+			Assert.True(Host.RunUntilScene("WarDeck", 600));
 			LeaveForCity();
 		}
 
@@ -281,11 +285,11 @@ namespace Solleren.Tests
 		}
 
 		/// <summary>
-		/// Once the strife's preparation has ended (the server's strife is about to start), the
-		/// deck button warns instead of opening the deck.
+		/// Once the strife runs (the server's strife does), the strife information's deck button is
+		/// off: it takes no tap and the deck does not open.
 		/// </summary>
 		[Fact]
-		public void StrifeDeckIsClosedOnceThePreparationHasEnded()
+		public void StrifeDeckIsClosedWhileTheStrifeRuns()
 		{
 			// The footer's war button leads to the war information, whose strife button to the strife's.
 			Assert.Equal("sent OnWarButton", Host.Execute("send Footer(Clone) OnWarButton"));
@@ -293,13 +297,12 @@ namespace Solleren.Tests
 			Assert.Equal("tapped strifeButton", Host.Execute("tap strifeButton"));
 			Assert.True(Host.RunUntilScene("StrifeInformation", 600));
 			Host.RunFrames(20);
-			Assert.Equal(StrifeModel.StrifeStates.StrifeBeforeTheStart, GameModel.Current.Strife.StrifeState);
+			Assert.Equal(StrifeModel.StrifeStates.InStrife, GameModel.Current.Strife.StrifeState);
 			CloseDialogs();
 
-			Assert.Equal("tapped strifeDeckButton", Host.Execute("tap strifeDeckButton"));
+			Assert.Equal("no control strifeDeckButton", Host.Execute("tap strifeDeckButton"));
 			Host.RunFrames(20);
 
-			Assert.Contains(Host.ShownTexts(), t => t.EndsWith("NotOpenStrifeDeckWhenWarPreparationEnd"));
 			Assert.Equal("scene StrifeInformation", Host.Execute("scene"));
 			LeaveForCity();
 		}
