@@ -2,8 +2,9 @@
 //
 // The game's scenes and prefabs are engine data and are not written, so this stand-in fills what they
 // would have held with blank objects:
-// - When a component is added, each of its null fields of a Component or GameObject type that is
-//   public or [SerializeField] gets a blank object named after the field, holding a blank component
+// - When the start program adds a component (it builds the scenes), or one is added on demand or while
+//   filling, each of its null fields of a Component or GameObject type that is public or
+//   [SerializeField] gets a blank object named after the field, holding a blank component
 //   of the field's type (a Transform field gets the blank object's transform). The blank object is a
 //   child of the component's object; a field whose name says "prefab" gets a blank prefab asset
 //   instead (not in the scene, as a prefab reference is). A field whose type is already held (by a
@@ -14,7 +15,9 @@
 //   a blank material (the scene's material asset). Null serialized strings,
 //   arrays, lists and [Serializable] class fields get "", an empty array or list and a new instance,
 //   as Unity's deserialization gives them. The null slots of a pre-sized array of such a type get
-//   blank objects named after the field and the index. Engine components are not filled.
+//   blank objects named after the field and the index. Engine components are not filled, nor is a
+//   component that a script (the game's code) adds at run time: as in Unity, its fields keep their
+//   declared values.
 // - Resources.Load of a prefab that has no file gives a blank GameObject (an asset: not in the scene).
 // - Instantiate of a blank object gives a blank object.
 // - A blank object answers GetComponent<T> (and GetComponentInChildren<T>) with a blank T added on
@@ -86,7 +89,7 @@ namespace UnityEngine.StandIn
 		internal static Component AddOnDemand(GameObject go, Type type)
 		{
 			if (!typeof(Component).IsAssignableFrom(type) || type.IsAbstract || type.ContainsGenericParameters) return null;
-			return Engine.AddComponent(go, type, true);
+			return Engine.AddComponent(go, type, true, true);
 		}
 
 		internal static void Fill(Component c)

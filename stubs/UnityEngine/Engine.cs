@@ -2,7 +2,9 @@
 // has no such API); the start program that plays the Unity host's part drives it:
 //
 //   UnityEngine.StandIn.Engine.SceneLoader = name => { ... };  // called by Application.LoadLevel(name):
-//                                                              // build the scene's objects there
+//                                                              // build the scene's objects there (what
+//                                                              // the setter's assembly adds is scene
+//                                                              // content, filled: BlankObjects.cs)
 //   UnityEngine.StandIn.Engine.RunFrame();        // one frame: Start, trigger contacts, Update, Invoke,
 //   UnityEngine.StandIn.Engine.RunFrames(n);      //   coroutines, animations (and their events), LateUpdate,
 //                                                 //   end-of-frame coroutines, Destroy, level load
@@ -151,11 +153,20 @@ namespace UnityEngine.StandIn
 			return list;
 		}
 
-		internal static Component AddComponent(GameObject go, Type type) { return AddComponent(go, type, false); }
+		internal static Component AddComponent(GameObject go, Type type) { return AddComponent(go, type, false, true); }
+
+		// GameObject.AddComponent: a component the start program adds (the assembly that set SceneLoader,
+		// which builds the scenes) is scene content and is filled; one the game's code adds at run time is
+		// not: as in Unity, its fields keep their declared values.
+		internal static Component AddComponent(GameObject go, Type type, Assembly caller)
+		{
+			return AddComponent(go, type, false, SceneLoader != null && caller == SceneLoader.Method.Module.Assembly);
+		}
 
 		// awakeEvenInactive: a component supplied on demand for a prefab's copy woke when the copy was
 		// made, even if the copy has been set inactive since (Awake only; OnEnable waits for activation).
-		internal static Component AddComponent(GameObject go, Type type, bool awakeEvenInactive)
+		// fill: its blank fields get the scene's blank contents (BlankObjects.Fill).
+		internal static Component AddComponent(GameObject go, Type type, bool awakeEvenInactive, bool fill)
 		{
 			if (type == null || !typeof(Component).IsAssignableFrom(type) || type.IsAbstract || type == typeof(Transform))
 			{
@@ -163,7 +174,7 @@ namespace UnityEngine.StandIn
 				return null;
 			}
 			foreach (RequireComponent req in type.GetCustomAttributes(typeof(RequireComponent), true))
-				if (req.m_Type0 != null && Plain(go, req.m_Type0) == null) AddComponent(go, req.m_Type0);
+				if (req.m_Type0 != null && Plain(go, req.m_Type0) == null) AddComponent(go, req.m_Type0, false, fill);
 			Component c;
 			try { c = (Component)Activator.CreateInstance(type, true); }
 			catch (TargetInvocationException e) { Debug.LogException(e.InnerException ?? e); return null; }
@@ -174,7 +185,7 @@ namespace UnityEngine.StandIn
 			bool nested = s_filling > 0;
 			if (nested) s_pendingWake.Add(c);
 			s_filling++;
-			try { BlankObjects.Fill(c); }
+			try { if (fill) BlankObjects.Fill(c); }
 			finally { s_filling--; }
 			if (nested) return c;
 			if (!go.m_asset && (go.activeInHierarchy || awakeEvenInactive)) Wake(c);

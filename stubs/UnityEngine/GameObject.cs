@@ -4,6 +4,8 @@
 // (see BlankObjects.cs).
 using System;
 using System.Collections.Generic;
+using System.Reflection;
+using System.Runtime.CompilerServices;
 using UnityEngine.StandIn;
 
 namespace UnityEngine
@@ -71,9 +73,11 @@ namespace UnityEngine
 			foreach (Transform c in t.m_children.ToArray()) SetActiveSelfDeep(c, state);
 		}
 
-		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public T AddComponent<T>() where T : Component { return (T)Engine.AddComponent(this, typeof(T), Assembly.GetCallingAssembly()); }
 
-		public Component AddComponent(Type componentType) { return Engine.AddComponent(this, componentType); }
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public Component AddComponent(Type componentType) { return Engine.AddComponent(this, componentType, Assembly.GetCallingAssembly()); }
 
 		public T GetComponent<T>()
 		{
