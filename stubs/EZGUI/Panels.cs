@@ -1,6 +1,9 @@
 // Stand-in for the EZ GUI kit: the panels (UIPanelBase, UIPanel, UIBistateInteractivePanel) and
-// UIPanelManager. Transitions are placeholders that end at once: a panel brought in is activated,
-// a dismissed one deactivated. The manager shows one panel at a time and keeps which one.
+// UIPanelManager. Transitions are placeholders that take no time: a panel brought in is activated at
+// once; a dismissed one lives through the frame, as its transition does, and goes inactive in the
+// next frame's coroutine step (after Start and Update) unless it is brought in again first. The
+// manager shows one panel at a time and keeps which one.
+using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -35,6 +38,7 @@ public class UIPanelBase : MonoBehaviour
 	// One transition for each UIPanelManager.SHOW_MODE (scene data; only kept here).
 	protected EZTransitionList transitions = new EZTransitionList(6);
 	protected List<GameObject> m_children = new List<GameObject>();
+	bool m_dismissing;
 
 	public EZTransitionList Transitions
 	{
@@ -53,11 +57,30 @@ public class UIPanelBase : MonoBehaviour
 		case UIPanelManager.SHOW_MODE.FORWARD_IN:
 		case UIPanelManager.SHOW_MODE.BACK_IN:
 		case UIPanelManager.SHOW_MODE.SELECTIVE_IN:
+			m_dismissing = false;
 			gameObject.SetActive(true);
 			break;
 		default:
-			gameObject.SetActive(false);
+			m_dismissing = true;
+			if (gameObject.activeInHierarchy)
+			{
+				StartCoroutine(EndDismissal());
+			}
+			else
+			{
+				gameObject.SetActive(false);
+			}
 			break;
+		}
+	}
+
+	IEnumerator EndDismissal()
+	{
+		yield return null;
+		if (m_dismissing)
+		{
+			m_dismissing = false;
+			gameObject.SetActive(false);
 		}
 	}
 
@@ -207,7 +230,7 @@ public class UIPanelManager : MonoBehaviour
 		BringIn(FindPanel(panelIndex));
 	}
 
-	// Transitions end at once here, so this is BringIn.
+	// A panel brought in shows at once here, so this is BringIn.
 	public void BringInImmediate(int panelIndex)
 	{
 		BringIn(panelIndex);
