@@ -1,7 +1,8 @@
 // Stand-in for the EZ GUI kit: UIScrollList and UIListItemContainer. Drawing and touch scrolling
 // are placeholders. The list keeps its items in order under a "mover" child, lays them out one
 // after another along its orientation, and keeps the scroll position (0 to 1), the content
-// extents and the snapped item; scrolling is immediate.
+// extents and the snapped item; scrolling is immediate. An item the list lets go of without
+// destroying it (RemoveItem, ClearList) is unparented and hidden (inactive) until it is added again.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -246,6 +247,7 @@ public class UIScrollList : MonoBehaviour, IUIObject
 		else
 		{
 			item.transform.parent = null;
+			item.gameObject.SetActive(false);
 		}
 		RepositionItems();
 	}
@@ -268,6 +270,7 @@ public class UIScrollList : MonoBehaviour, IUIObject
 			else
 			{
 				item.transform.parent = null;
+				item.gameObject.SetActive(false);
 			}
 		}
 		snappedItem = null;
