@@ -164,6 +164,9 @@ namespace Solleren.Tests
 			try
 			{
 				TapCard(5002);
+				// The first skill slot's Detail lists the candidates to add.
+				Tap("skillOutlinePrefab(Clone)/button 1");
+				Assert.Contains("title: SkillDetail", Host.ShownTexts());
 				var sent = _game.Requests.Count;
 				// The second skill slot is the card's empty one.
 				Assert.Contains("spriteText: SkillStockUnionAdd", Host.ShownTexts());
@@ -197,12 +200,20 @@ namespace Solleren.Tests
 				GoTo("Quest");
 				Assert.Equal("sent StandInNavigate", Host.Execute("send UniWebviewObject StandInNavigate http://localhost/quest/index.php?key_quest_data={\"quest_id\":5,\"is_complete\":false}"));
 				GoTo("Map");
+				// River Village at (44, 42), from Home Village: the home tile takes no sortie (a village's own).
+				Assert.Equal("released positionButtonPrefab(Clone)", Host.Execute("release positionButtonPrefab(Clone)"));
+				Host.Execute("type inputTextX 44");
+				Host.Execute("type inputTextY 42");
+				Tap("moveAxisButton");
 				Assert.Equal("touched 320 568 WorldMapController/button", Host.Execute("touch 320 568 WorldMapController/button"));
-				// The home tile's step stands beside the outline panel (the map's own balloon at y 120).
+				// The tile's step stands beside the outline panel (the map's own balloon at y 120).
 				Assert.Contains(GameObject.Find("TutorialGuideController").transform.Cast<Transform>(), guide => guide.position.y == 137f);
 
 				Tap("dispatchButton");
 				Host.RunFrames(20);
+				// Untouched, the panel shows the status of the unit it opens on (River Village's, 60 destroyed).
+				Assert.Contains("Value: 60", Host.ShownTexts());
+				Tap("radioButtonPrefab(Clone) 1");
 				Tap("sortieButton");
 				Assert.True(GameObject.Find("SortieController/tutorialController/TutorialGuide/arrow").activeSelf);
 				Tap("leftButton");

@@ -320,6 +320,8 @@ namespace Solleren.Tests
 			Assert.Equal(1, GameModel.Current.Present.PresentCount);
 			int pages;
 			Assert.Equal("Gold", Assert.Single(GameModel.Current.Present.GetPresentSorted(PresentBoxModel.PresentSortOrder.Received_Date, 0, 5, out pages)).PresentName);
+			// One row for the present left: the row let go of is not on the screen.
+			Assert.Single(Texts(), t => t.StartsWith("title: "));
 		}
 
 		[Fact]
