@@ -3,6 +3,7 @@ using Solleren.TSS.Models;
 using Start;
 using UnityEngine;
 using Xunit;
+using static Solleren.Tests.GameSession;
 
 namespace Solleren.Tests
 {
@@ -410,51 +411,6 @@ namespace Solleren.Tests
 			Host.Execute("tap centerButton");
 			Assert.Equal("tapped duelButton", Host.Execute("tap duelButton"));
 			Assert.True(Host.RunUntilScene("Duel", 600));
-		}
-
-		/// <summary>
-		/// Waits for the scene to load and fade in (WorldSwitching's footer fades it in).
-		/// </summary>
-		private static void RunUntilLoaded(string sceneName)
-		{
-			Assert.True(Host.RunUntilScene(sceneName, 600));
-			Host.RunFrames(10);
-		}
-
-		/// <summary>
-		/// From City through the footer's Title button (WorldSwitching): picks the registered world
-		/// of that name and starts it, back in City.
-		/// </summary>
-		private static void SwitchWorld(string worldName)
-		{
-			Assert.Equal("sent OnTitleButton", Host.Execute("send Footer(Clone) OnTitleButton"));
-			RunUntilLoaded("WorldSwitching");
-			var radio = UnityEngine.StandIn.Engine.ActiveObjects()
-				.Select(go => go.GetComponent<CommonUIRadioBtn>())
-				.Single(b => b != null && b.Text == worldName);
-			var name = GameSession.NameOf(radio.gameObject);
-			Assert.Equal("tapped " + name, Host.Execute("tap " + name));
-			Assert.Contains("worldName: " + worldName, Host.ShownTexts());
-			Assert.Equal("tapped startButton", Host.Execute("tap startButton"));
-			Assert.True(Host.RunUntilScene("City", 1500));
-		}
-
-		/// <summary>
-		/// From City to the world list as the player goes there: WorldSwitching's Title button, then
-		/// Title's start button and its dialog.
-		/// </summary>
-		private static void ToWorldList()
-		{
-			Assert.Equal("sent OnTitleButton", Host.Execute("send Footer(Clone) OnTitleButton"));
-			RunUntilLoaded("WorldSwitching");
-			Assert.Equal("tapped titleButton", Host.Execute("tap titleButton"));
-			Assert.True(Host.RunUntilScene("Title", 600));
-			Host.RunFrames(10);
-			Host.Execute("send TitleController OnStartButton");
-			Host.RunFrames(5);
-			Assert.Equal("tapped centerButton", Host.Execute("tap centerButton"));
-			Assert.True(Host.RunUntilScene("WorldSelection", 600));
-			Host.RunFrames(10);
 		}
 
 		/// <summary>

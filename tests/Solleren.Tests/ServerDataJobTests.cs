@@ -4,6 +4,7 @@ using Solleren.TSS.Models;
 using Start;
 using UnityEngine;
 using Xunit;
+using static Solleren.Tests.GameSession;
 
 namespace Solleren.Tests
 {
@@ -150,15 +151,7 @@ namespace Solleren.Tests
 		/// </summary>
 		private static void InSecondWorld(Action steps)
 		{
-			GoTo("Title", "WorldSwitching");
-			Tap("titleButton");
-			Assert.True(Host.RunUntilScene("Title", 600));
-			Host.RunFrames(10);
-			Host.Execute("send TitleController OnStartButton");
-			Host.RunFrames(5);
-			Tap("centerButton");
-			Assert.True(Host.RunUntilScene("WorldSelection", 600));
-			Host.RunFrames(10);
+			ToWorldList();
 			Assert.Equal("scrolled listView to 2", Host.Execute("scroll listView 2"));
 			Tap("registButton");
 			Assert.True(Host.RunUntilScene("UserRegistration", 600));
@@ -179,11 +172,7 @@ namespace Solleren.Tests
 			finally
 			{
 				GameModel.Current.CloseDialog();
-				GoTo("Title", "WorldSwitching");
-				var home = UnityEngine.StandIn.Engine.ActiveObjects().Select(go => go.GetComponent<CommonUIRadioBtn>()).Single(b => b != null && b.Text == "Stand-in World");
-				Tap(GameSession.NameOf(home.gameObject));
-				Tap("startButton");
-				Assert.True(Host.RunUntilScene("City", 1500));
+				SwitchWorld("Stand-in World");
 			}
 		}
 
