@@ -84,6 +84,11 @@ namespace Start
 			sound.AddComponent<SoundManager>();
 			sound.SetActive(true);
 
+			// The card detail panel prefab, which Deck, Union, Duel, Dungeon and the sortie load: its
+			// skill view bears the name the skill panels find it by.
+			var cardDetail = ((GameObject)Resources.Load("Card/Prefabs/CardDetailPanel")).GetComponent<CardDetailPopupView>();
+			((Component)typeof(CardDetailPopupView).GetField("skillView", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(cardDetail)).gameObject.name = "CardSkillView";
+
 			Application.LoadLevel("Title");
 		}
 
@@ -199,6 +204,24 @@ namespace Start
 					// Its position button reads the map.
 					typeof(MapSidePanelController).GetField("mapWholeView", field).SetValue(sidePanel.AddComponent<MapSidePanelController>(), map.gameObject);
 					controller.transform.FindChild("tileOutlineController").gameObject.name = "TileOutlineAndDetailController";
+					// The tile detail prefab's action buttons show in the states their handlers act in:
+					// dispatch on any tile but a non-aggression one; the territory's level-up, removal
+					// and change to a village on the own territory; the change to a territory and the
+					// control on the own castle.
+					var detail = ((GameObject)Resources.Load("Map/Prefabs/MapTileDetailPanel")).GetComponent<MapTileDetailView>();
+					foreach (var button in new Dictionary<string, MapDetailViewState[]>
+					{
+						{ "dispatchButton", new[] { MapDetailViewState.OwnTerritory, MapDetailViewState.OwnFort, MapDetailViewState.OwnCastle, MapDetailViewState.AllianceTerritory,
+							MapDetailViewState.EnemyTerritory, MapDetailViewState.NpcTerritory, MapDetailViewState.EmptyTerritory } },
+						{ "levelUpButton", new[] { MapDetailViewState.OwnTerritory } },
+						{ "destructionButton", new[] { MapDetailViewState.OwnTerritory } },
+						{ "territoryToVillageButton", new[] { MapDetailViewState.OwnTerritory } },
+						{ "villageToTerritoryButton", new[] { MapDetailViewState.OwnCastle } },
+						{ "controllVillageButton", new[] { MapDetailViewState.OwnCastle } },
+					})
+					{
+						typeof(MapTileDetailButton).GetField("buttonEnableStateList", field).SetValue(typeof(MapTileDetailView).GetField(button.Key, field).GetValue(detail), button.Value.ToList());
+					}
 					controller.transform.FindChild("sortieController").gameObject.name = "SortieController";
 					// The outline panel's dispatch opens the scene's one sortie panel, as the map and the
 					// detail panel do.
@@ -214,8 +237,16 @@ namespace Start
 				}
 				else
 				{
-					// Its coordinate button reads the map.
-					typeof(WarSidePanelController).GetField("mapWholeView", field).SetValue(sidePanel.AddComponent<WarSidePanelController>(), map.GetComponent<MapWholeView>());
+					// Its coordinate button reads the map; the area, attack and tactics buttons stand in its
+					// side button column with its own, outside their panels.
+					var warSide = sidePanel.AddComponent<WarSidePanelController>();
+					typeof(WarSidePanelController).GetField("mapWholeView", field).SetValue(warSide, map.GetComponent<MapWholeView>());
+					var warSideButtons = typeof(WarSidePanelController).GetField("sidePanelButtons", field).GetValue(warSide);
+					foreach (var panel in new Dictionary<string, Type> { { "villageListPanel", typeof(WarVillageListPanelView) }, { "battleQueuePanel", typeof(BattleQueueView) }, { "warTacticsPanel", typeof(WarTacticsView) } })
+					{
+						var view = ((Component)typeof(WarSidePanelController).GetField(panel.Key, field).GetValue(warSide)).GetComponent(panel.Value);
+						panel.Value.GetField("sidePanelButtons", field).SetValue(view, warSideButtons);
+					}
 					Engine.CreateBlank("WarMapHeaderController").AddComponent<WarMapHeaderController>();
 				}
 				// The side panel's coordinate fields take digits only.
@@ -272,8 +303,20 @@ namespace Start
 				controller.transform.Find("pictureBoxView/cardDetailInfo").gameObject.SetActive(false);
 				break;
 			case "ChargeCP":
-				// The age panel opens only when the birthdate is asked for.
-				controller.transform.FindChild("ageConfirmationPanel").gameObject.SetActive(false);
+				// The age panel opens only when the birthdate is asked for; its year and month lists,
+				// from its select list prefab, snap as a selection wheel does.
+				var agePanel = controller.transform.FindChild("ageConfirmationPanel");
+				agePanel.gameObject.SetActive(false);
+				var selectList = ((Component)typeof(AgeConfirmationPanel).GetField("selectScrollPrefab", field).GetValue(agePanel.GetComponent<AgeConfirmationPanel>())).GetComponent<CommonSelectScrollList>();
+				((UIScrollList)typeof(CommonSelectScrollList).GetField("scrollList", field).GetValue(selectList)).snap = true;
+				break;
+			case "Union":
+				// The union animation's progress bar prefab: its skill limit break clip ends with the
+				// event that shows the result.
+				var unionAnimation = ((GameObject)typeof(UnionDeckView).GetField("unionAnimationPanel", field).GetValue(typeof(UnionController).GetField("unionDeckView", field).GetValue(controller))).GetComponent<UnionAnimationView>();
+				var progressBar = (GameObject)typeof(UnionAnimationView).GetField("progressBarPrefab", field).GetValue(unionAnimation);
+				progressBar.GetComponent<UnionProgressBar>();
+				EndEvent(progressBar, "OnSkillLimitBreakAnimationEnd", "LimitBreakSkill");
 				break;
 			case "ChainDuel":
 			case "ChainDuelDeck":
