@@ -1,7 +1,7 @@
 // Stand-in for the game's server. Not the real server: it answers each API path the client calls
 // with a fixed JSON reply kept in data/<group>/<name>.php.json (a world whose base_url ends in a
-// folder of data/ has its own replies there first), and an rpcoderError reply for a path it has no
-// file for.
+// folder of data/ has its own replies and includes there first), and an rpcoderError reply for a
+// path it has no file for.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -92,7 +92,7 @@ namespace StandIn
 		/// The reply for a request path. The client posts to "&lt;base&gt;/api/&lt;group&gt;/&lt;name&gt;.php";
 		/// the last two segments pick the file, so any prefix is served. A path whose first segment is
 		/// a folder of data/ (a world's own base_url, "/world2/api/...") is answered from that folder's
-		/// file first, then from data/.
+		/// file first, then from data/ (its includes likewise, see Fill).
 		/// </summary>
 		public string Reply(string path)
 		{
@@ -106,19 +106,25 @@ namespace StandIn
 			}
 			if (text == null)
 				return "{\"rpcoderError\":{\"errorType\":\"RESTART\",\"message\":\"The stand-in server has no reply for " + path.Replace("\"", "") + "\"}}";
-			return Fill(text, 0);
+			return Fill(text, 0, parts.Length > 2 ? parts[0] + "/" : null);
 		}
 
 		static readonly Regex Include = new Regex("\"\\{include:([\\w/]+)\\}\"");
 		static readonly Regex Now = new Regex("\\{now(?:([+-])(\\d+))?\\}");
 
 		/// <summary>
-		/// Puts the shared parts ("{include:name}" → data/include/name.json), the server's own URL
-		/// ({base}) and the current time ({now}, {now+seconds}, {now-seconds}) into a data file's text.
+		/// Puts the shared parts ("{include:name}" → data/include/name.json, for a path under a folder
+		/// of data/ that folder's include/name.json first), the server's own URL ({base}) and the
+		/// current time ({now}, {now+seconds}, {now-seconds}) into a data file's text.
 		/// </summary>
-		string Fill(string text, int depth)
+		string Fill(string text, int depth, string folder)
 		{
-			text = Include.Replace(text, m => depth < 4 ? Fill(Read("include/" + m.Groups[1].Value + ".json") ?? "null", depth + 1) : "null");
+			text = Include.Replace(text, m =>
+			{
+				if (depth >= 4) return "null";
+				var name = "include/" + m.Groups[1].Value + ".json";
+				return Fill((folder != null ? Read(folder + name) : null) ?? Read(name) ?? "null", depth + 1, folder);
+			});
 			if (depth > 0) return text;
 			text = text.Replace("{base}", BaseUrl);
 			var now = DateTime.Now;
