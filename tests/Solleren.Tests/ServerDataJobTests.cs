@@ -10,7 +10,8 @@ namespace Solleren.Tests
 {
 	/// <summary>
 	/// Jobs that the server's replies let through: the skill stock, the map's bookmarks and empty
-	/// tiles, and the second world's strife entry and collabo lot.
+	/// tiles, units on their way, a village turned into a territory, a transfer world, and the
+	/// second world's strife entry, collabo lot, skill limit break and removed territories.
 	/// </summary>
 	[Collection("Game")]
 	public class ServerDataJobTests
@@ -41,11 +42,14 @@ namespace Solleren.Tests
 				Host.RunFrames(20);
 
 				Assert.Contains(_game.Requests, r => r.StartsWith("POST /api/union/add_stock_skill.php {\"card_id\":5001,\"stock_id\":1,"));
+				// The reply's Flame Knight holds the stock's Flame Slash beside Iron Will.
+				Assert.Equal(new[] { 4, 1 }, GameModel.Current.Card.Cards.GetCardAndMaster(5001).Card.Skill.Select(k => k.SkillId));
 			}
 			finally
 			{
 				GameModel.Current.CloseDialog();
 				GoTo("City");
+				Resynchronize();
 			}
 		}
 
@@ -116,7 +120,8 @@ namespace Solleren.Tests
 				Tap("strifeDeckButton");
 				Assert.True(Host.RunUntilScene("WarCardSelector", 600));
 				Host.RunFrames(30);
-				Assert.Equal("dragged cardThumbnailPrefab(Clone)/thumbnailButton 3 to selectedCardsArea", Host.Execute("drag cardThumbnailPrefab(Clone)/thumbnailButton 3 selectedCardsArea"));
+				// Second World holds seven cards (its own, with a skill limit break material): 5004 is the fourth.
+				Assert.Equal("dragged cardThumbnailPrefab(Clone)/thumbnailButton 4 to selectedCardsArea", Host.Execute("drag cardThumbnailPrefab(Clone)/thumbnailButton 4 selectedCardsArea"));
 				Tap("finishButton");
 				Assert.True(Host.RunUntilScene("StrifeInformation", 600));
 				Assert.Contains(_game.Requests, r => r.StartsWith("POST /world2/api/strife/set_deck.php {\"card_ids\":[5004,5002,5003]"));
@@ -141,6 +146,171 @@ namespace Solleren.Tests
 				Host.RunFrames(30);
 				Assert.Contains(_game.Requests, r => r.StartsWith("POST /world2/api/lot/draw.php {\"lot_type\":8,"));
 				Assert.Contains("Title: CollaboLotResult", Host.ShownTexts());
+			});
+		}
+
+		/// <summary>
+		/// Job 12: in the sortie panel River Village's reinforcement staying elsewhere (unit 3) is
+		/// called back (reinforce_return); its unit on the way (unit 2) is cancelled (cancel.php), shown
+		/// returning, and brought back at once (immediate_return of the return queue), which
+		/// synchronizes.
+		/// </summary>
+		[Fact]
+		public void UnitsOnTheirWayAreCalledBackAndReturnedAtOnce()
+		{
+			GoTo("Map");
+			try
+			{
+				Assert.Equal("released positionButtonPrefab(Clone)", Host.Execute("release positionButtonPrefab(Clone)"));
+				Assert.Equal("typed inputTextX", Host.Execute("type inputTextX 42"));
+				Assert.Equal("typed inputTextY", Host.Execute("type inputTextY 41"));
+				Tap("moveAxisButton");
+				Host.RunFrames(20);
+				Assert.Equal("touched 320 568 WorldMapController/button", Host.Execute("touch 320 568 WorldMapController/button"));
+				Tap("dispatchButton");
+				Host.RunFrames(20);
+				Tap("villageListButton(Clone)/radioButtonPrefab(Clone) 2");
+				Host.RunFrames(20);
+
+				Tap("tabList1");
+				Tap("operationButton");
+				Assert.Contains(Host.ShownTexts(), t => t.Contains("UnitReturnConfirmMessage"));
+				Tap("rightButton");
+				Host.RunFrames(20);
+				Assert.Contains(_game.Requests, r => r.StartsWith("POST /api/battle/reinforce_return.php {\"unit_id\":3,"));
+				Assert.Equal((int)UnitSet.MoveType.UnitReturn, GameModel.Current.Card.Units.GetById(3).MoveType);
+				CloseDungeonGuide();
+
+				Tap("tabList0");
+				Tap("operationButton");
+				Tap("rightButton");
+				Host.RunFrames(20);
+				Assert.Contains(_game.Requests, r => r.StartsWith("POST /api/battle/cancel.php {\"queue_id\":7001,"));
+				CloseDungeonGuide();
+				Assert.Contains("spriteText: ReturnTroopsNow", Host.ShownTexts());
+				Tap("purchaseOperationButton");
+				Host.RunFrames(10);
+				Tap("rightButton");
+				Host.RunFrames(40);
+				Assert.Contains(_game.Requests, r => r.StartsWith("POST /api/battle/immediate_return.php {\"queue_id\":7003,"));
+				Assert.Contains(Host.ShownTexts(), t => t.Contains("ReturnTroopsNowSuccess"));
+			}
+			finally
+			{
+				GameModel.Current.CloseDialog();
+				GoTo("City");
+			}
+		}
+
+		/// <summary>
+		/// Job 8: in City, River Village's Castle changes the village back into a territory
+		/// (village_to_territory for 202), which the village list shows under way.
+		/// </summary>
+		[Fact]
+		public void RiverVillagesCastleTurnsTheVillageIntoATerritory()
+		{
+			try
+			{
+				Assert.Equal("released areaButtonPrefab(Clone)", Host.Execute("release areaButtonPrefab(Clone)"));
+				Tap("moveButton 2");
+				Host.RunFrames(60);
+				Assert.Equal("released Facility(Clone)/button 1", Host.Execute("release Facility(Clone)/button 1"));
+				Assert.Equal("released FacilityDetailButton", Host.Execute("release FacilityDetailButton"));
+				Assert.Equal("released destructionButton", Host.Execute("release destructionButton"));
+				Tap("CommonDialog(Clone)/rightButton");
+				Host.RunFrames(30);
+				Assert.Contains(_game.Requests, r => r.StartsWith("POST /api/village/village_to_territory.php {\"village_id\":202,"));
+
+				Assert.Equal("released areaButtonPrefab(Clone)", Host.Execute("release areaButtonPrefab(Clone)"));
+				var texts = Host.ShownTexts().ToList();
+				Assert.StartsWith("queueText: [#E495FF]DuringVillageToTerritory", texts[texts.IndexOf("cityText: River Village(44,42)") + 1]);
+				Tap("moveButton 1");
+				Host.RunFrames(60);
+			}
+			finally
+			{
+				GameModel.Current.CloseDialog();
+				Resynchronize();
+			}
+		}
+
+		/// <summary>
+		/// Job 3: the world list's transfer world opens the transfer code panel; the code is checked
+		/// (check_elnotix_transfer_code) and the registration sends it with the old account's owner
+		/// id, into that world's City.
+		/// </summary>
+		[Fact]
+		public void ATransferWorldRegistersWithTheCheckedTransferCode()
+		{
+			ToWorldList();
+			Assert.Equal("scrolled listView to 4", Host.Execute("scroll listView 4"));
+			Assert.Contains("worldName: Transfer World", Host.ShownTexts());
+			Tap("registButton");
+			Assert.True(Host.RunUntilScene("UserRegistration", 600));
+			Host.RunFrames(10);
+			foreach (var field in new[] { "transferCode1 ABCD", "transferCode2 EFGH", "transferCode3 IJKL", "transferCode4 MNOP" })
+			{
+				Assert.Equal("typed " + field.Split(' ')[0], Host.Execute("type " + field));
+			}
+			Tap("transferCodeView/decideButton");
+			Host.RunFrames(20);
+			Assert.Contains(_game.Requests, r => r.Contains("/startup/check_elnotix_transfer_code.php {\"first_owner_id\":\"1001\",\"elnotix_transfer_code\":\"ABCDEFGHIJKLMNOP\"}"));
+			Tap("rightButton");
+			Host.RunFrames(10);
+			Assert.Equal("typed userNameField", Host.Execute("type userNameField Newcomer"));
+			Tap("userNameEntryView/decideButton");
+			Host.RunFrames(5);
+			Tap("rightButton");
+			Assert.True(Host.RunUntilScene("City", 1500));
+			Assert.Contains(_game.Requests, r => r.Contains("/startup/regist.php") && r.Contains("\"world_id\":5,") && r.Contains("\"elnotix_transfer_code\":\"ABCDEFGHIJKLMNOP\""));
+			Assert.Equal(5, GameModel.Current.World.WorldId);
+			SwitchWorld("Stand-in World");
+		}
+
+		/// <summary>
+		/// Job 11 in Second World, whose Flame Knight holds Iron Will at its level cap and whose cards
+		/// hold a skill limit break material: the union of the two offers Iron Will's limit break,
+		/// which is sent (skill_limit_break).
+		/// </summary>
+		[Fact]
+		public void InSecondWorldASkillLimitBreakIsSent()
+		{
+			InSecondWorld(() =>
+			{
+				GoTo("Union");
+				Host.RunFrames(10);
+				Assert.Equal("dragged cardThumbnailPrefab(Clone)/thumbnailButton 4 to balloonTip", Host.Execute("drag cardThumbnailPrefab(Clone)/thumbnailButton 4 balloonTip"));
+				Assert.Equal("dragged cardThumbnailPrefab(Clone)/thumbnailButton 6 to balloonTip", Host.Execute("drag cardThumbnailPrefab(Clone)/thumbnailButton 6 balloonTip"));
+				Assert.Equal("released unionButton", Host.Execute("release unionButton"));
+				Tap("LimitBreakButton 1");
+				Assert.Contains("skillName: Iron Will Lv6", Host.ShownTexts());
+				Tap("AcceptButton");
+				Host.RunFrames(20);
+				Assert.Contains(_game.Requests, r => r.StartsWith("POST /world2/api/union/skill_limit_break.php {\"skill_id\":4,\"base_card_id\":5001,\"material_card_id\":5009,"));
+			});
+		}
+
+		/// <summary>
+		/// Job 31 in Second World, whose news says territories were removed by an alliance post: the
+		/// news poll asks for them (get_operated_territory_info) and shows the removing list, then the
+		/// removed one.
+		/// </summary>
+		[Fact]
+		public void InSecondWorldTheNewsShowsTheTerritoriesRemovedByAnAlliancePost()
+		{
+			InSecondWorld(() =>
+			{
+				CloseDungeonGuide();
+				// The reload time the server gave has come.
+				GameModel.Current.User.NextUpdateNewInfoTime = GameModel.Current.Now;
+				Host.RunFrames(60);
+				Assert.Contains(_game.Requests, r => r.StartsWith("POST /world2/api/facility/get_operated_territory_info.php"));
+				Assert.Contains("spriteText: [#24162A]AlliancePostNotificationRemovingTerritory", Host.ShownTexts());
+				Assert.Contains(Host.ShownTexts(), t => t.Contains("East Field\nWest Field"));
+				Tap("CommonDialog(Clone)/leftButton");
+				Host.RunFrames(5);
+				Assert.Contains("spriteText: [#24162A]AlliancePostNotificationRemovedTerritory", Host.ShownTexts());
+				Assert.Contains(Host.ShownTexts(), t => t.Contains("Old Field\nFar Field"));
 			});
 		}
 
@@ -184,6 +354,26 @@ namespace Solleren.Tests
 			Assert.Equal("sent On" + button + "Button", Host.Execute("send Footer(Clone) On" + button + "Button"));
 			Assert.True(Host.RunUntilScene(scene ?? button, 1500));
 			Host.RunFrames(10);
+		}
+
+		/// <summary>
+		/// The app goes to the background and comes back: the game synchronizes, and the server's
+		/// cards, units and queues are the game's again.
+		/// </summary>
+		private static void Resynchronize()
+		{
+			Assert.Equal("paused", Host.Execute("pause"));
+			Assert.Equal("resumed", Host.Execute("resume"));
+			Host.RunFrames(20);
+		}
+
+		/// <summary>
+		/// Closes the dungeon's guide, which City and a change of the battle queue open while a unit
+		/// is free to hunt.
+		/// </summary>
+		private static void CloseDungeonGuide()
+		{
+			if (Host.ShownTexts().Any(t => t.EndsWith("GuideAcceptDungeon"))) Tap("CommonDialog(Clone)/leftButton");
 		}
 
 		private static void Tap(string objectName)
