@@ -315,7 +315,6 @@ namespace Start
 				// event that shows the result.
 				var unionAnimation = ((GameObject)typeof(UnionDeckView).GetField("unionAnimationPanel", field).GetValue(typeof(UnionController).GetField("unionDeckView", field).GetValue(controller))).GetComponent<UnionAnimationView>();
 				var progressBar = (GameObject)typeof(UnionAnimationView).GetField("progressBarPrefab", field).GetValue(unionAnimation);
-				progressBar.GetComponent<UnionProgressBar>();
 				EndEvent(progressBar, "OnSkillLimitBreakAnimationEnd", "LimitBreakSkill");
 				break;
 			case "ChainDuel":

@@ -99,6 +99,39 @@ namespace Solleren.Tests
 			Host.RunFrames(10);
 		}
 
+		/// <summary>
+		/// Registers in Second World from the world list as job 4 does (Title, the list swiped to it,
+		/// the goddess's speech, a name), runs the steps there and goes back to the home world
+		/// through WorldSwitching.
+		/// </summary>
+		public static void InSecondWorld(Action steps)
+		{
+			ToWorldList();
+			Assert.Equal("scrolled listView to 2", Host.Execute("scroll listView 2"));
+			Assert.Equal("tapped registButton", Host.Execute("tap registButton"));
+			Assert.True(Host.RunUntilScene("UserRegistration", 600));
+			Host.RunFrames(10);
+			for (int speech = 0; speech < 2; speech++)
+			{
+				Assert.Equal("tapped tapButton", Host.Execute("tap tapButton"));
+				Host.RunFrames(5);
+			}
+			Assert.Equal("typed userNameField", Host.Execute("type userNameField Newcomer"));
+			Assert.Equal("tapped userNameEntryView/decideButton", Host.Execute("tap userNameEntryView/decideButton"));
+			Host.RunFrames(5);
+			Assert.Equal("tapped rightButton", Host.Execute("tap rightButton"));
+			Assert.True(Host.RunUntilScene("City", 1500));
+			try
+			{
+				steps();
+			}
+			finally
+			{
+				GameModel.Current.CloseDialog();
+				SwitchWorld("Stand-in World");
+			}
+		}
+
 		public void Dispose()
 		{
 			_server.Dispose();

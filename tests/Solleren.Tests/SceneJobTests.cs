@@ -89,13 +89,14 @@ namespace Solleren.Tests
 		[Fact]
 		public void InSecondWorldASkillLimitBreakShowsItsResult()
 		{
-			InSecondWorld(() =>
+			GameSession.InSecondWorld(() =>
 			{
 				GoTo("Union");
 				Drag("cardThumbnailPrefab(Clone)/thumbnailButton 4", "balloonTip");
 				Drag("cardThumbnailPrefab(Clone)/thumbnailButton 6", "balloonTip");
 				Assert.Equal("released unionButton", Host.Execute("release unionButton"));
 				Tap("LimitBreakButton 1");
+				Assert.Contains("skillName: Iron Will Lv6", Host.ShownTexts());
 				Tap("AcceptButton");
 				Host.RunFrames(200);
 				Assert.Contains(_game.Requests, r => r.StartsWith("POST /world2/api/union/skill_limit_break.php {\"skill_id\":4,\"base_card_id\":5001,\"material_card_id\":5009,"));
@@ -180,7 +181,7 @@ namespace Solleren.Tests
 		[Fact]
 		public void InSecondWorldANewPlayersBirthdateIsPickedOnTheAgePanel()
 		{
-			InSecondWorld(() =>
+			GameSession.InSecondWorld(() =>
 			{
 				GoTo("Shop");
 				Tap("purchaseCPButton");
@@ -193,37 +194,6 @@ namespace Solleren.Tests
 				Host.RunFrames(30);
 				Assert.Contains(_game.Requests, r => r.StartsWith("POST /world2/api/charge/set_birthdate.php {\"birthdate\":\"1990-05\""));
 			});
-		}
-
-		/// <summary>
-		/// Registers in Second World from the world list (as ServerDataJobTests does, as job 4 does),
-		/// runs the steps there and goes back to the home world through WorldSwitching.
-		/// </summary>
-		private static void InSecondWorld(System.Action steps)
-		{
-			GameSession.ToWorldList();
-			Assert.Equal("scrolled listView to 2", Host.Execute("scroll listView 2"));
-			Tap("registButton");
-			Assert.True(Host.RunUntilScene("UserRegistration", 600));
-			Host.RunFrames(10);
-			Tap("tapButton");
-			Host.RunFrames(5);
-			Tap("tapButton");
-			Host.RunFrames(5);
-			Assert.Equal("typed userNameField", Host.Execute("type userNameField Newcomer"));
-			Tap("userNameEntryView/decideButton");
-			Host.RunFrames(5);
-			Tap("rightButton");
-			Assert.True(Host.RunUntilScene("City", 1500));
-			try
-			{
-				steps();
-			}
-			finally
-			{
-				GameModel.Current.CloseDialog();
-				GameSession.SwitchWorld("Stand-in World");
-			}
 		}
 
 		/// <summary>

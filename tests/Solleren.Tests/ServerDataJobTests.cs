@@ -11,7 +11,7 @@ namespace Solleren.Tests
 	/// <summary>
 	/// Jobs that the server's replies let through: the skill stock, the map's bookmarks and empty
 	/// tiles, units on their way, a village turned into a territory, a transfer world, and the
-	/// second world's strife entry, collabo lot, skill limit break and removed territories.
+	/// second world's strife entry, collabo lot and removed territories.
 	/// </summary>
 	[Collection("Game")]
 	public class ServerDataJobTests
@@ -268,29 +268,6 @@ namespace Solleren.Tests
 		}
 
 		/// <summary>
-		/// Job 11 in Second World, whose Flame Knight holds Iron Will at its level cap and whose cards
-		/// hold a skill limit break material: the union of the two offers Iron Will's limit break,
-		/// which is sent (skill_limit_break).
-		/// </summary>
-		[Fact]
-		public void InSecondWorldASkillLimitBreakIsSent()
-		{
-			InSecondWorld(() =>
-			{
-				GoTo("Union");
-				Host.RunFrames(10);
-				Assert.Equal("dragged cardThumbnailPrefab(Clone)/thumbnailButton 4 to balloonTip", Host.Execute("drag cardThumbnailPrefab(Clone)/thumbnailButton 4 balloonTip"));
-				Assert.Equal("dragged cardThumbnailPrefab(Clone)/thumbnailButton 6 to balloonTip", Host.Execute("drag cardThumbnailPrefab(Clone)/thumbnailButton 6 balloonTip"));
-				Assert.Equal("released unionButton", Host.Execute("release unionButton"));
-				Tap("LimitBreakButton 1");
-				Assert.Contains("skillName: Iron Will Lv6", Host.ShownTexts());
-				Tap("AcceptButton");
-				Host.RunFrames(20);
-				Assert.Contains(_game.Requests, r => r.StartsWith("POST /world2/api/union/skill_limit_break.php {\"skill_id\":4,\"base_card_id\":5001,\"material_card_id\":5009,"));
-			});
-		}
-
-		/// <summary>
 		/// Job 31 in Second World, whose news says territories were removed by an alliance post: the
 		/// news poll asks for them (get_operated_territory_info) and shows the removing list, then the
 		/// removed one.
@@ -312,38 +289,6 @@ namespace Solleren.Tests
 				Assert.Contains("spriteText: [#24162A]AlliancePostNotificationRemovedTerritory", Host.ShownTexts());
 				Assert.Contains(Host.ShownTexts(), t => t.Contains("Old Field\nFar Field"));
 			});
-		}
-
-		/// <summary>
-		/// Registers in Second World from the world list as job 4 does (Title, the list swiped to it,
-		/// the goddess's speech, a name), runs the steps there and goes back to the home world
-		/// through WorldSwitching.
-		/// </summary>
-		private static void InSecondWorld(Action steps)
-		{
-			ToWorldList();
-			Assert.Equal("scrolled listView to 2", Host.Execute("scroll listView 2"));
-			Tap("registButton");
-			Assert.True(Host.RunUntilScene("UserRegistration", 600));
-			Host.RunFrames(10);
-			Tap("tapButton");
-			Host.RunFrames(5);
-			Tap("tapButton");
-			Host.RunFrames(5);
-			Assert.Equal("typed userNameField", Host.Execute("type userNameField Newcomer"));
-			Tap("userNameEntryView/decideButton");
-			Host.RunFrames(5);
-			Tap("rightButton");
-			Assert.True(Host.RunUntilScene("City", 1500));
-			try
-			{
-				steps();
-			}
-			finally
-			{
-				GameModel.Current.CloseDialog();
-				SwitchWorld("Stand-in World");
-			}
 		}
 
 		/// <summary>
