@@ -100,6 +100,18 @@ namespace Solleren.Tests
 		}
 
 		/// <summary>
+		/// Opens the map's coordinate panel with the side button's command, types the tile's
+		/// coordinates and moves the map there: the tile is then at the screen's centre.
+		/// </summary>
+		public static void MoveMapTo(string opener, int x, int y)
+		{
+			Assert.Equal(opener.Replace("tap ", "tapped ").Replace("release ", "released "), Host.Execute(opener));
+			Assert.Equal("typed inputTextX", Host.Execute("type inputTextX " + x));
+			Assert.Equal("typed inputTextY", Host.Execute("type inputTextY " + y));
+			Assert.Equal("tapped moveAxisButton", Host.Execute("tap moveAxisButton"));
+		}
+
+		/// <summary>
 		/// Registers in Second World from the world list as job 4 does (Title, the list swiped to it,
 		/// the goddess's speech, a name), runs the steps there and goes back to the home world
 		/// through WorldSwitching.

@@ -37,7 +37,7 @@ namespace Solleren.Tests
 
 			// The side panel's coordinates move the map to (44, 42); the tile at the centre, tapped,
 			// opens its outline panel.
-			MoveMapTo("release positionButtonPrefab(Clone)", 44, 42);
+			GameSession.MoveMapTo("release positionButtonPrefab(Clone)", 44, 42);
 			Assert.Equal("touched 320 568 WorldMapController/button", Host.Execute("touch 320 568 WorldMapController/button"));
 			Assert.Equal("tapped bookmarkButton", Host.Execute("tap bookmarkButton"));
 			Host.RunFrames(5);
@@ -91,7 +91,7 @@ namespace Solleren.Tests
 		{
 			GoTo("Map");
 			CloseDialogs();
-			MoveMapTo("release positionButtonPrefab(Clone)", 38, 42);
+			GameSession.MoveMapTo("release positionButtonPrefab(Clone)", 38, 42);
 			Assert.Equal("touched 320 568 WorldMapController/button", Host.Execute("touch 320 568 WorldMapController/button"));
 			Assert.Equal("tapped detailButton", Host.Execute("tap detailButton"));
 			Assert.Equal("released baseCaptureButton", Host.Execute("release baseCaptureButton"));
@@ -110,7 +110,7 @@ namespace Solleren.Tests
 			Assert.Contains(_game.Requests, r => r.Contains("/base_capture/delete_base_capture.php {\"base_capture_id\":3"));
 			Assert.Contains("spriteText: BaseCaptureRegistButtonLabel", Host.ShownTexts());
 			// The map is centred on the home again, as the other tests find it.
-			MoveMapTo("release positionButtonPrefab(Clone)", 40, 40);
+			GameSession.MoveMapTo("release positionButtonPrefab(Clone)", 40, 40);
 			LeaveForCity();
 		}
 
@@ -178,7 +178,7 @@ namespace Solleren.Tests
 			Assert.Contains("Text: Attack the east camp.", Host.ShownTexts());
 
 			// The player moves the map to the enemy camp at (16, 16) and taps it: its outline opens.
-			MoveMapTo("tap villagePanelButton", 16, 16);
+			GameSession.MoveMapTo("tap villagePanelButton", 16, 16);
 			Assert.Equal("touched 320 568 WarMapController/button", Host.Execute("touch 320 568 WarMapController/button"));
 			Assert.Equal("tapped dispatchButton", Host.Execute("tap dispatchButton"));
 			Host.RunFrames(20);
@@ -266,7 +266,7 @@ namespace Solleren.Tests
 				}
 				int before = _game.Requests.Count;
 
-				MoveMapTo("release positionButtonPrefab(Clone)", 40, 40);
+				GameSession.MoveMapTo("release positionButtonPrefab(Clone)", 40, 40);
 				Assert.Equal("touched 320 568 WorldMapController/button", Host.Execute("touch 320 568 WorldMapController/button"));
 				Assert.Equal("tapped bookmarkButton", Host.Execute("tap bookmarkButton"));
 				Host.RunFrames(5);
@@ -317,18 +317,6 @@ namespace Solleren.Tests
 			CloseDialogs();
 			Assert.Equal("sent OnCityButton", Host.Execute("send Footer(Clone) OnCityButton"));
 			Assert.True(Host.RunUntilScene("City", 600));
-		}
-
-		/// <summary>
-		/// Opens the map's coordinate panel with the side button's command, types the tile's
-		/// coordinates and moves the map there: the tile is then at the screen's centre.
-		/// </summary>
-		private static void MoveMapTo(string opener, int x, int y)
-		{
-			Assert.Equal(opener.Replace("tap ", "tapped ").Replace("release ", "released "), Host.Execute(opener));
-			Assert.Equal("typed inputTextX", Host.Execute("type inputTextX " + x));
-			Assert.Equal("typed inputTextY", Host.Execute("type inputTextY " + y));
-			Assert.Equal("tapped moveAxisButton", Host.Execute("tap moveAxisButton"));
 		}
 
 		/// <summary>

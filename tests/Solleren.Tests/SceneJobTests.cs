@@ -116,10 +116,7 @@ namespace Solleren.Tests
 			GoTo("Map");
 			try
 			{
-				Assert.Equal("released positionButtonPrefab(Clone)", Host.Execute("release positionButtonPrefab(Clone)"));
-				Assert.Equal("typed inputTextX", Host.Execute("type inputTextX 44"));
-				Assert.Equal("typed inputTextY", Host.Execute("type inputTextY 42"));
-				Tap("moveAxisButton");
+				GameSession.MoveMapTo("release positionButtonPrefab(Clone)", 44, 42);
 				Host.RunFrames(20);
 				Assert.Equal("touched 320 568 WorldMapController/button", Host.Execute("touch 320 568 WorldMapController/button"));
 				Tap("detailButton");

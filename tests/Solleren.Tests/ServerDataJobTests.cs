@@ -75,10 +75,7 @@ namespace Solleren.Tests
 				Assert.DoesNotContain(GameModel.Current.WorldMap.PersonalBookmarks, b => b.BookmarkMapId == 3);
 				Tap("closeButton");
 
-				Assert.Equal("released positionButtonPrefab(Clone)", Host.Execute("release positionButtonPrefab(Clone)"));
-				Assert.Equal("typed inputTextX", Host.Execute("type inputTextX 41"));
-				Assert.Equal("typed inputTextY", Host.Execute("type inputTextY 41"));
-				Tap("moveAxisButton");
+				MoveMapTo("release positionButtonPrefab(Clone)", 41, 41);
 				Host.RunFrames(20);
 				Assert.Equal("touched 320 568 WorldMapController/button", Host.Execute("touch 320 568 WorldMapController/button"));
 				Tap("detailButton");
@@ -161,10 +158,7 @@ namespace Solleren.Tests
 			GoTo("Map");
 			try
 			{
-				Assert.Equal("released positionButtonPrefab(Clone)", Host.Execute("release positionButtonPrefab(Clone)"));
-				Assert.Equal("typed inputTextX", Host.Execute("type inputTextX 42"));
-				Assert.Equal("typed inputTextY", Host.Execute("type inputTextY 41"));
-				Tap("moveAxisButton");
+				MoveMapTo("release positionButtonPrefab(Clone)", 42, 41);
 				Host.RunFrames(20);
 				Assert.Equal("touched 320 568 WorldMapController/button", Host.Execute("touch 320 568 WorldMapController/button"));
 				Tap("dispatchButton");

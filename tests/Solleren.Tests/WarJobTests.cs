@@ -62,10 +62,7 @@ namespace Solleren.Tests
 			Assert.Equal("tapped strifeMapButton", Host.Execute("tap strifeMapButton"));
 			Assert.True(Host.RunUntilScene("WarMap", 600));
 			Host.RunFrames(20);
-			Assert.Equal("tapped villagePanelButton", Host.Execute("tap villagePanelButton"));
-			Assert.Equal("typed inputTextX", Host.Execute("type inputTextX 20"));
-			Assert.Equal("typed inputTextY", Host.Execute("type inputTextY 20"));
-			Assert.Equal("tapped moveAxisButton", Host.Execute("tap moveAxisButton"));
+			GameSession.MoveMapTo("tap villagePanelButton", 20, 20);
 			Host.RunFrames(30);
 			Assert.Equal("touched 320 568 WarMapController/button", Host.Execute("touch 320 568 WarMapController/button"));
 			Assert.Equal("tapped dispatchButton", Host.Execute("tap dispatchButton"));

@@ -239,10 +239,7 @@ namespace Solleren.Tests
 			// keep, the tile touched, its detail, the owner's name released.
 			Assert.Equal("sent OnMapButton", Host.Execute("send Footer(Clone) OnMapButton"));
 			Assert.True(Host.RunUntilScene("Map", 600));
-			Assert.Equal("released positionButtonPrefab(Clone)", Host.Execute("release positionButtonPrefab(Clone)"));
-			Assert.Equal("typed inputTextX", Host.Execute("type inputTextX 47"));
-			Assert.Equal("typed inputTextY", Host.Execute("type inputTextY 45"));
-			Assert.Equal("tapped moveAxisButton", Host.Execute("tap moveAxisButton"));
+			GameSession.MoveMapTo("release positionButtonPrefab(Clone)", 47, 45);
 			Assert.Equal("touched 320 568 WorldMapController/button", Host.Execute("touch 320 568 WorldMapController/button"));
 			Assert.Equal("tapped detailButton", Host.Execute("tap detailButton"));
 			Assert.Equal("released ownerButton", Host.Execute("release ownerButton"));
