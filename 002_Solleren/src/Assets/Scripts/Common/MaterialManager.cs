@@ -52,17 +52,33 @@ namespace Assets.Scripts.Common
 			this.isCreatingMaterial[assetName] = true;
 			GameModel.Current.AssetLoader.GetTexture(assetName, delegate(Texture texture)
 			{
-				// The first caller is answered first, then every queued callback in order, before
-				// the queues are cleared.
+				// The first caller is answered first, then every queued callback for this name in
+				// order; callbacks queued for other names stay queued.
 				onComplete(this.CreateMaterial(texture, assetName, "Sprite/Vertex Colored"));
+				Material material = this.characterAnimationMaterials[assetName];
+				List<Action<Material>> matched = new List<Action<Material>>();
+				Dictionary<int, Action<Material>> remainingActions = new Dictionary<int, Action<Material>>();
+				Dictionary<int, string> remainingNames = new Dictionary<int, string>();
 				for (int i = 0; i < this.cachedCallBackActions.Count; i++)
 				{
-					// Queued entries share one list across names, so each one looks up its
-					// material by its own stored name.
-					this.cachedCallBackActions[i](this.characterAnimationMaterials[this.cachedAssetNames[i]]);
+					// Queued entries share one list across names, so only those stored under this
+					// name are answered; the rest keep their order, re-keyed from 0.
+					if (this.cachedAssetNames[i] == assetName)
+					{
+						matched.Add(this.cachedCallBackActions[i]);
+					}
+					else
+					{
+						remainingNames[remainingActions.Count] = this.cachedAssetNames[i];
+						remainingActions[remainingActions.Count] = this.cachedCallBackActions[i];
+					}
 				}
-				this.cachedCallBackActions.Clear();
-				this.cachedAssetNames.Clear();
+				this.cachedCallBackActions = remainingActions;
+				this.cachedAssetNames = remainingNames;
+				for (int j = 0; j < matched.Count; j++)
+				{
+					matched[j](material);
+				}
 			});
 		}
 
