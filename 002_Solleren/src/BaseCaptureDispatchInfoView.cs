@@ -150,6 +150,14 @@ public class BaseCaptureDispatchInfoView : MonoBehaviour
 	}
 
 	/// <summary>
+	/// Deactivation stops all coroutines, so the list must be built again on the next activation.
+	/// </summary>
+	private void OnDisable()
+	{
+		this.buildFinish = false;
+	}
+
+	/// <summary>
 	/// 討伐対象のNPC情報の反映.
 	/// </summary>
 	/// <returns>The npc info.</returns>
