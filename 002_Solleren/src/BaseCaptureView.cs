@@ -140,10 +140,11 @@ public class BaseCaptureView : GameEventDrivenBehavior
     }
 
     /// <summary>
-    /// Assumes mapController is set; it is set only through Initialize.
+    /// Does nothing when mapController is not set; it is set only through Initialize.
     /// </summary>
     void RefreshTileDetailView()
     {
+        if (this.mapController == null) return;
         this.mapController.RefreshTileDetailView();
     }
     /// <summary>
