@@ -188,7 +188,9 @@ public class BattlePlaybackView : MonoBehaviour
 		if (this.currentTask != null && !this.currentTask.IsCompleted)
 		{
 			// 中断する
+			// Cancelling completes the task, whose completion runs Close again and ends the playback.
 			this.currentTask.Cancel();
+			return;
 		}
 		// Cleared before the callback so a new PlayReport from inside the callback is not
 		// rejected.
@@ -203,10 +205,11 @@ public class BattlePlaybackView : MonoBehaviour
 		//終了イベント
 		if (this.onPlaybackEnd != null)
 		{
-			this.onPlaybackEnd();
-			// Nulled after the call so a later Close, such as from OnDisable or escape, does not
-			// fire the callback twice.
+			var callback = this.onPlaybackEnd;
+			// Nulled before the call so a later Close, such as from skip or escape, does not
+			// fire the callback twice, and a callback set from inside it is kept.
 			this.onPlaybackEnd = null;
+			callback();
 		}
 	}
 
