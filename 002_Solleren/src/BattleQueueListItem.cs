@@ -224,6 +224,7 @@ public class BattleQueueListItem : MonoBehaviour
             // The queue is looked up again at tap time, because it may have changed since the
             // button was set up.
             var queue = cardModel.BattleQueue.GetById(QueueId);
+            if (queue == null) { return; }
 
             //残り時間
             var sec = queue.GetRemainingTime(GameModel.Current.Now).TotalSeconds;
