@@ -116,10 +116,10 @@ public class BoxLotCardView : MonoBehaviour {
 	{
 		IsReversed = reverse;
 		if (IsReversed) {
-			// Writes -180 or 0 straight into the quaternion's y component, not as an Euler angle.
-			transform.localRotation = new Quaternion(transform.localRotation.x,-180.0f,transform.localRotation.z,transform.localRotation.w);
+			// Sets the local y Euler angle to -180 or 0, keeping the x and z angles.
+			transform.localRotation = Quaternion.Euler(transform.localEulerAngles.x,-180.0f,transform.localEulerAngles.z);
 		} else {
-			transform.localRotation = new Quaternion(transform.localRotation.x,0.0f,transform.localRotation.z,transform.localRotation.w);
+			transform.localRotation = Quaternion.Euler(transform.localEulerAngles.x,0.0f,transform.localEulerAngles.z);
 		}
 	}
 
