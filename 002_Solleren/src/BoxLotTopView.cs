@@ -262,7 +262,7 @@ public class BoxLotTopView : MonoBehaviour
 
         // The dialog only appears when the box is empty and at least one change remains; with zero
         // changes nothing is shown, and the draw buttons stay disabled.
-        if (boxLot.BoxLot.CardCount == 0 && 0 < boxLot.BoxChangeCount)
+        if (boxLot.BoxLot != null && boxLot.BoxLot.CardCount == 0 && 0 < boxLot.BoxChangeCount)
         {
             var message = string.Format(TermDefinition.Instance.BoxLotEmptyDialog, boxLot.BoxChangeCount);
             // A red colour tag is prefixed to the notice line, after a blank line.
