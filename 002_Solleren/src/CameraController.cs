@@ -295,7 +295,7 @@ public class CameraController : MonoBehaviour {
 	{
 		// View extent scales with zoom: at half the starting orthographic size, 480 becomes 240.
 		var pixelWidth   = _pixelWidth / (this.cameraSize / this.camera.orthographicSize);
-		var pixelHeight  = _worldHeight / (this.cameraSize / this.camera.orthographicSize);
+		var pixelHeight  = (this.cameraSize * 2f) / (this.cameraSize / this.camera.orthographicSize);
 
 		Vector3 worldHalf = Vector3.zero;
 		worldHalf.x = pixelWidth / 2f;
