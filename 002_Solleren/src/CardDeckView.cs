@@ -236,7 +236,7 @@ public class CardDeckView : MonoBehaviour
 			yield break;
 		}
 		// Waits until something subscribes to DeckTutorialChanged. UpdateTutorialTroopProduction
-		// raises the event without a null check, so calling it earlier would throw.
+		// shows nothing while there is no subscriber, so calling it earlier would lose the hint.
 		while ( true ) {
 			if ( this.DeckTutorialChanged != null ) {
 				break;
@@ -253,7 +253,9 @@ public class CardDeckView : MonoBehaviour
 			var tutorial = TutorialViewModel.GetCurrentQuestTutorial( TutorialName.LocationIndicator );
 			var balloonPos = pos.Value;
 			balloonPos.z -= 10;
-			this.DeckTutorialChanged( tutorial, balloonPos, null );
+			if ( this.DeckTutorialChanged != null ) {
+				this.DeckTutorialChanged( tutorial, balloonPos, null );
+			}
 		}
 	}
 
