@@ -305,11 +305,11 @@ public class CardDetailPopupView : Solleren.TSS.Infrastructure.GameEventDrivenBe
 		CreateCardTroopView();
 
 		editCardList = editList;
-		//カード詳細データ設定
-		SetData(pair);
-
 		this.OnBackButtonCallBack = onBackButtonFunc;
 		this.OnSellButtonCallBack = onSellButtonFunc;
+
+		//カード詳細データ設定
+		SetData(pair);
 
 		// Union-material views cannot change protection. Sorties pass a null sell callback, so the
 		// sell button also stays disabled in those views.
@@ -1033,15 +1033,15 @@ public class CardDetailPopupView : Solleren.TSS.Infrastructure.GameEventDrivenBe
 		{
 			lockCardButton.Text = TermDefinition.Instance.LockedCard;
 			lockCardIcon.SetUVs(new Rect(0, 0, 0.5f, 1));
-			// A locked card cannot be sold. This overrides the earlier disabling of the sell
-			// button, whichever ran last.
+			// A locked card cannot be sold. When unlocked, the sell button stays disabled if no
+			// sell callback was given.
 			sellCardButton.controlIsEnabled = false;
 		}
 		else
 		{
 			lockCardButton.Text = "[#cbb0d4]" + TermDefinition.Instance.UnlockedCard;
 			lockCardIcon.SetUVs(new Rect(0.5f, 0, 0.5f, 1));
-			sellCardButton.controlIsEnabled = true;
+			sellCardButton.controlIsEnabled = OnSellButtonCallBack != null;
 		}
 	}
 
