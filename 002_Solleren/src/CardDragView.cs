@@ -104,6 +104,7 @@ public class CardDragView : MonoBehaviour
 		// by the caller.
 		this.cardMoveStruct.startPos = this.cardMoveStruct.gameObject.transform.position;
 		this.state = 1;
+		this.isDrag = true;
 	}
 
 	public void UpdateCardDrag()
@@ -140,6 +141,7 @@ public class CardDragView : MonoBehaviour
 				if (Mathf.Abs(this.cardMoveStruct.delta - 1f) <= 1.401298E-45f)
 				{
 					this.CardDragEnd();
+					return;
 				}
 				break;
 			}
