@@ -72,14 +72,15 @@ public class CardImageIconView : MonoBehaviour
             cardTumbMaterial = Resources.Load("Card/Materials/CardThumbnail") as Material;
         }
 
-        var id = new CardThumbnailIndex(CharacterID.Value);
+        int requestedId = CharacterID.Value;
+        var id = new CardThumbnailIndex(requestedId);
         GameModel.Current.AssetLoader.GetCardThumbnail(
             id.Number, 
             (tex) =>
             {
                 // Unity's overloaded comparison makes this false once the component is destroyed,
                 // so a late callback does not touch dead objects.
-                if (this != null)
+                if (this != null && CharacterID == requestedId)
                 {
                     Utility.SetActive(illustSprite.gameObject, true);
                     loadIcon.SetLoadStatus(false);
