@@ -175,6 +175,7 @@ public class CardSelectorPanel : MonoBehaviour
         }
         panel.transform.DetachChildren();
         childCount = 0;
+        itemList.Clear();
 
         foreach (var child in list)
         {
