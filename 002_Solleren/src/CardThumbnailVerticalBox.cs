@@ -24,13 +24,13 @@ public class CardThumbnailVerticalBox : MonoBehaviour
 		card.transform.parent = transform;
 		
 		// 配置を調整する。
-		var position = card.transform.position;
+		var position = card.transform.localPosition;
 		position.x = 0;
 		position.z = 0;
-		// World position is used, not local: with spacing -100, the third card sits at y = -200
+		// Local position is used, relative to the box: with spacing -100, the third card sits at y = -200
 		// and x and z are forced to 0.
 		position.y = childCount * itemSpacing;
-		card.transform.position = position;
+		card.transform.localPosition = position;
 			
 		++childCount;
 	}
