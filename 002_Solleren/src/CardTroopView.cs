@@ -368,7 +368,7 @@ public class CardTroopView : GameEventDrivenBehavior, ICardTroopView
 		this.troopButton.Hide(!this.viewStatus.ProductionButton || this.pair.Master.IsMaterial);
 		// When production is not allowed for this view, the button is disabled and none of the
 		// later branches run.
-		this.troopButton.controlIsEnabled = !this.viewStatus.TroopProduction;
+		this.troopButton.controlIsEnabled = false;
 		if (!this.viewStatus.TroopProduction)
 		{
 			return;
