@@ -34,8 +34,7 @@ public class ChainDuelOrderChangeFormationView : MonoBehaviour
 	/// <param name="duelModel">デュエルモデル</param>
 	public void SetParams(DuelModel duelModel)
 	{
-		// Checks that ChainDuel is not null, but the code below still indexes decks[0] even when
-		// Decks is null.
+		// Checks that ChainDuel is not null.
 		if(duelModel.ChainDuel == null){ return; }
 
 		var decks = duelModel.ChainDuel.Decks;
@@ -51,7 +50,7 @@ public class ChainDuelOrderChangeFormationView : MonoBehaviour
 			SetOpponentDeckFormation(opponent.Decks[0]);
 		}
 
-		Utility.SetActiveRecursively(ownRoot, duelModel.IsRunFormation(decks[0].FormationId));
+		Utility.SetActiveRecursively(ownRoot, decks != null && duelModel.IsRunFormation(decks[0].FormationId));
 		// The opponent root is hidden when there is no next opponent or its formation is not
 		// running.
 		Utility.SetActiveRecursively(opponentRoot, opponent != null && duelModel.IsRunFormation(opponent.Decks[0].FormationId));
