@@ -82,8 +82,8 @@ public class ChainDuelOrderView : MonoBehaviour
 
 		// The copies keep swaps out of the model's lists until they are submitted.
 		editingDeck = new List<DuelDeck>(duelModel.ChainDuel.GetEditingDecks());
-		// Index i of editingOrder matches index i of editingDeck only if no team is skipped in
-		// CreateOwnOrderListItem.
+		// Index i of editingOrder matches index i of editingDeck, as CreateOwnOrderListItem keeps an
+		// item for every team.
 		editingOrder = new List<ChainDuelOrderDeckItemView>(ownOrderList);
 		SetOrderLabel(duelModel);
 		Utility.SetActive(opponentOrderRoot,isChainDuel);
@@ -126,22 +126,23 @@ public class ChainDuelOrderView : MonoBehaviour
 		{
 			for(int i = 0; i < decks.Count; i++)
 			{
-				// Teams with no cards get no item, and an item left from an earlier call keeps its
-				// old content.
-				if(decks[i].CardId.Any(x => x != null))
+				// Teams with no cards get a hidden item, so item i always belongs to team i.
+				ChainDuelOrderDeckItemView itemView = null;
+				if(ownOrderList.Count <= i)	
 				{
-					ChainDuelOrderDeckItemView itemView = null;
-					if(ownOrderList.Count <= i)	
-					{
-						itemView = Utility.InstantiateGetComponent<ChainDuelOrderDeckItemView>(ownOrderRoot, ownOrderListItemPrefab);
-						itemView.Initialize(duelModel, cardModel);
-						ownOrderList.Add(itemView);
-					}
-					else
-					{
-						itemView = ownOrderList[i];
-					}
-					
+					itemView = Utility.InstantiateGetComponent<ChainDuelOrderDeckItemView>(ownOrderRoot, ownOrderListItemPrefab);
+					itemView.Initialize(duelModel, cardModel);
+					ownOrderList.Add(itemView);
+				}
+				else
+				{
+					itemView = ownOrderList[i];
+				}
+
+				var hasCards = decks[i].CardId.Any(x => x != null);
+				Utility.SetActive(itemView.gameObject, hasCards);
+				if(hasCards)
+				{
 					// ownOrderItemPosList needs at least as many entries as there are teams.
 					var pos = ownOrderItemPosList[i];
 					itemView.transform.localPosition = new Vector3(pos.x,pos.y,-0.3f);
