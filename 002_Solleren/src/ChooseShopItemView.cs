@@ -77,6 +77,7 @@ public class ChooseShopItemView : MonoBehaviour
 			btn.Text   = PurchaseButtonText( isExtendedValidData, item.IsSold );
 			// Unsold items keep their label but cannot be tapped.
 			btn.controlIsEnabled         = item.IsSold;
+			btn.Hide( false );
 		} else {
 			btn.Hide( true );
 		}
