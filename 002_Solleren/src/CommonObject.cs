@@ -350,7 +350,7 @@ public class CommonObject : EventDrivenBehavior, IUpdater, ICommonObject
 
     private void UpdaterUpdate()
     {
-        foreach(var update in updates){
+        foreach(var update in updates.ToArray()){
             // Callback runs when Current reaches Interval, then Current counts again from 1;
             // Interval 3 fires on frames 1, 4, 7, and 0 or less fires every frame.
             if(update.Interval <= update.Current){
@@ -486,7 +486,8 @@ public class CommonObject : EventDrivenBehavior, IUpdater, ICommonObject
         if (worldId != GameModel.Current.World.WorldId) {
             GameModel.Current.IndicatorController.BeginIndicator();
             if (GameModel.Current.GameWorlds == null) {
-                // The indicator has already been started here and is not ended on this return.
+                // The indicator has already been started here, so it is ended before this return.
+                GameModel.Current.IndicatorController.EndIndicator();
                 return;
             }
             var world = GameModel.Current.GameWorlds.Find(x=>x.WorldId ==worldId);
