@@ -8,7 +8,7 @@ if(isLoadingAnimating){loadingIcon.gameObject.transform.Rotate(0f,0f,Time.deltaT
 /// <summary>
 /// Top turns the arrow by 180 so it points the other way from the bottom pager.
 /// </summary>
-public void StopLoading(){ShowArrowIcon();HideLoadingIcon();arrowIcon.gameObject.transform.localRotation=new Quaternion(0f,0f,ArrowZRotation,0f);
+public void StopLoading(){ShowArrowIcon();HideLoadingIcon();arrowIcon.gameObject.transform.localRotation=Quaternion.Euler(0f,0f,ArrowZRotation);
 message.Text=TermDefinition.Instance.ScrollPagerMessageBeforeFlicking;}public void StartLoading(){HideArrowIcon();ShowLoadingIcon();message.Text=TermDefinition.Instance.ScrollPagerMessageAfterFlicking;
 }private void ShowArrowIcon(){arrowIcon.gameObject.transform.localPosition=new Vector3(arrowIcon.gameObject.transform.localPosition.x,
 arrowIcon.gameObject.transform.localPosition.y,-0.01f);}private void HideArrowIcon(){arrowIcon.gameObject.transform.localPosition=
