@@ -39,8 +39,8 @@ if(pageItemKeys!=null&&pageItemKeys.Count!=0){keyvalue=pageItemKeys[0];}var nowI
 if(nowIndex==0){return false;}startIndex=nowIndex+(page*numberPerPage);if(startIndex<0){startIndex=0;loadCount=nowIndex;}}
 // Near the end the count is cut, so with 45 keys and start 40 only 5 load.
 if(idList.Count-startIndex<numberPerPage){loadCount=idList.Count-startIndex;}var targetList=idList.GetRange(startIndex,loadCount);
-if(targetList.Count==0){return false;}var count=0;foreach(var data in targetList){var item=Instantiate(pageItemPrefab)
-as UIListItemContainer;item.GetComponent<CommonPagedScrollListItem>().SetData(data.Value,count);AddPageItem(item,(page>=0));
+if(targetList.Count==0){return false;}if(page<0){targetList.Reverse();}var count=0;foreach(var data in targetList){var item=Instantiate(pageItemPrefab)
+as UIListItemContainer;item.GetComponent<CommonPagedScrollListItem>().SetData(data.Value,page<0?targetList.Count-1-count:count);AddPageItem(item,(page>=0));
 // Shown keys stay sorted highest first so their first and last give the page bounds.
 pageItemKeys.Add(data.Key);count=count+1;}pageItemKeys.Sort((x,y)=>y.CompareTo(x));SetupSliderPosition();isScrolling=false;
 StopLoading();return true;}private void Update(){UpdateMargin();if(isLoading){return;}float pos;if(orientation==ORIENTATION.HORIZONTAL){
