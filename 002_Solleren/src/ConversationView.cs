@@ -118,10 +118,11 @@ public class ConversationView : MonoBehaviour
     void FixedUpdate()
     {
         if (!isStop && fps >= fpsRate && words != null) {
-            // This reads past the end on an empty page, because the check for the last character
-            // only runs after a character has been added.
-            this.dialogText.Text += words[index].ToCharArray()[count];
-            if (count == words[index].ToCharArray().Length - 1) {
+            // An empty page adds no character and ends at once.
+            if (count < words[index].Length) {
+                this.dialogText.Text += words[index].ToCharArray()[count];
+            }
+            if (count >= words[index].ToCharArray().Length - 1) {
                 isStop = true;
                 count = 0;
                 if (index == words.Length - 1) {
