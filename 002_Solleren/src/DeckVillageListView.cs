@@ -66,6 +66,7 @@ public class DeckVillageListView : MonoBehaviour
         this.villageList.ClearList(true);
         this.unitList.ClearList(true);
         acceptButton.spriteText.gameObject.SetActive(true);
+        villageId = controller.MapModel.Village.CurrentVillageId;
         CreateVillageList();
         CreateUnitList(controller.MapModel.Village.CurrentVillageId, false);
     }
