@@ -159,7 +159,7 @@ public class DuelCardColumn : MonoBehaviour {
 		GameModel.Current.AssetLoader.GetCardThumbnail(thumbnailId.Number, (Texture tex) => {
 			// The callback can arrive after this object is destroyed or after another card was
 			// set. Both are checked so a late texture cannot overwrite the current one.
-			if (this != null && cardCharacterId == thumbnailId.CharecterId) {
+			if (this != null && currentCardCharacterId == cardCharacterId) {
 				thumbnailIllust.renderer.material = cardTumbMaterial;
 				thumbnailIllust.renderer.material.mainTexture = tex;
 				thumbnailIllust.SetUVs(new Rect(thumbnailId.U, thumbnailId.V, thumbnailId.Width, thumbnailId.Height));
