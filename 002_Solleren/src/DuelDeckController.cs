@@ -118,6 +118,9 @@ public class DuelDeckController : DuelDeckControllerBase {
 															});
 														}
 														else {
+															if (GameModel.Current.Duel.Deck.IsChangeFormation()) {
+																CardModel.Cards.Invalidate();
+															}
 															GameModel.Current.SceneChanger.Back();
 														}
 													});
