@@ -643,7 +643,7 @@ public class DuelReportPanelView : MonoBehaviour
         winOrLoseSprite.StartAnimation(() =>
         {
             // 残りの戦闘が存在する場合
-            if (chainDuelBattles.Count > 0)
+            if (!_isSkipReport && chainDuelBattles.Count > 0)
             {
                 ShowNextChainDuelBattle();
             }
