@@ -117,6 +117,14 @@ public class DuelView : MonoBehaviour {
 		Utility.SetActiveRecursively( formationBelts, GameModel.Current.Duel.Deck.IsRunFormation());
 		nextDuelTimeText.Text = TermDefinition.Instance.NextDuel + TermDefinition.Instance.Colon + p.NextDuelTime;
 
+		foreach( var unitPosition in unitPositions ) {
+			foreach( Transform child in unitPosition.transform ) {
+				if( child.GetComponent<CardThumbnailView>() != null ) {
+					Destroy( child.gameObject );
+				}
+			}
+		}
+
 		int unitPositionIndex = 0;
 		foreach( var unitId in p.DuelDeck.CardId ) {
 			if( unitId != null ) {
