@@ -410,8 +410,8 @@ public class DungeonController : GameEventDrivenBehavior {
                 }
                 reportDialog.BringIn();
                 var dialog = reportDialog.GetComponent<DungeonReportView>();
-                // Adds handlers on every show without removing the old ones, so a reused panel
-                // collects repeated onNext and onClose subscribers.
+                // Handlers are removed before being added on every show, so a reused panel
+                // keeps a single onNext and onClose subscriber.
                 SetReportViewButtonDelegate(dialog);
                 dialog.Show(report);
             }
@@ -419,6 +419,8 @@ public class DungeonController : GameEventDrivenBehavior {
     }
 
     private void SetReportViewButtonDelegate(DungeonReportView reportView) {
+        reportView.onNext -= OnDialogNext;
+        reportView.onClose -= OnDialogClose;
         reportView.onNext += OnDialogNext;
         reportView.onClose += OnDialogClose;
     }
@@ -512,14 +514,6 @@ public class DungeonController : GameEventDrivenBehavior {
     private void Init(List<Dungeon> list, string message, int unitNum, int unitMax) {
         BuildDungeonItem(list);
 
-        // チュートリアル座標調査
-        if (list.Count > 0) {
-            StopCoroutine("CheckTutorialDungeonEntry");
-            // The tutorial points at the first item's position, read before the layout below moves
-            // it.
-            StartCoroutine(CheckTutorialDungeonEntry(items[0].transform.position));
-        }
-
         float baseZ = -1.0f;
         float baseY = 15.5f;
         float buttonDistance = 111f;
@@ -544,6 +538,14 @@ public class DungeonController : GameEventDrivenBehavior {
 
         default:
             break;
+        }
+
+        // チュートリアル座標調査
+        if (list.Count > 0) {
+            StopCoroutine("CheckTutorialDungeonEntry");
+            // The tutorial points at the first item's position, read after the layout above moves
+            // it.
+            StartCoroutine(CheckTutorialDungeonEntry(items[0].transform.position));
         }
 
         // When all hunting units are out, every dungeon button is disabled.
