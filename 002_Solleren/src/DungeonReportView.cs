@@ -82,11 +82,10 @@ public class DungeonReportView : MonoBehaviour {
 		if (report.IsGoal) {
 			nextDungeonMessage.Text = report.NextDungeonMessage;
 			// The next-dungeon picture is shown only when exactly one entry has a value, and then
-			// First() must be that entry; with several entries the first might be null and .Value
-			// would throw.
+			// the entry that has a value is used, wherever it sits in the list.
 			if (report.NextDungeonType.Count (e => e.HasValue) == 1) {
 				Utility.SetActiveRecursively (nextDungeonImage.gameObject, true);
-				SetNextDungeonImage (report.NextDungeonType.First ().Value);
+				SetNextDungeonImage (report.NextDungeonType.First (e => e.HasValue).Value);
 			} else {
 				Utility.SetActiveRecursively (nextDungeonImage.gameObject, false);
 			}
@@ -306,8 +305,8 @@ public class DungeonReportView : MonoBehaviour {
 					GameObject item = Instantiate (rewardItemPrefab) as GameObject;
 					rewards [i] = item;
 					item.transform.parent = transform.FindChild ("Rewards").transform;
-					item.transform.localPosition = new Vector3 (-44f, y, -0.1f);
 				}
+				rewards [i].transform.localPosition = new Vector3 (-44f, y, -0.1f);
 				Utility.SetActiveRecursively(rewards[i], true);
 				DungeonRewardItem rewardItem = rewards [i].GetComponent<DungeonRewardItem> ();
 				rewardItem.SetData (rewardItems.ElementAt (i));
