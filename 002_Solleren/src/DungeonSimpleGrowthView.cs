@@ -10,6 +10,7 @@ public class DungeonSimpleGrowthView : MonoBehaviour {
 	[SerializeField] private GameObject loadingIconPrefab;
 	private Material cardTumbMaterial;
 	private GameObject loadingIcon;
+	private int currentCardId;
 	
 	public void SetData(DungeonCharacterGrowInfo info) {
 		// The format string takes the before value as argument 0 and the after value as argument
@@ -20,6 +21,7 @@ public class DungeonSimpleGrowthView : MonoBehaviour {
 	}
 	
 	private void LoadThumbnailIllust(int character_id, int cardId) {
+		currentCardId = cardId;
 		// ローダー表示
 		if (loadingIcon == null) {
 			loadingIcon = Instantiate (loadingIconPrefab) as GameObject;
@@ -41,10 +43,8 @@ public class DungeonSimpleGrowthView : MonoBehaviour {
 			if(this != null) {
 				// 最初に表示されるカードの場合、非同期処理が終わる前に、違うカードに切り替わっている可能性が
 				// あるので、最新のカードの画像のみを表示する
-				CardMasterPair card = GameModel.Current.Card.Cards.GetCardAndMaster (cardId);
-				// Reloads the card at callback time and shows the image only if its character
-				// still matches the one requested.
-				if (character_id == card.Master.CharacterId) {
+				// Shows the image only if this card is still the most recently requested one.
+				if (cardId == currentCardId) {
 					SetThumbIllust (new Rect (idx.U, idx.V, idx.Width, idx.Height), tex);
 					sp.Hide(true);
 				}
