@@ -149,13 +149,13 @@ public class DungeonUnitSelectionView : GameEventDrivenBehavior
 		var cardModel = GameModel.Current.Card;
 
 		// Coming back from the unit editor reopens the tab of the unit being edited. If that unit
-		// is not in the current village, IndexOf gives -1.
+		// is not in the current village, IndexOf gives -1 and the first tab opens instead.
 		if (dungeonModel.IsOnDungeonDispatchView)
 		{
 			dungeonModel.IsOnDungeonDispatchView = false;
 			var units = cardModel.Units.GetByVillageId(GameModel.Current.WorldMap.Village.CurrentVillageId);
 			var index = units.IndexOf(cardModel.GetEditingUnit());
-			_selectedTab = index;
+			_selectedTab = index >= 0 ? index : 0;
 		}
 		tabController.ChangeTab(_selectedTab);
 		villageListView.CreateVillageList();
