@@ -65,7 +65,16 @@ public class DungeonVillageListView : MonoBehaviour
 			var villageId = (int)ptr.targetObj.Data;
 			view.ChangeVillage(villageId);
 
-			ListItemUpDateSelected(current as CommonListItemButton);
+			CommonListItemButton tapped = null;
+			for (var index = 0; index < villageList.Count; index++)
+			{
+				var listButton = villageList.GetItem(index).gameObject.GetComponent<CommonListItemButton>();
+				if (object.ReferenceEquals(listButton.RadioButton, current))
+				{
+					tapped = listButton;
+				}
+			}
+			ListItemUpDateSelected(tapped);
 			if (OnTouchVillageButtonDelegate != null)
 			{
 				OnTouchVillageButtonDelegate();
