@@ -710,11 +710,11 @@ public class FacilityDetailView : GameEventDrivenBehavior
                             localString = TermDefinition.Instance.SameVillage;
                         }
 
+                        cannotConstructMessage = string.Empty;
                         if (dependenceFacilityMaster.CountRequired > 1)
                         {
-                            // The format is applied to the previous message, so a second entry
-                            // that needs more than one facility wraps the earlier text again.
-                            cannotConstructMessage = string.Format(TermDefinition.Instance.RequiredFacilityCount, cannotConstructMessage);
+                            // The count text is built for this entry only.
+                            cannotConstructMessage = string.Format(TermDefinition.Instance.RequiredFacilityCount, dependenceFacilityMaster.CountRequired);
                         }
 
                         if (!dependenceFlag)
