@@ -240,6 +240,7 @@ public class GeneralUnionWindow : MonoBehaviour
         if (pair.Master.LimitBreakEnabled)
         {
             var limitBreakCount = GameModel.Current.Union.GetLimitBreakLevelText(pair);
+            this.DestroyCardLimitBreakPrefab();
             if (!string.IsNullOrEmpty(limitBreakCount))
             {
                 this.CreateCardLimitBreakPrefab();
