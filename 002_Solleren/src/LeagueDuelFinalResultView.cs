@@ -83,6 +83,9 @@ public class LeagueDuelFinalResultView : MonoBehaviour
 			RewardItemView rewardItemView = _rewardItemObject.GetComponent<RewardItemView>();
 			rewardItemView.SetData(rewardItem, RewardItemView.Alignment.Center, 28f, 17f);
 		}
+		if (_rewardItemObject != null) {
+			Utility.SetActiveRecursively(_rewardItemObject, rewardItem != null);
+		}
 		
 		// The next button stays disabled until ShowFinalResult runs, either directly when the
 		// report is skipped or from the animation event.
