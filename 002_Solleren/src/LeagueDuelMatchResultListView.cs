@@ -30,10 +30,10 @@ public class LeagueDuelMatchResultListView : MonoBehaviour
 				matchResultList.Add(item);
 			}
 			item.SetData(info);
-			// The offset is added with +=, so calling this again on a reused row moves it further
-			// down each time. Each row is textHeight (-23) lower than the last, so row 2 sits 46
+			// The offset is assigned, so calling this again on a reused row puts it in the same
+			// place. Each row is textHeight (-23) lower than the last, so row 2 sits 46
 			// units down.
-			item.transform.localPosition += transform.position + new Vector3(0, i * textHeight, 0);
+			item.transform.localPosition = new Vector3(0, i * textHeight, 0);
 		}
 	}
 }
