@@ -170,8 +170,11 @@ public class LotGoldView : GameEventDrivenBehavior
         this.Active = true;
         Utility.SetActiveRecursively(gameObject, this.Active);
 
-        // GoldLotInfo is read without a null check here, unlike in LotInfoUpdate.
-        imageSprite.LoadImage(AssetBundleName, currentModel.LotInfo.GoldLotInfo.ImageUrl);
+        // GoldLotInfo may be absent here, as in LotInfoUpdate.
+        if (currentModel.LotInfo.GoldLotInfo != null)
+        {
+            imageSprite.LoadImage(AssetBundleName, currentModel.LotInfo.GoldLotInfo.ImageUrl);
+        }
 
         // Applies the current info at once instead of waiting for the next update event.
         this.LotInfoUpdate(Solleren.TSS.Models.GameModel.Current.Lot.LotInfo);
