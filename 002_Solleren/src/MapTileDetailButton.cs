@@ -28,6 +28,11 @@ public class MapTileDetailButton : MonoBehaviour
 		}
 	}
 
+	private void Awake()
+	{
+		State();
+	}
+
 	/// <summary>
 	/// Finds the button on this object, then on its children, when none was assigned.
 	/// </summary>
