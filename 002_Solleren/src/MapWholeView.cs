@@ -454,6 +454,7 @@ public class MapWholeView : MonoBehaviour
     }
 
     private void _SetBlinkFrame(MapTileView view, Point p) {
+        if (map == null) return;
         var data = map[p.X, p.Y];
         var isBookmarked = mapController.MapModel.HasAllianceBookmark(p);
         // The tapped tile itself is never counted as same alliance.
