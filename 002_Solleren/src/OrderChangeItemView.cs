@@ -423,6 +423,7 @@ public class OrderChangeItemView : MonoBehaviour
             case POINTER_INFO.INPUT_EVENT.RELEASE:
             case POINTER_INFO.INPUT_EVENT.MOVE:
             case POINTER_INFO.INPUT_EVENT.MOVE_OFF:
+            case POINTER_INFO.INPUT_EVENT.RELEASE_OFF:
                 // Runs on any release, even a simple tap, so the listener gets (null, null) before
                 // any swap is reported.
                 this.onDragFinish(null, null);
