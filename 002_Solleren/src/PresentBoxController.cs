@@ -142,11 +142,11 @@ public class PresentBoxController : MonoBehaviour
         List<PresentItem> ret = GameModel.Current.Present.GetPresentSorted(sortOrder, pageIndex, listCount, out totalPageCount);
         // After gifts are received, the current page can lie past the new last page. With 6 gifts
         // and listCount 5 on page 1, receiving the sixth leaves 1 page, so page 1 falls back to
-        // page 0. Page 0 is never re-requested, because an empty first page means the box is
-        // empty.
+        // page 0. A request for page 0 is never retried, because an empty first page means the
+        // box is empty; when no pages remain, page 0 is shown.
         if (ret.Count == 0 && pageIndex > totalPageCount - 1 && pageIndex != 0)
         {
-            pageIndex = totalPageCount - 1;
+            pageIndex = Math.Max(totalPageCount - 1, 0);
             ret = GameModel.Current.Present.GetPresentSorted(sortOrder, pageIndex, listCount, out totalPageCount);
         }
 
