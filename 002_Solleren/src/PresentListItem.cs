@@ -71,7 +71,7 @@ public class PresentListItem : MonoBehaviour
                 Utility.SetActiveRecursively(rarityIcon.gameObject, false);
             }
 
-            if (cardMaster == null && abilityMaster == null)
+            if (cardMaster == null || presentItem.AbilityId == null)
             {
                 VisibleAbilityData(false);
             }
@@ -129,6 +129,7 @@ public class PresentListItem : MonoBehaviour
                     PresentImage.SetTexture(loadedTexture);
                     // ImageId must be numeric text; int.Parse throws otherwise.
                     PresentImage.SetUVs(GetImageRect(int.Parse(presentItem.ImageId)));
+                    PresentImage.GetComponent<Renderer>().enabled = true;
                     IsLoading = false;
                 }
             });
@@ -151,9 +152,17 @@ public class PresentListItem : MonoBehaviour
                         PresentImage.SetMaterial(new Material(Shader.Find("Unlit/Transparent")));
                         PresentImage.SetTexture(loadedTexture);
                         PresentImage.SetUVs(new Rect(id.U, id.V, id.Width, id.Height));
+                        PresentImage.GetComponent<Renderer>().enabled = true;
                     }
                 });
             }
+        }
+
+        if (this.presentItem.ImageId == null && (this.presentItem.CardNumber == null || cardMaster == null))
+        {
+            StopLoadIcon();
+            IsLoading = false;
+            PresentImage.GetComponent<Renderer>().enabled = false;
         }
 
         title.Text = this.presentItem.PresentName;
@@ -195,6 +204,7 @@ public class PresentListItem : MonoBehaviour
             // abilityMaster is cleared so OnEnable and VisibleAbilityData do not show the previous
             // gift's ability rank.
             abilityMaster = null;
+            VisibleAbilityData(false);
             Utility.SetActiveRecursively(rarityIcon.gameObject, false);
         }
         this.receiveButtonCallBack = receiveButtonCallBack;
