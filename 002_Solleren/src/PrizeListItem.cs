@@ -74,6 +74,11 @@ public class PrizeListItem : MonoBehaviour
     private bool IsLoading = false;
 
     /// <summary>
+    /// 最新の画像読み込み要求の番号.
+    /// </summary>
+    private int loadRequestId = 0;
+
+    /// <summary>
     /// Row controller for one prize; the pool reuses one instance for different prizes.
     /// </summary>
     public void Start()
@@ -121,6 +126,7 @@ public class PrizeListItem : MonoBehaviour
     public void SetData(MedalPrizeItem medalPrizeItem, Action<MedalPrizeItem> exchangeButtonCallBack, Action<int> cardInfoButtonCallBack)
     {
         this.medalPrizeItem = medalPrizeItem;
+        int requestId = ++this.loadRequestId;
         // The loading flag is held until the texture arrives, so a row re-enabled in between shows
         // the icon again.
         IsLoading = true;
@@ -136,9 +142,10 @@ public class PrizeListItem : MonoBehaviour
 			int imageId = int.Parse(vals[1].Substring(2,vals[1].Length-2));
 			GameModel.Current.AssetLoader.GetMedalItemTexture( textureId, (Texture tex) => 
 			{
-				// Unity's overloaded equality makes this false once the row is destroyed, so a
-				// late texture callback does nothing.
-				if( this != null )
+				// Unity's overloaded equality makes this false once the row is destroyed, and a
+				// later SetData changes the request number, so the texture of a destroyed row or
+				// of an earlier prize does nothing.
+				if( this != null && requestId == this.loadRequestId )
 				{
 					this.StopLoadIcon();
 					Texture2D t2d = tex as UnityEngine.Texture2D;
