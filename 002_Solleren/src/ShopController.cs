@@ -149,7 +149,9 @@ public class ShopController : MonoBehaviour
 		deckCostLimit = GameModel.Current.WorldMap.Village.CurrentVillage.CardCostLimit;
 
 		medalText.Text = TermDefinition.Instance.GoddessMedal;
-		medalValue.Text = string.Format( TermDefinition.Instance.MedalCount, GameModel.Current.User.UserPoint.GoddessMedal );
+		if ( up != null ) {
+			medalValue.Text = string.Format( TermDefinition.Instance.MedalCount, up.GoddessMedal );
+		}
 
 		// The activation button is hidden in Mobage mode.
 		ActivateButton.Hide(GameModel.Current.MobageMode);
