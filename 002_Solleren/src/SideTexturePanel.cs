@@ -9,9 +9,10 @@ public class SideTexturePanel: MonoBehaviour {
 	/// </summary>
 	private void Awake() {
 		if (!GameModel.Current.isWideDisplay()){
-			// Destroy only takes effect after this frame, so the rest of Awake still runs; the
-			// component is removed while the GameObject stays.
-			Destroy(this);
+			// Destroy only takes effect after this frame, so Awake returns here; the whole
+			// GameObject is removed.
+			Destroy(gameObject);
+			return;
 		}
 
 		GameObject target = null;
