@@ -34,8 +34,10 @@ namespace Solleren.TSS.CameraBehavior
 			// of -1 move the camera by (-0.2,-0.4,-1).
 			if( update < 0 ){	// 倍率を上げている。拡大
 				Vector3 distance  = camera.transform.position - zoom.GetBasePosition();
-				translate.x	= distance.x * (update / distance.z);
-				translate.y	= distance.y * (update / distance.z);
+				if( distance.z != 0 ){
+					translate.x	= distance.x * (update / distance.z);
+					translate.y	= distance.y * (update / distance.z);
+				}
 			}
 			Debug.Log(translate + ":" + zoom.GetBasePosition());
 			camera.transform.Translate( translate );
