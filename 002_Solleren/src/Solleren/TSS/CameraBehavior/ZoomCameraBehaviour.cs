@@ -110,7 +110,7 @@ namespace Solleren.TSS.CameraBehavior {
 
 			// When the remaining gap is smaller than one step, the size snaps to the target and
 			// the zoom ends, so it never overshoots.
-			if( Mathf.Abs(targetSize - CurrentSize) < Mathf.Abs(update) ){
+			if( Mathf.Abs(targetSize - CurrentSize) <= Mathf.Abs(update) ){
 			// あまる量がcurrentSize に足されすぎないように調整
 				Magnification	= targetMagnification;
 				CurrentSize	= targetSize;
