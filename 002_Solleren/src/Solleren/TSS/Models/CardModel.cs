@@ -115,9 +115,8 @@ namespace Solleren.TSS.Models
 		{
 			base.Game.StartTask(base.Game.Api.CancelQueueBattleAsync(queueId).OnComplete(delegate(Task<CancelQueueBattleResponse> t)
 			{
-				// t.Result is read without an error check, so the completion handler relies on the
-				// result being present.
-				this.OnCancelQueueBattleComplete(t, t.Result.Queue, queueId, UnitSet.MoveType.UnitReturn);
+				// t.Result is read only when there is no error; the completion handler checks the error.
+				this.OnCancelQueueBattleComplete(t, (t.Error == null) ? t.Result.Queue : null, queueId, UnitSet.MoveType.UnitReturn);
 			}));
 		}
 
@@ -132,7 +131,7 @@ namespace Solleren.TSS.Models
 				base.Game.StartTask(base.Game.Api.ReturnTroopsNowAsync(queueId).OnComplete(delegate(Task<ReturnTroopsNowResponse> t)
 				{
 					GameModel.Current.IndicatorController.EndIndicator();
-					this.OnReturnTroopsNowComplete(t, queueId, t.Result.Unit, t.Result.UserPoint);
+					this.OnReturnTroopsNowComplete(t, queueId, (t.Error == null) ? t.Result.Unit : null, (t.Error == null) ? t.Result.UserPoint : null);
 				}));
 			}
 		}
@@ -143,8 +142,11 @@ namespace Solleren.TSS.Models
 			base.Game.StartTask(base.Game.Api.ReturnReinforceTroopsWaitingAsync(unitId).OnComplete(delegate(Task<ReturnReinforceTroopsWaitingResponse> t)
 			{
 				GameModel.Current.IndicatorController.EndIndicator();
-				GameModel.Current.Card.Units.Replace(t.Result.Unit);
-				GameModel.Current.Card.BattleQueue.Add(t.Result.ReturnQueue);
+				if (t.Error == null)
+				{
+					GameModel.Current.Card.Units.Replace(t.Result.Unit);
+					GameModel.Current.Card.BattleQueue.Add(t.Result.ReturnQueue);
+				}
 			}));
 		}
 
@@ -190,8 +192,11 @@ namespace Solleren.TSS.Models
 			GameModel.Current.IndicatorController.BeginIndicator();
 			Task<UnionSkillLimitBreakResponse> task = base.Game.Api.UnionSkillLimitBreakAsync(skillId, baseId, materialId).OnComplete(delegate(Task<UnionSkillLimitBreakResponse> t)
 			{
-				UnionSkillLimitBreakResponse result = t.Result;
-				this.UpdateUnionResult(result.Card, materialId);
+				if (t.Error == null)
+				{
+					UnionSkillLimitBreakResponse result = t.Result;
+					this.UpdateUnionResult(result.Card, materialId);
+				}
 				GameModel.Current.IndicatorController.EndIndicator();
 			});
 			base.Game.StartTask(task);
