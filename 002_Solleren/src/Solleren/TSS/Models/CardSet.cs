@@ -268,6 +268,7 @@ namespace Solleren.TSS.Models
 
         public void RemoveRange(IEnumerable<T> items)
         {
+            items = items.ToList();
             foreach (var item in items)
             {
                 this._cache.Remove(item);
