@@ -456,7 +456,7 @@ namespace Solleren.TSS.Models
 			TeamMember member = this.LeagueDuel.TeamMembers.Find (m => {
 				return m.UserId == GameModel.Current.User.SimpleUser.UserId;
 			});
-			return member.IsLeader;
+			return member != null && member.IsLeader;
 		}
 
 		public Task<GetLeagueDuelMemberOrderInfoResponse> GetLeagueDuelMemberOrderInfo()
