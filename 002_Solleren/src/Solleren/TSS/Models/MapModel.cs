@@ -62,13 +62,13 @@ namespace Solleren.TSS.Models
 		}
 
 		/// <summary>
-		/// Returns the points of this range that lie inside a.
+		/// Returns the points of this range that lie outside a.
 		/// </summary>
 		public IList<Point> PointsExcept(Range a)
 		{
 			var ret = new List<Point>();
 			foreach (var p in Points)
-				if (a.Contains(p))
+				if (!a.Contains(p))
 					ret.Add(p);
 			return ret;
 		}
