@@ -201,8 +201,9 @@ namespace Solleren.TSS.Models
                 }
                 else if (sortOrder == MedalPrizeSortOrder.Exchange_Ascending)
                 {
+                    // A null count (no exchange limit) sorts after every limited count.
                     if (a.ExchangeCount != b.ExchangeCount)
-                        return a.PrizeCost >= b.PrizeCost ? -1 : 1;
+                        return b.ExchangeCount == null || a.ExchangeCount < b.ExchangeCount ? -1 : 1;
                     return a.PrizeId > b.PrizeId ? -1 : 1;
                 }
                 else if (sortOrder == MedalPrizeSortOrder.Card_Cost_Ascending)
@@ -210,7 +211,9 @@ namespace Solleren.TSS.Models
                     // Cards come before tickets, then cost rises within each type.
                     if (a.PrizeType != b.PrizeType)
                         return a.PrizeType == (int)PrizeType.Card ? -1 : 1;
-                    return a.PrizeCost < b.PrizeCost ? -1 : 1;
+                    if (a.PrizeCost != b.PrizeCost)
+                        return a.PrizeCost < b.PrizeCost ? -1 : 1;
+                    return a.PrizeId < b.PrizeId ? -1 : 1;
                 }
                 else if (sortOrder == MedalPrizeSortOrder.Ticket_Cost_Ascending)
                 {
