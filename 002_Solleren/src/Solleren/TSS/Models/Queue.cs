@@ -87,7 +87,7 @@ namespace Solleren.TSS.Models
 				var delayedList = new List<T>();
 				foreach (var item in _list)
 				{
-					if (item.ReloadTime.HasValue)
+					if (item.ReloadTime.HasValue && item.GetRemainingTime(now).Ticks < 0)
 					{
 						delayedList.Add(item);
 					}
@@ -168,6 +168,7 @@ namespace Solleren.TSS.Models
 		{
 			// The Remove event is raised once for the whole batch, and never when the batch is
 			// empty.
+			toBeRemoved.RemoveAll(item => !_list.Contains(item));
 			if (toBeRemoved.Count > 0)
 			{
 				foreach (var item in toBeRemoved)
