@@ -156,12 +156,12 @@ namespace Solleren.TSS.Models
             if(GameModel.Current.War.IsStrife)
             {
                 Game.StartTask(Game.Api.CancelStrifeQueueBattleAsync(queueId)
-                    .OnComplete(t => OnCancelQueueBattleComplete(t, t.Result.Queue, queueId, UnitSet.MoveType.WarUnitReturn)));
+                    .OnComplete(t => OnCancelQueueBattleComplete(t, (t.Error == null) ? t.Result.Queue : null, queueId, UnitSet.MoveType.WarUnitReturn)));
             }
             else
             {
                 Game.StartTask(Game.Api.CancelWarQueueBattleAsync(queueId)
-                    .OnComplete(t => OnCancelQueueBattleComplete(t, t.Result.Queue, queueId, UnitSet.MoveType.WarUnitReturn)));
+                    .OnComplete(t => OnCancelQueueBattleComplete(t, (t.Error == null) ? t.Result.Queue : null, queueId, UnitSet.MoveType.WarUnitReturn)));
             }
         }
 
@@ -175,7 +175,7 @@ namespace Solleren.TSS.Models
                 Game.StartTask(Game.Api.ReturnWarTroopsNowAsync(queueId)
                 .OnComplete(t => { 
                     GameModel.Current.IndicatorController.EndIndicator();
-                    OnReturnTroopsNowComplete(t, queueId, t.Result.Unit, t.Result.UserPoint);}));
+                    OnReturnTroopsNowComplete(t, queueId, (t.Error == null) ? t.Result.Unit : null, (t.Error == null) ? t.Result.UserPoint : null);}));
             }
         }
         public override void ReturnReinforce(int unitId)
@@ -188,13 +188,13 @@ namespace Solleren.TSS.Models
                 BattleQueue.Add(queue);
             });
             if(GameModel.Current.War.IsStrife){
-                // The completion reads t.Result without checking the error, and EndIndicator runs
-                // only inside onComplete.
+                // The completion reads t.Result only when there is no error, and otherwise ends
+                // the indicator directly.
                 Game.StartTask(Game.Api.ReturnStrifeReinforceTroopsWaitingAsync(unitId)
-                    .OnComplete(t => onComplete(t.Result.Unit, t.Result.ReturnQueue)));
+                    .OnComplete(t => { if (t.Error == null) onComplete(t.Result.Unit, t.Result.ReturnQueue); else GameModel.Current.IndicatorController.EndIndicator(); }));
             }else{
                 Game.StartTask(Game.Api.ReturnWarReinforceTroopsWaitingAsync(unitId)
-                    .OnComplete(t => onComplete(t.Result.Unit, t.Result.ReturnQueue)));
+                    .OnComplete(t => { if (t.Error == null) onComplete(t.Result.Unit, t.Result.ReturnQueue); else GameModel.Current.IndicatorController.EndIndicator(); }));
             }
         }
 
