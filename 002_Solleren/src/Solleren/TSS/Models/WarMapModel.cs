@@ -402,11 +402,12 @@ namespace Solleren.TSS.Models
 		
 		public void UseWarTactics(int tacticsId)
 		{
-			// The indicator is opened here but is not closed in either callback.
+			// The indicator is opened here and is closed in both callbacks.
 			GameModel.Current.IndicatorController.BeginIndicator();
 
 			if (GameModel.Current.War.IsStrife) {
 				Game.StartTask(Game.Api.UseStrifeTacticsAsync(tacticsId).OnComplete(t => {
+					GameModel.Current.IndicatorController.EndIndicator();
 					// 戦の情報を更新しておく
 					if (t.Error == null) {
 						GameModel.Current.StrifeSynchronize();
@@ -417,6 +418,7 @@ namespace Solleren.TSS.Models
 				}));
 			} else {
 				Game.StartTask(Game.Api.UseWarTacticsAsync(tacticsId).OnComplete(t => {
+					GameModel.Current.IndicatorController.EndIndicator();
 					// 戦の情報を更新しておく
 					if (t.Error == null) {
 						GameModel.Current.WarSynchronize();
