@@ -338,11 +338,14 @@ namespace Solleren.TSS.Models
                     {
                         if (t.Error == null)
                         {
-                            // First() throws if no queued entry matches villageId, for example
-                            // when the queue was replaced after the cancel was sent.
-                            var queueId =
-                                TerritoryQueue.Where(x => x.VillageId == villageId).Select(x => x.QueueId).First();
-                            TerritoryQueue.Remove(queueId);
+                            // No queued entry may match villageId, for example when the queue
+                            // was replaced after the cancel was sent.
+                            if (TerritoryQueue.Any(x => x.VillageId == villageId))
+                            {
+                                var queueId =
+                                    TerritoryQueue.Where(x => x.VillageId == villageId).Select(x => x.QueueId).First();
+                                TerritoryQueue.Remove(queueId);
+                            }
 
                             // The server's resource status replaces the local one, so any refund
                             // from the cancel shows up.
