@@ -33,9 +33,12 @@ namespace Solleren.TSS.RPC
 		/// </summary>
 		public override int GetHashCode()
 		{
-			// Hashes the list reference, not its contents, so two decks that are Equals by
-			// sequence can still hash differently; avoid using decks as dictionary or set keys.
-			int cardIdHash = CardId == null ? 0 : CardId.GetHashCode();
+			// Hashes the list contents slot by slot, so decks that are Equals by sequence
+			// hash the same.
+			int cardIdHash = 0;
+			if (CardId != null)
+				foreach (int? c in CardId)
+					cardIdHash = unchecked(cardIdHash * 31 + (c.HasValue ? c.Value : 0));
 			return cardIdHash ^ FormationId;
 		}
 
