@@ -205,10 +205,12 @@ namespace Solleren.TSS.RPC
                     }
 
                     var canBuild = CheckCanBuild(facilities);
+                    var isMaxBuild = CheckMaxCount(facilities);
 
                     var villageIndex = 0;
                     foreach (var village in villages)
                     {
+                        _isMaxBuild[village.VillageId] = isMaxBuild;
                         SetCanBuildWithBaseIndex(village.VillageId, canBuild, villageIndex++);
                     }
                 }
@@ -218,6 +220,7 @@ namespace Solleren.TSS.RPC
                     foreach (var village in villages)
                     {
                         var canBuild = CheckCanBuild(village.Facility);
+                        _isMaxBuild[village.VillageId] = CheckMaxCount(village.Facility);
                         SetCanBuildWithBaseIndex(village.VillageId, canBuild, villageIndex++);
                     }
                 }
@@ -227,6 +230,7 @@ namespace Solleren.TSS.RPC
                 var villageIndex = 0;
                 foreach (var village in villages)
                 {
+                    _isMaxBuild[village.VillageId] = CheckMaxCount(village.Facility);
                     // Material facilities without dependency groups are never buildable.
                     if (IsMaterial)
                     {
