@@ -253,7 +253,7 @@ public static LoginUserInfo Create(this JsonData jsonData, LoginUserInfo dummy)
 	// The server may send this ratio as a whole number or a fraction. LitJson reads a whole number
 	// such as 1 as an int, so it is taken as int and widened to 1.0. A value such as 0.75 arrives
 	// as a double and is used as it is.
-	if (jsonData.TryGetValue("required_hp_ratio_for_deck", out data))
+	if (jsonData.TryGetValue("required_hp_ratio_for_deck", out data) && data != null)
 	{
 		if (data != null && data.IsDouble)
 			item.RequiredHpRatioForDeck = (double)data;
