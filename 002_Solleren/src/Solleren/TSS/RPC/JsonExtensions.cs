@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
+using System.Text;
 using LitJson.Solleren;
 
 namespace Solleren.TSS.RPC
@@ -11,10 +13,29 @@ namespace Solleren.TSS.RPC
 		public static string ToJson(this int item) { return item.ToString(); }
 		public static string ToJson(this int? item) { return (item == null) ? "null" : item.Value.ToJson(); }
 		public static JsonData ToJsonData(this double item) { return item; }
-		public static string ToJson(this double item) { return item.ToString(); }
+		public static string ToJson(this double item) { return (double.IsNaN(item) || double.IsInfinity(item)) ? "null" : item.ToString("R", CultureInfo.InvariantCulture); }
 		public static string ToJson(this double? item) { return (item == null) ? "null" : item.Value.ToJson(); }
 		public static JsonData ToJsonData(this string item) { return item; }
-		public static string ToJson(this string item) { return item == null ? "null" : "\"" + item + "\""; }
+		public static string ToJson(this string item) { return item == null ? "null" : "\"" + EscapeJsonString(item) + "\""; }
+		private static string EscapeJsonString(string s)
+		{
+			var sb = new StringBuilder(s.Length + 2);
+			foreach (var c in s)
+			{
+				switch (c)
+				{
+					case '"': sb.Append("\\\""); break;
+					case '\\': sb.Append("\\\\"); break;
+					case '\n': sb.Append("\\n"); break;
+					case '\r': sb.Append("\\r"); break;
+					case '\t': sb.Append("\\t"); break;
+					default:
+						if (c < ' ') sb.Append("\\u").Append(((int)c).ToString("x4")); else sb.Append(c);
+						break;
+				}
+			}
+			return sb.ToString();
+		}
 		public static JsonData ToJsonData(this bool item) { return item; }
 		public static string ToJson(this bool item) { return item.ToString().ToLower(); }
 		public static string ToJson(this bool? item) { return (item == null) ? "null" : item.Value.ToJson(); }
@@ -33,6 +54,7 @@ namespace Solleren.TSS.RPC
 		{
 			return list.ToJson(x =>
 			{
+				if (x is string) return ((string)(object)x).ToJson();
 				var y = x.ToString();
 				if (y == "True") return "true";
 				if (y == "False") return "false";
