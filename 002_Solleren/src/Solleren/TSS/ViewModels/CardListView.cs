@@ -47,8 +47,8 @@ public class CardListView : GameEventDrivenBehavior
     bool _cardlistEnable = false;
     List<CardPanel> _cardPanelComponent;
     /// <summary>
-    /// Panels are created once, on first access, for the page count at that moment; later growth in
-    /// PageNum adds no panels.
+    /// Panels are created on access for any pages not yet backed by a panel, so growth in PageNum
+    /// adds panels.
     /// </summary>
     private List<CardPanel> CardPanelComponent
     {
@@ -57,8 +57,8 @@ public class CardListView : GameEventDrivenBehavior
             if (_cardPanelComponent == null)
             {
                 _cardPanelComponent = new List<CardPanel>();
-                for (int i = 0; i < ViewModel.PageNum; i++) CreateCardPanels().Create(i);
             }
+            for (int i = _cardPanelComponent.Count; i < ViewModel.PageNum; i++) CreateCardPanels().Create(i);
             return _cardPanelComponent;
         }
     }
@@ -225,15 +225,15 @@ public class CardListView : GameEventDrivenBehavior
 
     private void UpdatePageData(PageItems pageItems, List<CardThumbnailView> thumbnailList, CardPanel panel)
     {
-        // Thumbnails are created only until the list holds pageItem entries or as many as this
-        // page needs, then reused by index.
+        // Thumbnails are reused by index; one is created only for an index the list does not
+        // hold yet.
         panel.RemoveAll();
 
         for (int i = 0; i < pageItems.Count; i++)
         {
             var item = pageItems[i];
             CardThumbnailView component = null;
-            if (thumbnailList.Count < pageItem && thumbnailList.Count < pageItems.Count)
+            if (i >= thumbnailList.Count)
             {
                 component = CreateCardThumbnail();
                 thumbnailList.Add(component);
