@@ -210,6 +210,7 @@ namespace Solleren.TSS.ViewModels
             if (Source == null)
             {
                 _ordered = new List<CardViewModel>();
+                RaiseItemsUpdated();
                 return;
             }
             _count = Source.Count();
@@ -217,6 +218,7 @@ namespace Solleren.TSS.ViewModels
             _original = ToViewModel(Source, _original);
             var order = Order;
             _ordered = order.Sort(_original).ToList();
+            RaiseItemsUpdated();
         }
 
         private void RaisePageIndexChanged()
