@@ -367,11 +367,14 @@ namespace Solleren.TSS.ViewModels
                     Comparer = (x, mx, y, my, b, mb) =>
                     {
                         // A card that shares the base card's master SkillId is ranked before any
-                        // other card, whatever y is. If both cards match, each is ranked before
-                        // the other, so their relative order depends on the sort.
-                        if (b != null && mx.SkillId == Master(b).SkillId)
+                        // card that does not. If both cards match, or neither does, they are
+                        // compared by SkillId.
+                        if (b != null)
                         {
-                            return -1;
+                            bool bx = mx.SkillId == Master(b).SkillId;
+                            bool by = my.SkillId == Master(b).SkillId;
+                            if (bx != by)
+                                return bx ? -1 : 1;
                         }
                         return mx.SkillId.CompareTo(my.SkillId);
                     },
