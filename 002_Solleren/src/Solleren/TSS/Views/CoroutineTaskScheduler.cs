@@ -128,7 +128,7 @@ namespace Solleren.TSS.Views
 
         /// <summary>
         /// The caller must poll this. On timeout the task list is cleared and the scene is forced
-        /// to "Title". The onShutdown callbacks are not called, and the state stays ShuttingDown.
+        /// to "Title". The onShutdown callbacks are not called, and the state becomes ShutDown.
         /// </summary>
         public void CheckShutdownTimeout()
         {
@@ -139,6 +139,7 @@ namespace Solleren.TSS.Views
                 if(diff > ShutdownTimeout)
                 {
                     runningTasks.Clear();
+                    state = TaskState.ShutDown;
                     GameModel.Current.SceneChanger.ForceChange("Title");
                 }
             }
