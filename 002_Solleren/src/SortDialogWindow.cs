@@ -82,7 +82,7 @@ public class SortDialogWindow : MonoBehaviour
         }
         UIListItemContainer component = ptr.targetObj.transform.parent.GetComponent<UIListItemContainer>();
         // Snapping is off during the 0.4 second scroll so it does not fight the tapped item; it is
-        // turned back on one frame later.
+        // turned back on once the scroll time has passed.
         this.SortScrollList.snap = false;
         this.SortScrollList.ScrollToItem(component, 0.4f);
         base.StartCoroutine(this.LateSnapEnable());
@@ -90,7 +90,7 @@ public class SortDialogWindow : MonoBehaviour
 
     private IEnumerator LateSnapEnable()
     {
-        yield return null;
+        yield return new WaitForSeconds(scrollTime);
         this.SortScrollList.snap = true;
     }
 
