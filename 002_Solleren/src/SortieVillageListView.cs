@@ -65,7 +65,16 @@ public class SortieVillageListView : MonoBehaviour
 			VillageChanged(id);
 			// Only the tapped button stays on; every other radio button in the list is switched
 			// off.
-			ListItemUpDateSelected(obj as CommonListItemButton);
+			CommonListItemButton tapped = null;
+			for (int i = 0; i < scrollList.Count; i++)
+			{
+				var listButton = scrollList.GetItem(i).transform.GetComponent<CommonListItemButton>();
+				if (object.ReferenceEquals(listButton.RadioButton, obj))
+				{
+					tapped = listButton;
+				}
+			}
+			ListItemUpDateSelected(tapped);
 		}
 	}
 
