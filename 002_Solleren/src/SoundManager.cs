@@ -220,8 +220,8 @@ public class SoundManager : MonoBehaviour
 			}
 
 			// Divides out timeScale so fades and delays run in real time while the game is slowed
-			// or sped up; a timeScale of 0 makes this divide by zero.
-			float deltaTime = Time.deltaTime / Time.timeScale; /*timeScale対応*/
+			// or sped up; while it is paused (timeScale 0) they wait.
+			float deltaTime = (Time.timeScale > 0.0f) ? Time.deltaTime / Time.timeScale : 0.0f; /*timeScale対応*/
 			if(waitSeconds > 0.0f)
 			{
 				waitSeconds -= deltaTime;
@@ -267,9 +267,9 @@ public class SoundManager : MonoBehaviour
 					}
 					else
 					{
-						// For a partial floor the rate is (1 - floor/fadeSeconds) per second.
+						// For a partial floor the rate is (1 - floor)/fadeSeconds per second.
 						// Example: floor 0.5 over 1 s falls 0.5/s and reaches 0.5 in about 1 s.
-						fadeOutTime = deltaTime * (1.0f - (fadeMinVolume / fadeSeconds));
+						fadeOutTime = deltaTime * ((1.0f - fadeMinVolume) / fadeSeconds);
 					}
 
 					fadeStepVolume -= fadeOutTime;
@@ -409,7 +409,7 @@ public class SoundManager : MonoBehaviour
 		string voiceName = GetVoiceName(voiceId);
 		// Voices are SE-channel clips played at the current SE volume and marked as voice, which
 		// the voice/BGM state machine looks for.
-		LoadSound(voiceName, null, volumeSE, 0.0f, waitSeconds, false, false, true);
+		LoadSound(voiceName, null, 1.0f, 0.0f, waitSeconds, false, false, true);
 
 		// ボイスの再生状態の初期化
 		voiceStateType = VOICE_STATE_TYPE.STATE_REQUEST;
