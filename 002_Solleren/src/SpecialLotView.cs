@@ -67,7 +67,7 @@ public class SpecialLotView : GameEventDrivenBehavior
 
     public void Initialize(LotController lotController)
     {
-        // Read before the guard; a null list would throw on Count.
+        // Read before the guard; the list may be null.
         var specialLotParams = GameModel.Current.Lot.LotInfo.SpecialLotInfo;
 
         lotController.LotView.OnCloselotPackages += Close;
@@ -77,11 +77,11 @@ public class SpecialLotView : GameEventDrivenBehavior
         // counts do not re-initialize them.
         if (!this.IsInitialized)
         {
-            if (specialLotParams.Count == 1)
+            if (specialLotParams?.Count == 1)
             {
                 specialLotSingleItem.Initialize(lotController, specialLotParams[0].ImageUrl);
             }
-            else if (specialLotParams.Count == 2)
+            else if (specialLotParams?.Count == 2)
             {
                 specialLotLeftItem.Initialize(lotController, specialLotParams[0].ImageUrl);
                 specialLotRightItem.Initialize(lotController, specialLotParams[1].ImageUrl);
