@@ -1063,6 +1063,11 @@ public class UnionDeckView : MonoBehaviour {
 
 		// Only the first material is sent with a skill limit break.
 		cardModel.UnionLimitBreakSkill(skillId, baseCardId, materials.ToArray()[0]).OnComplete(t => {
+			if(t.Error != null) {
+				view.FinishAnimation();
+				uiPanelManager.Dismiss();
+				return;
+			}
 			view.StartSkillLimitBreakAnimation(t.Result.Card, () => {
 				uiPanelManager.Dismiss();
 				CompleteAddUnionNormalDialog(t.Result.HelpMessage, t.Result.Card, string.Format(TermDefinition.Instance.SkillLimitBreakTipsMesasge, skillMaster.SkillName));
