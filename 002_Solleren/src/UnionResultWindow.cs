@@ -71,6 +71,8 @@ public class UnionResultWindow : MonoBehaviour
 
 		if (materialCardsContainer != null)
 			Destroy(materialCardsContainer);
+
+		DestroyCardLimitBreakPrefab();
 	}
 	
 	/// <summary>
