@@ -359,7 +359,7 @@ public class VillagePanelView : GameEventDrivenBehavior
 			var destroy = panels[panels.Length - extensionCount];
 			// Destroy takes effect at the end of the frame, so components that were just destroyed
 			// can still be returned by the next GetComponentsInChildren.
-			Destroy(destroy);
+			Destroy(destroy.gameObject);
 		}
 		// The panels are fetched again so newly added facilities are included before placement.
 		panels = facilityPanels.GetComponentsInChildren<FacilityView>();
