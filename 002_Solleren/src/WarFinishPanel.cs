@@ -53,11 +53,12 @@ public class WarFinishPanel : UnityEngine.MonoBehaviour {
         if (ptr.evt == POINTER_INFO.INPUT_EVENT.TAP) {
             // Hides before calling back so the callback may show the panel again.
             Utility.SetActiveRecursively(base.gameObject, false);
-            if (this.callback != null) {
-                this.callback();
-            }
-            // Cleared after the call so a second tap does not repeat it.
+            System.Action cb = this.callback;
+            // Cleared before the call so a second tap does not repeat it.
             this.callback = null;
+            if (cb != null) {
+                cb();
+            }
         }
     }
 }
