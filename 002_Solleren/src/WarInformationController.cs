@@ -194,8 +194,10 @@ public class WarInformationController : EventDrivenBehavior
                                                 
                                                                                 // The state moves to WarBeforeTheStart only when the
                                                                                 // player closes the dialog. Until then the poller
-                                                                                // stays stopped and the start dialog cannot appear.
+                                                                                // stays stopped; it restarts here so the start
+                                                                                // dialog can appear.
                                                                                 GameModel.Current.War.WarState = WarModel.WarStates.WarBeforeTheStart;
+                                                                                StartCoroutine(CheckWarInfo());
                                                                             }));
 
             return true;
