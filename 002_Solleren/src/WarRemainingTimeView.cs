@@ -100,11 +100,21 @@ public class WarRemainingTimeView : MonoBehaviour
 
     /// <summary>
     /// Draws the final value, then offers the scene change only if the battle had started; a
-    /// finished waiting countdown just stops.
+    /// finished waiting countdown switches to the remaining time once the battle has begun.
     /// </summary>
     private void CountdownFinished()
     {
         this.UpdateCountdown();
+
+        if (this.countdownState is WaitingTimeCountdown)
+        {
+            if (warStatusData.BeginsWar())
+            {
+                this.SetupCountdown();
+            }
+
+            return;
+        }
 
         if (warStatusData.BeginsWar())
         {
