@@ -120,17 +120,17 @@ public class WarTacticsEffectView : MonoBehaviour
 
     string GetAssetBundleName( int tacticsKind )
     {
-        // Ten tactics share one bundle: kinds 0 to 9 give "WarTactics01", 15 gives "WarTactics02".
+        // Ten tactics share one bundle: kinds 1 to 10 give "WarTactics01", 15 gives "WarTactics02".
         // Integer division already floors, so FloorToInt changes nothing.
-        var seq = Mathf.FloorToInt( tacticsKind / 10 ) + 1;
+        var seq = Mathf.FloorToInt( ( tacticsKind - 1 ) / 10 ) + 1;
         return assetBundleNamePrefix + seq.ToString( "d2" );
     }
 
     Rect GetTacticsNameSpriteUV( int tacticsKind )
     {
-        // The last digit picks the row: kind 13 gives row 2, offset y 0.19921875. A last digit of
-        // 0 gives row -1.
-        var seq = tacticsKind % 10 - 1;
+        // The position within the bundle picks the row: kind 13 gives row 2, offset y 0.19921875.
+        // A last digit of 0 gives row 9.
+        var seq = ( tacticsKind - 1 ) % 10;
         return new Rect( 0f, tacticsNameSpriteSize.y * seq, tacticsNameSpriteSize.x, tacticsNameSpriteSize.y );
     }
 
