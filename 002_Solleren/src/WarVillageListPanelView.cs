@@ -68,10 +68,9 @@ public class WarVillageListPanelView : MonoBehaviour
 
 	public void ShowVillageList(VillageSet villageSet, TerritoryQueue territoryQueue, int currentVillageId)
 	{
-		// StopCoroutine by name only matches coroutines started by name, and the countdown is
-		// started from an IEnumerator, so a previous countdown may keep running alongside the new
-		// one.
-		StopCoroutine("CountdownCoroutine");
+		// Any previous countdown (the only coroutine this view runs) is stopped before a new one
+		// starts.
+		StopAllCoroutines();
 		// Scrolling runs before the countdown adds any rows, so on the first call it only finds
 		// rows left over from an earlier call.
 		ScrollToVillageId(currentVillageId);
@@ -153,7 +152,7 @@ public class WarVillageListPanelView : MonoBehaviour
 		if (scrollList.Count > visibleListItemCount)
 		{
 			// 余分な要素を除く
-			for (int i = scrollList.Count; i >= visibleListItemCount; i--)
+			for (int i = scrollList.Count - 1; i >= visibleListItemCount; i--)
 			{
 				scrollList.RemoveItem(i, true);
 			}
