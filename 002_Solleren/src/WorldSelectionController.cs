@@ -99,8 +99,8 @@ public class WorldSelectionController : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Returns true only when a saved login flag and world id name a world that is still listed and
-	/// registered; that world is then entered without showing the list.
+	/// Returns true only when a saved login flag and world id name a world that is still listed,
+	/// registered and not deleted; that world is then entered without showing the list.
 	/// </summary>
 	private bool AutoLogin()
 	{
@@ -129,7 +129,7 @@ public class WorldSelectionController : MonoBehaviour
 					{
 						Solleren.TSS.Models.GameModel.Current.SetWorld(gameWorld);
 						StartLoginWorld(gameWorld);
-						result = true;
+						result = gameWorld.ReasonForDeletion == null;
 					}
 				}
 				else
