@@ -115,6 +115,36 @@ namespace Solleren.Tests
 		}
 
 		/// <summary>
+		/// Job 13 from the city: the side list's target detail has no map beside it; deleting the
+		/// target there sends its id and raises no exception.
+		/// </summary>
+		[Fact]
+		public void ATargetDeletedFromTheCitysSideListRaisesNoException()
+		{
+			CloseDialogs();
+			var exceptions = new System.Collections.Generic.List<string>();
+			Application.RegisterLogCallback((condition, stackTrace, type) => { if (type == LogType.Exception) exceptions.Add(condition); });
+			try
+			{
+				Assert.Equal("tapped baseCaptureButtonPrefab(Clone)", Host.Execute("tap baseCaptureButtonPrefab(Clone)"));
+				Host.RunFrames(20);
+				CloseDialogs();
+				Assert.Equal("tapped targetButton 2", Host.Execute("tap targetButton 2"));
+				Host.RunFrames(20);
+				Assert.Equal("tapped detailView/deleteButton", Host.Execute("tap detailView/deleteButton"));
+				Assert.Equal("tapped rightButton", Host.Execute("tap rightButton"));
+				Host.RunFrames(20);
+			}
+			finally
+			{
+				Application.RegisterLogCallback(null);
+			}
+			Assert.Contains(_game.Requests, r => r.Contains("/base_capture/delete_base_capture.php {\"base_capture_id\":3"));
+			Assert.Empty(exceptions);
+			Assert.Equal("tapped baseCaptureView/closeButton", Host.Execute("tap baseCaptureView/closeButton"));
+		}
+
+		/// <summary>
 		/// Job 24: the dungeon screen lists the server's dungeons; choosing one, a hunt time and the
 		/// current unit, and accepting, sends the hunt and counts the unit as hunting. The two-hour
 		/// hunt is long enough to be cut: the reduce button asks, and the accept sends the cut.
