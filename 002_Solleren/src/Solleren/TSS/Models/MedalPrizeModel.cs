@@ -219,7 +219,9 @@ namespace Solleren.TSS.Models
                 {
                     if (a.PrizeType != b.PrizeType)
                         return a.PrizeType == (int)PrizeType.Ticket ? -1 : 1;
-                    return a.PrizeCost < b.PrizeCost ? -1 : 1;
+                    if (a.PrizeCost != b.PrizeCost)
+                        return a.PrizeCost < b.PrizeCost ? -1 : 1;
+                    return a.PrizeId < b.PrizeId ? -1 : 1;
                 }
                 else if (sortOrder == MedalPrizeSortOrder.Recent_Id)
                 {
