@@ -490,10 +490,13 @@ namespace Solleren.TSS.Models
 			{
 				if (t2.Error == null)
 				{
-					// First throws when the local queue has no entry for this village, even though
-					// the server has already accepted the cancel.
-					int queueId = this.TerritoryQueue.Where(x => x.VillageId == villageId).Select(x => x.QueueId).First();
-					this.TerritoryQueue.Remove(queueId);
+					// No queued entry may match villageId, for example when a synchronize replaced
+					// the queue after the cancel was sent.
+					if (this.TerritoryQueue.Any(x => x.VillageId == villageId))
+					{
+						int queueId = this.TerritoryQueue.Where(x => x.VillageId == villageId).Select(x => x.QueueId).First();
+						this.TerritoryQueue.Remove(queueId);
+					}
 
 					TacticsPoint = t2.Result.TacticsPoint;
 				}
