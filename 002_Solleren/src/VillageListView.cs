@@ -96,9 +96,9 @@ public class VillageListView : MonoBehaviour
 
     private void OnDisable()
     {
-        // Stops the string-named coroutine. This only works because it is started through the
-        // IEnumerator overload, which the name-based stop also matches in Unity.
-        this.StopCoroutine("Countdown");
+        // Stops the countdown, the only coroutine this view runs; it is started from an
+        // IEnumerator, which a stop by name does not match.
+        this.StopAllCoroutines();
     }
 
 	/// <param name="currentVillageId">Current village identifier.</param>
@@ -131,7 +131,7 @@ public class VillageListView : MonoBehaviour
         }
 
         // Stopping first means repeated calls never run two countdowns at once.
-        this.StopCoroutine("Countdown");
+        this.StopAllCoroutines();
         this.StartCoroutine(this.Countdown());
     }
 
