@@ -17,6 +17,8 @@ public class FramePerSecondDisplay : MonoBehaviour
 	 
 	void Update()
 	{
+		// A paused frame (timeScale 0, so deltaTime 0) has no rate to add.
+		if (Time.timeScale <= 0.0f) return;
 		// FPS計算
 		timeleft -= Time.deltaTime;
 		// timeScale / deltaTime is that frame's rate; for example, 0.02 s at scale 1 gives 50.
