@@ -1,5 +1,5 @@
-// Imported by APIDummyServer.Auto.cs, which uses nothing from them: declared so that the using
-// lines resolve.
+// Imported by APIDummyServer.DispatchWarUnit-SetWarCards.cs, which uses nothing from them: declared
+// so that the using lines resolve.
 namespace Solleren.AppService.Calendar.Entity
 {
 }

@@ -1,5 +1,6 @@
-// Imported by APIDummyServer.3.cs and APIDummyServer.10.cs, which use nothing from it: declared so
-// that the using lines resolve.
+// Imported by APIDummyServer.GetMap-SetWarUnitCardCharacter.cs and
+// APIDummyServer.Requests.GetDelayQueue-GetCardCharacterMaster.cs, which use nothing from it:
+// declared so that the using lines resolve.
 namespace Solleren.Util
 {
 }
