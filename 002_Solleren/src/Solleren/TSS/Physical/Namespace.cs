@@ -1,5 +1,5 @@
-// Imported by ApiExtensions.2.cs, which uses nothing from it: declared so that the using
-// lines resolve.
+// Imported by ApiExtensions.GetKakaoGreetingCount-DispatchWarUnit.cs, which uses nothing from it:
+// declared so that the using lines resolve.
 namespace Solleren.TSS.Physical
 {
 }

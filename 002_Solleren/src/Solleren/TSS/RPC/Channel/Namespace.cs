@@ -1,5 +1,5 @@
-// Imported by ApiExtensions.5.cs, which uses nothing from it: declared so that the using
-// lines resolve.
+// Imported by ApiExtensions.GetUserPrefs-UnionAddSkill.cs, which uses nothing from it: declared so
+// that the using lines resolve.
 namespace Solleren.TSS.RPC.Channel
 {
 }
