@@ -11,7 +11,7 @@ public static class LocalizeColor
 	
 	private static Color ConvertColor(int r, int g, int b, int a)
 	{
-		return new Color((float)r / 255f, (float)g / 255f, (float)b / 255f, (float)a / 255f);
+		return new Color(r / 255f, g / 255f, b / 255f, a / 255f);
 	}
 
 	
@@ -20,10 +20,10 @@ public static class LocalizeColor
 	/// </summary>
 	private static Color ConvertColor(int hexcolor)
 	{
-		int num = hexcolor >> 16 & 255;
-		int num2 = hexcolor >> 8 & 255;
-		int num3 = hexcolor & 255;
-		return new Color((float)num / 255f, (float)num2 / 255f, (float)num3 / 255f, 1f);
+		int red = hexcolor >> 16 & 255;
+		int green = hexcolor >> 8 & 255;
+		int blue = hexcolor & 255;
+		return new Color(red / 255f, green / 255f, blue / 255f, 1f);
 	}
 
 	
