@@ -44,10 +44,10 @@ public class InputDialog : MonoBehaviour
 	private void ValidateInputText(IUIObject obj)
 	{
 		// Accept is enabled only for non-empty input.
-		bool flag = this.inputText.Text.Length != 0;
-		if (this.acceptButton.controlIsEnabled != flag)
+		bool hasText = this.inputText.Text.Length != 0;
+		if (this.acceptButton.controlIsEnabled != hasText)
 		{
-			this.acceptButton.controlIsEnabled = flag;
+			this.acceptButton.controlIsEnabled = hasText;
 		}
 	}
 
