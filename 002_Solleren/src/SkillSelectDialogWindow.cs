@@ -54,24 +54,24 @@ public class SkillSelectDialogWindow : MonoBehaviour
 
     private void CreateSkillPrefab(ButtonStruct[] skillList)
     {
-        float num = 71.5f;
+        float rowY = 71.5f;
         DestroySkillPrefab();
         this.skillViewList = new List<GameObject>();
         // Extra entries beyond three are silently dropped. Rows are placed 60 units apart starting
         // at y = 71.5, so three rows sit at 71.5, 11.5 and -48.5.
-        int num2 = Math.Min(skillList.Length, 3);
+        int rowCount = Math.Min(skillList.Length, 3);
         // The window is activated before the rows are instantiated under it.
         Utility.SetActiveSelf(base.gameObject, true);
-        for (int i = 0; i < num2; i++)
+        for (int i = 0; i < rowCount; i++)
         {
             GameObject gameObject = UnityEngine.Object.Instantiate(this.skillColumnPrefab) as GameObject;
             gameObject.transform.parent = base.gameObject.transform;
-            gameObject.transform.localPosition = new Vector3(0f, num, -0.1f);
+            gameObject.transform.localPosition = new Vector3(0f, rowY, -0.1f);
             this.skillViewList.Add(gameObject);
             string skillDetailText = skillList[i].skillMst.GetSkillDetailText(1);
             SkillSelectColumn component = this.skillViewList[i].GetComponent<SkillSelectColumn>();
             component.SetData(skillList[i].func, skillList[i].text, skillDetailText, skillList[i].message);
-            num -= 60f;
+            rowY -= 60f;
         }
     }
 
