@@ -249,8 +249,8 @@ public class CommonDialogWindow : MonoBehaviour
 			gameObject = GameObject.Find("MainCamera");
 		}
 		this.commonDialogCamera = gameObject.camera;
-		GameObject gameObject2 = UnityEngine.Object.Instantiate(this.backgroundPrefab, Vector3.zero, Quaternion.identity) as GameObject;
-		gameObject2.transform.parent = base.transform;
+		GameObject backgroundObject = UnityEngine.Object.Instantiate(this.backgroundPrefab, Vector3.zero, Quaternion.identity) as GameObject;
+		backgroundObject.transform.parent = base.transform;
 		this.background = base.GetComponentInChildren<CommonPanelBackground>();
 		this.background.CloseButton.Hide(true);
 		// Gives the dialog a default Middle size before any data is set; the null message is only
@@ -377,20 +377,20 @@ public class CommonDialogWindow : MonoBehaviour
 
 	public void SetDialogData(string message, List<IUIListObject> list, CommonDialogWindow.ICommonDialogButton button1, CommonDialogWindow.ICommonDialogButton button2, CommonDialogWindow.ICommonDialogButton button3)
 	{
-		List<CommonDialogWindow.ICommonDialogButton> list2 = new List<CommonDialogWindow.ICommonDialogButton>();
+		List<CommonDialogWindow.ICommonDialogButton> buttons = new List<CommonDialogWindow.ICommonDialogButton>();
 		if (button1 != null)
 		{
-			list2.Add(button1);
+			buttons.Add(button1);
 		}
 		if (button2 != null)
 		{
-			list2.Add(button2);
+			buttons.Add(button2);
 		}
 		if (button3 != null)
 		{
-			list2.Add(button3);
+			buttons.Add(button3);
 		}
-		this.SetDialogDataInternal(message, list, list2, this.defaultModal);
+		this.SetDialogDataInternal(message, list, buttons, this.defaultModal);
 	}
 
 	/// <summary>
