@@ -197,10 +197,9 @@ public class CommonDialogWindow : MonoBehaviour
 	public void Setlayer(int layernum, GameObject obj)
 	{
 		MonoBehaviour[] componentsInChildren = obj.GetComponentsInChildren<MonoBehaviour>();
-		MonoBehaviour[] array = componentsInChildren;
-		for (int i = 0; i < array.Length; i++)
+		for (int i = 0; i < componentsInChildren.Length; i++)
 		{
-			MonoBehaviour monoBehaviour = array[i];
+			MonoBehaviour monoBehaviour = componentsInChildren[i];
 			if (monoBehaviour != null)
 			{
 				monoBehaviour.gameObject.layer = layernum;
