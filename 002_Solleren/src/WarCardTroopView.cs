@@ -97,8 +97,8 @@ public class WarCardTroopView : MonoBehaviour, ICardTroopView
 				// For example, 30 of 40 troops gives a gauge of 0.75.
 				this.troopGague.Value = (float)nowTroops / (float)trainTroopCountMax;
 				// Shows the maximum in yellow when the card's max exceeds the war's own limit.
-				string arg2 = (!this.IsTroopMaxExceeded()) ? string.Empty : "[#F0FF00]";
-				this.troopNum.Text = string.Format("{0:d}/{1}{2:d}", nowTroops, arg2, trainTroopCountMax);
+				string maxColor = (!this.IsTroopMaxExceeded()) ? string.Empty : "[#F0FF00]";
+				this.troopNum.Text = string.Format("{0:d}/{1}{2:d}", nowTroops, maxColor, trainTroopCountMax);
 				this.SetMaxIcon(nowTroops, trainTroopCountMax);
 				this.prevTroopCount = nowTroops;
 				this.cardModel.UpdateTroopBonus(this.pair, nowTroops);
