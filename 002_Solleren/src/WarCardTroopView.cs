@@ -87,8 +87,7 @@ public class WarCardTroopView : MonoBehaviour, ICardTroopView
 				{
 					string recoveryRemaningTime = TermDefinition.Instance.WarRecoveryRemainingTime;
 					string recoveryRemaningWarning = TermDefinition.Instance.RecoveryRemainingWarning;
-					string arg = this.cardModel.SetRecoveryTime(this.pair.Card.CardId, this.pair.Card.FullRecoveryTroopDate, recoveryRemaningTime, recoveryRemaningWarning, this.pair.Card.IsBoostRecoveryTroop);
-					this.troopRecoveryTime.Text = arg;
+					this.troopRecoveryTime.Text = this.cardModel.SetRecoveryTime(this.pair.Card.CardId, this.pair.Card.FullRecoveryTroopDate, recoveryRemaningTime, recoveryRemaningWarning, this.pair.Card.IsBoostRecoveryTroop);
 				}
 				else
 				{
