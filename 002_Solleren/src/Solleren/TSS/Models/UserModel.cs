@@ -482,7 +482,7 @@ namespace Solleren.TSS.Models
             NewInfo.ReloadTime = 0;
             // This is reset to null rather than false, leaving the value unknown until the server
             // sends it again.
-            NewInfo.HasPictureBoxReward = null; //#18526 (既読時のみクライアントに保持)
+            NewInfo.HasPictureBoxReward = null; // (既読時のみクライアントに保持)
             NewInfo.HasRemovedTerritoryByAlliancePost = false;
             NextUpdateNewInfoTime = null;
             NextUpdateOnlineMessageTime = null;
