@@ -4,7 +4,7 @@ namespace Solleren.TSS.RPC
     /// Where a character's thumbnail lies: the texture number passed to AssetManager.GetCardThumbnail
     /// and the UV rect (Unity UV space, origin bottom left) of the thumbnail inside that texture.
     /// The sheets hold the thumbnails in a grid of Columns x Rows, in character id order, filled
-    /// row by row from the top left; the first commit does not say the layout, so this one is chosen.
+    /// row by row from the top left.
     /// </summary>
     public class CardThumbnailIndex
     {
