@@ -223,7 +223,7 @@ public class CardTroopView : GameEventDrivenBehavior, ICardTroopView
 			return;
 		}
 		Solleren.TSS.RPC.Unit byCardId = this.cardModel.Units.GetByCardId(this.SelectCardID);
-		bool flag = this.cardModel.TroopQueue.CanTrain(this.SelectCardID);
+		bool canTrain = this.cardModel.TroopQueue.CanTrain(this.SelectCardID);
 		// A unit with a non-zero MoveType holding this card blocks production.
 		if (byCardId != null && byCardId.MoveType != 0)
 		{
@@ -241,7 +241,7 @@ public class CardTroopView : GameEventDrivenBehavior, ICardTroopView
 			return;
 		}
 		// Rejects only when the card is neither training nor allowed to train.
-		if (!this.isTraining && !flag)
+		if (!this.isTraining && !canTrain)
 		{
 			this.SimpleMessageDialog(TermDefinition.Instance.TroopProductUnionQueueErrorMessage);
 			return;
@@ -264,11 +264,11 @@ public class CardTroopView : GameEventDrivenBehavior, ICardTroopView
 		}
 		// The save action calls back into ShowTroopProduct on success; false means saving was
 		// refused and the cost message is shown.
-		bool flag2 = this.viewStatus.CheckAndSaveAction(delegate
+		bool saved = this.viewStatus.CheckAndSaveAction(delegate
 		{
 			this.ShowTroopProduct();
 		});
-		if (!flag2)
+		if (!saved)
 		{
 			this.SimpleMessageDialog(TermDefinition.Instance.CardOverCostAndTroopMessage);
 		}
@@ -295,10 +295,10 @@ public class CardTroopView : GameEventDrivenBehavior, ICardTroopView
 		Solleren.TSS.RPC.CardCharacterMaster cardMaster = current.Master.GetCardMaster(byId.CardNumber);
 		int troopCount = this.cardModel.TroopQueue.GetById(this.queueTroop.QueueId).TroopCount;
 		// For example, 5 queued troops at 20 mana each refund 100 mana.
-		int num = troopCount * this.cardModel.GetRequiredMana(cardMaster);
+		int refundMana = troopCount * this.cardModel.GetRequiredMana(cardMaster);
 		Solleren.TSS.RPC.ResourceStatus resourceStatus = current.City.ResourceStatus;
 		Terms instance = TermDefinition.Instance;
-		string text2 = string.Concat(new object[]
+		string manaText = string.Concat(new object[]
 		{
 			resourceStatus.GetCurrentMana(current.Now),
 			"/",
@@ -307,13 +307,13 @@ public class CardTroopView : GameEventDrivenBehavior, ICardTroopView
 		});
 		// If the refund would exceed max mana, the warning and resulting value are shown in red;
 		// the text suggests the excess is lost.
-		if (resourceStatus.GetCurrentMana(current.Now) + num > resourceStatus.MaxResource.Mana)
+		if (resourceStatus.GetCurrentMana(current.Now) + refundMana > resourceStatus.MaxResource.Mana)
 		{
 			text = text + "[#FF3C3C]" + TermDefinition.Instance.TroopProductionCancelWarningMessage + "\n[#24162A]";
-			text2 += "[#FF3C3C]";
+			manaText += "[#FF3C3C]";
 		}
-		text2 += (num + resourceStatus.GetCurrentMana(current.Now) + "[#24162A]/" + resourceStatus.MaxResource.Mana);
-		text = text + instance.Mana + ":" + text2;
+		manaText += (refundMana + resourceStatus.GetCurrentMana(current.Now) + "[#24162A]/" + resourceStatus.MaxResource.Mana);
+		text = text + instance.Mana + ":" + manaText;
 		GameModel.Current.ShowConfirmDialog(text, delegate
 		{
 			this.cardModel.TroopQueue.CancelTrainTroop(this.queueTroop.QueueId);
@@ -374,8 +374,8 @@ public class CardTroopView : GameEventDrivenBehavior, ICardTroopView
 			return;
 		}
 		this.SetProductionView();
-		bool flag = this.cardModel.TroopQueue.CanTrain(this.SelectCardID);
-		if (flag)
+		bool canTrain = this.cardModel.TroopQueue.CanTrain(this.SelectCardID);
+		if (canTrain)
 		{
 			this.troopButton.SetInputDelegate(new EZInputDelegate(this.OnStartProduction));
 			this.troopButton.Text = TermDefinition.Instance.ProduceServant;
