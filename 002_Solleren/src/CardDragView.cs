@@ -62,21 +62,21 @@ public class CardDragView : MonoBehaviour
 		if (isCreate)
 		{
 			this.cardMoveStruct.gameObject = this.dragCardGameObject;
-			CardThumbnailView component = this.cardMoveStruct.gameObject.GetComponent<CardThumbnailView>();
-			CardThumbnailView component2 = card.GetComponent<CardThumbnailView>();
+			CardThumbnailView dragThumbnail = this.cardMoveStruct.gameObject.GetComponent<CardThumbnailView>();
+			CardThumbnailView cardThumbnail = card.GetComponent<CardThumbnailView>();
 			Utility.SetActive(this.dragCardGameObject, true);
-			component.SetData(component2.ViewModel, isOverlay, true, isLock, checkMoveStatus);
+			dragThumbnail.SetData(cardThumbnail.ViewModel, isOverlay, true, isLock, checkMoveStatus);
 		}
 		else
 		{
 			this.cardMoveStruct.gameObject = card;
 		}
 		Transform transform = this.cardMoveStruct.gameObject.transform;
-		UIButton component3 = transform.FindChild("Button").GetComponent<UIButton>();
-		component3.Hide(true);
-		SimpleSprite component4 = transform.FindChild("Illust").GetComponent<SimpleSprite>();
-		this.cardSize.x = component4.width;
-		this.cardSize.y = component4.height;
+		UIButton button = transform.FindChild("Button").GetComponent<UIButton>();
+		button.Hide(true);
+		SimpleSprite illust = transform.FindChild("Illust").GetComponent<SimpleSprite>();
+		this.cardSize.x = illust.width;
+		this.cardSize.y = illust.height;
 		// Restarts the pop-in scale effect from 1.
 		this.dir = 0f;
 		this.UpdateCardDrag();
@@ -154,8 +154,8 @@ public class CardDragView : MonoBehaviour
 				{
 					this.dir = 1f;
 				}
-				float num = 1f + (float)Math.Sin(3.1415926535897931 * (double)this.dir * 180.0 / 180.0) * 0.2f;
-				this.cardMoveStruct.gameObject.transform.localScale = new Vector3(num, num, 1f);
+				float scale = 1f + (float)Math.Sin(3.1415926535897931 * (double)this.dir * 180.0 / 180.0) * 0.2f;
+				this.cardMoveStruct.gameObject.transform.localScale = new Vector3(scale, scale, 1f);
 			}
 			else
 			{
