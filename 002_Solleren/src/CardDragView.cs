@@ -138,7 +138,7 @@ public class CardDragView : MonoBehaviour
 			}
 			case 1:
 				this.UpdateCardMove(this.cardMoveStruct);
-				if (Mathf.Abs(this.cardMoveStruct.delta - 1f) <= 1.401298E-45f)
+				if (Mathf.Abs(this.cardMoveStruct.delta - 1f) <= float.Epsilon)
 				{
 					this.CardDragEnd();
 					return;
@@ -154,7 +154,7 @@ public class CardDragView : MonoBehaviour
 				{
 					this.dir = 1f;
 				}
-				float scale = 1f + (float)Math.Sin(3.1415926535897931 * (double)this.dir * 180.0 / 180.0) * 0.2f;
+				float scale = 1f + (float)Math.Sin(Math.PI * this.dir * 180.0 / 180.0) * 0.2f;
 				this.cardMoveStruct.gameObject.transform.localScale = new Vector3(scale, scale, 1f);
 			}
 			else
@@ -171,15 +171,15 @@ public class CardDragView : MonoBehaviour
 		// out.
 		moveStruct.delta += this.fitSpeed;
 		moveStruct.delta = Mathf.Clamp01(moveStruct.delta);
-		if (Mathf.Abs(moveStruct.delta - 1f) <= 1.401298E-45f)
+		if (Mathf.Abs(moveStruct.delta - 1f) <= float.Epsilon)
 		{
 			moveStruct.gameObject.transform.position = moveStruct.targetPos;
 			moveStruct.delta = 1f;
 		}
 		else
 		{
-			vector.x *= (float)Math.Sin(3.1415926535897931 * (double)moveStruct.delta * 90.0 / 180.0);
-			vector.y *= (float)Math.Sin(3.1415926535897931 * (double)moveStruct.delta * 90.0 / 180.0);
+			vector.x *= (float)Math.Sin(Math.PI * moveStruct.delta * 90.0 / 180.0);
+			vector.y *= (float)Math.Sin(Math.PI * moveStruct.delta * 90.0 / 180.0);
 			moveStruct.gameObject.transform.position = moveStruct.startPos + vector;
 		}
 	}
