@@ -73,7 +73,7 @@ namespace Solleren.TSS.Models
 		/// </summary>
 		public override int GetTotalTroopCount(IEnumerable<int?> ids)
 		{
-			int num = 0;
+			int total = 0;
 			foreach (int? current in ids)
 			{
 				if (current.HasValue)
@@ -81,16 +81,16 @@ namespace Solleren.TSS.Models
 					CardMasterPair cardAndMaster = base.Cards.GetCardAndMaster(current.Value);
 					if (cardAndMaster != null)
 					{
-						num += cardAndMaster.Card.TroopCount;
+						total += cardAndMaster.Card.TroopCount;
 						QueueTroop byCardID = base.TroopQueue.GetByCardID(current.Value);
 						if (byCardID != null)
 						{
-							num += byCardID.TroopCount;
+							total += byCardID.TroopCount;
 						}
 					}
 				}
 			}
-			return num;
+			return total;
 		}
 
 		public override void DispatchUnit(int unitId, int moveType, int targetX, int targetY, Action<QueueBattle> callback)
@@ -161,11 +161,11 @@ namespace Solleren.TSS.Models
 				if (t.Error == null)
 				{
 					UnionLevelUpResponse result = t.Result;
-					int num = materialIds.Count<int>();
+					int materialCount = materialIds.Count<int>();
 					this.UpdateUnionResult(result.Card, materialIds);
 					// Sp is reduced locally by cost times material count rather than taken from
 					// the response. Example: cost 100 with 3 materials subtracts 300.
-					base.Game.User.UserPoint.Sp -= cost * num;
+					base.Game.User.UserPoint.Sp -= cost * materialCount;
 					base.Game.City.ResourceStatus.CurrentResource = t.Result.Resource;
 				}
 				// Ended after the error check so it is released on both outcomes.
