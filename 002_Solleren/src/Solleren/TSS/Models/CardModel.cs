@@ -122,10 +122,10 @@ namespace Solleren.TSS.Models
 
 		public override void ReturnTroopsNow(int queueId)
 		{
-			QueueBattle byId = base.BattleQueue.GetById(new int?(queueId));
-			// Only battle queues with operation kind 304 can be returned immediately; any other id
+			QueueBattle byId = base.BattleQueue.GetById(queueId);
+			// Only battle queues with operation kind UnitReturn can be returned immediately; any other id
 			// does nothing.
-			if (byId != null && byId.OperationKindId == 304)
+			if (byId != null && byId.OperationKind == QueueOperationKind.UnitReturn)
 			{
 				GameModel.Current.IndicatorController.BeginIndicator();
 				base.Game.StartTask(base.Game.Api.ReturnTroopsNowAsync(queueId).OnComplete(delegate(Task<ReturnTroopsNowResponse> t)
@@ -161,7 +161,7 @@ namespace Solleren.TSS.Models
 				if (t.Error == null)
 				{
 					UnionLevelUpResponse result = t.Result;
-					int materialCount = materialIds.Count<int>();
+					int materialCount = materialIds.Count();
 					this.UpdateUnionResult(result.Card, materialIds);
 					// Sp is reduced locally by cost times material count rather than taken from
 					// the response. Example: cost 100 with 3 materials subtracts 300.
