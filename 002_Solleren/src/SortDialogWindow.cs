@@ -27,30 +27,30 @@ public class SortDialogWindow : MonoBehaviour
         // Finds the index of the current order by both Type and Descending. If none matches, the
         // index equals the list length. sortList is enumerated twice, so it must give the same
         // sequence both times.
-        int num = 0;
-        foreach (OrderSetting current2 in sortList)
+        int currentIndex = 0;
+        foreach (OrderSetting setting in sortList)
         {
-            if (current2.Type == current.Type && current2.Descending == current.Descending)
+            if (setting.Type == current.Type && setting.Descending == current.Descending)
             {
                 break;
             }
-            num++;
+            currentIndex++;
         }
         background.Title = confirmationText;
         SortScrollList.ClearList(true);
-        foreach (OrderSetting current3 in sortList)
+        foreach (OrderSetting setting in sortList)
         {
             GameObject gameObject = UnityEngine.Object.Instantiate(this.listItemPrefab) as GameObject;
-            UIListItemContainer component2 = gameObject.GetComponent<UIListItemContainer>();
+            UIListItemContainer container = gameObject.GetComponent<UIListItemContainer>();
             UIButton componentInChildren = gameObject.GetComponentInChildren<UIButton>();
             componentInChildren.SetInputDelegate(new EZInputDelegate(this.OnListButton));
-            componentInChildren.Text = current3.Name;
-            component2.data = current3;
-            SortScrollList.AddItem(component2);
+            componentInChildren.Text = setting.Name;
+            container.data = setting;
+            SortScrollList.AddItem(container);
         }
         // Jumps to the current order at once, then turns snapping on so the selection rests on an
         // item.
-        SortScrollList.ScrollToItem(num, 0f);
+        SortScrollList.ScrollToItem(currentIndex, 0f);
         SortScrollList.snap = true;
         sortButton.SetInputDelegate(new EZInputDelegate(OnInput));
         sortButton.Text = asc.Text;
