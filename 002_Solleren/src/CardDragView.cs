@@ -62,21 +62,21 @@ public class CardDragView : MonoBehaviour
 		if (isCreate)
 		{
 			this.cardMoveStruct.gameObject = this.dragCardGameObject;
-			CardThumbnailView component = this.cardMoveStruct.gameObject.GetComponent<CardThumbnailView>();
-			CardThumbnailView component2 = card.GetComponent<CardThumbnailView>();
+			CardThumbnailView dragThumbnail = this.cardMoveStruct.gameObject.GetComponent<CardThumbnailView>();
+			CardThumbnailView cardThumbnail = card.GetComponent<CardThumbnailView>();
 			Utility.SetActive(this.dragCardGameObject, true);
-			component.SetData(component2.ViewModel, isOverlay, true, isLock, checkMoveStatus);
+			dragThumbnail.SetData(cardThumbnail.ViewModel, isOverlay, true, isLock, checkMoveStatus);
 		}
 		else
 		{
 			this.cardMoveStruct.gameObject = card;
 		}
 		Transform transform = this.cardMoveStruct.gameObject.transform;
-		UIButton component3 = transform.FindChild("Button").GetComponent<UIButton>();
-		component3.Hide(true);
-		SimpleSprite component4 = transform.FindChild("Illust").GetComponent<SimpleSprite>();
-		this.cardSize.x = component4.width;
-		this.cardSize.y = component4.height;
+		UIButton button = transform.FindChild("Button").GetComponent<UIButton>();
+		button.Hide(true);
+		SimpleSprite illust = transform.FindChild("Illust").GetComponent<SimpleSprite>();
+		this.cardSize.x = illust.width;
+		this.cardSize.y = illust.height;
 		// Restarts the pop-in scale effect from 1.
 		this.dir = 0f;
 		this.UpdateCardDrag();
@@ -104,6 +104,7 @@ public class CardDragView : MonoBehaviour
 		// by the caller.
 		this.cardMoveStruct.startPos = this.cardMoveStruct.gameObject.transform.position;
 		this.state = 1;
+		this.isDrag = true;
 	}
 
 	public void UpdateCardDrag()
@@ -137,9 +138,10 @@ public class CardDragView : MonoBehaviour
 			}
 			case 1:
 				this.UpdateCardMove(this.cardMoveStruct);
-				if (Mathf.Abs(this.cardMoveStruct.delta - 1f) <= 1.401298E-45f)
+				if (Mathf.Abs(this.cardMoveStruct.delta - 1f) <= float.Epsilon)
 				{
 					this.CardDragEnd();
+					return;
 				}
 				break;
 			}
@@ -152,8 +154,8 @@ public class CardDragView : MonoBehaviour
 				{
 					this.dir = 1f;
 				}
-				float num = 1f + (float)Math.Sin(3.1415926535897931 * (double)this.dir * 180.0 / 180.0) * 0.2f;
-				this.cardMoveStruct.gameObject.transform.localScale = new Vector3(num, num, 1f);
+				float scale = 1f + (float)Math.Sin(Math.PI * this.dir * 180.0 / 180.0) * 0.2f;
+				this.cardMoveStruct.gameObject.transform.localScale = new Vector3(scale, scale, 1f);
 			}
 			else
 			{
@@ -169,15 +171,15 @@ public class CardDragView : MonoBehaviour
 		// out.
 		moveStruct.delta += this.fitSpeed;
 		moveStruct.delta = Mathf.Clamp01(moveStruct.delta);
-		if (Mathf.Abs(moveStruct.delta - 1f) <= 1.401298E-45f)
+		if (Mathf.Abs(moveStruct.delta - 1f) <= float.Epsilon)
 		{
 			moveStruct.gameObject.transform.position = moveStruct.targetPos;
 			moveStruct.delta = 1f;
 		}
 		else
 		{
-			vector.x *= (float)Math.Sin(3.1415926535897931 * (double)moveStruct.delta * 90.0 / 180.0);
-			vector.y *= (float)Math.Sin(3.1415926535897931 * (double)moveStruct.delta * 90.0 / 180.0);
+			vector.x *= (float)Math.Sin(Math.PI * moveStruct.delta * 90.0 / 180.0);
+			vector.y *= (float)Math.Sin(Math.PI * moveStruct.delta * 90.0 / 180.0);
 			moveStruct.gameObject.transform.position = moveStruct.startPos + vector;
 		}
 	}

@@ -87,8 +87,7 @@ public class WarCardTroopView : MonoBehaviour, ICardTroopView
 				{
 					string recoveryRemaningTime = TermDefinition.Instance.WarRecoveryRemainingTime;
 					string recoveryRemaningWarning = TermDefinition.Instance.RecoveryRemainingWarning;
-					string arg = this.cardModel.SetRecoveryTime(this.pair.Card.CardId, this.pair.Card.FullRecoveryTroopDate, recoveryRemaningTime, recoveryRemaningWarning, this.pair.Card.IsBoostRecoveryTroop);
-					this.troopRecoveryTime.Text = arg;
+					this.troopRecoveryTime.Text = this.cardModel.SetRecoveryTime(this.pair.Card.CardId, this.pair.Card.FullRecoveryTroopDate, recoveryRemaningTime, recoveryRemaningWarning, this.pair.Card.IsBoostRecoveryTroop);
 				}
 				else
 				{
@@ -97,8 +96,8 @@ public class WarCardTroopView : MonoBehaviour, ICardTroopView
 				// For example, 30 of 40 troops gives a gauge of 0.75.
 				this.troopGague.Value = (float)nowTroops / (float)trainTroopCountMax;
 				// Shows the maximum in yellow when the card's max exceeds the war's own limit.
-				string arg2 = (!this.IsTroopMaxExceeded()) ? string.Empty : "[#F0FF00]";
-				this.troopNum.Text = string.Format("{0:d}/{1}{2:d}", nowTroops, arg2, trainTroopCountMax);
+				string maxColor = (!this.IsTroopMaxExceeded()) ? string.Empty : "[#F0FF00]";
+				this.troopNum.Text = string.Format("{0:d}/{1}{2:d}", nowTroops, maxColor, trainTroopCountMax);
 				this.SetMaxIcon(nowTroops, trainTroopCountMax);
 				this.prevTroopCount = nowTroops;
 				this.cardModel.UpdateTroopBonus(this.pair, nowTroops);

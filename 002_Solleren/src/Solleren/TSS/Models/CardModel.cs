@@ -73,7 +73,7 @@ namespace Solleren.TSS.Models
 		/// </summary>
 		public override int GetTotalTroopCount(IEnumerable<int?> ids)
 		{
-			int num = 0;
+			int total = 0;
 			foreach (int? current in ids)
 			{
 				if (current.HasValue)
@@ -81,16 +81,16 @@ namespace Solleren.TSS.Models
 					CardMasterPair cardAndMaster = base.Cards.GetCardAndMaster(current.Value);
 					if (cardAndMaster != null)
 					{
-						num += cardAndMaster.Card.TroopCount;
+						total += cardAndMaster.Card.TroopCount;
 						QueueTroop byCardID = base.TroopQueue.GetByCardID(current.Value);
 						if (byCardID != null)
 						{
-							num += byCardID.TroopCount;
+							total += byCardID.TroopCount;
 						}
 					}
 				}
 			}
-			return num;
+			return total;
 		}
 
 		public override void DispatchUnit(int unitId, int moveType, int targetX, int targetY, Action<QueueBattle> callback)
@@ -115,24 +115,23 @@ namespace Solleren.TSS.Models
 		{
 			base.Game.StartTask(base.Game.Api.CancelQueueBattleAsync(queueId).OnComplete(delegate(Task<CancelQueueBattleResponse> t)
 			{
-				// t.Result is read without an error check, so the completion handler relies on the
-				// result being present.
-				this.OnCancelQueueBattleComplete(t, t.Result.Queue, queueId, UnitSet.MoveType.UnitReturn);
+				// t.Result is read only when there is no error; the completion handler checks the error.
+				this.OnCancelQueueBattleComplete(t, (t.Error == null) ? t.Result.Queue : null, queueId, UnitSet.MoveType.UnitReturn);
 			}));
 		}
 
 		public override void ReturnTroopsNow(int queueId)
 		{
-			QueueBattle byId = base.BattleQueue.GetById(new int?(queueId));
-			// Only battle queues with operation kind 304 can be returned immediately; any other id
+			QueueBattle byId = base.BattleQueue.GetById(queueId);
+			// Only battle queues with operation kind UnitReturn can be returned immediately; any other id
 			// does nothing.
-			if (byId != null && byId.OperationKindId == 304)
+			if (byId != null && byId.OperationKind == QueueOperationKind.UnitReturn)
 			{
 				GameModel.Current.IndicatorController.BeginIndicator();
 				base.Game.StartTask(base.Game.Api.ReturnTroopsNowAsync(queueId).OnComplete(delegate(Task<ReturnTroopsNowResponse> t)
 				{
 					GameModel.Current.IndicatorController.EndIndicator();
-					this.OnReturnTroopsNowComplete(t, queueId, t.Result.Unit, t.Result.UserPoint);
+					this.OnReturnTroopsNowComplete(t, queueId, (t.Error == null) ? t.Result.Unit : null, (t.Error == null) ? t.Result.UserPoint : null);
 				}));
 			}
 		}
@@ -143,8 +142,11 @@ namespace Solleren.TSS.Models
 			base.Game.StartTask(base.Game.Api.ReturnReinforceTroopsWaitingAsync(unitId).OnComplete(delegate(Task<ReturnReinforceTroopsWaitingResponse> t)
 			{
 				GameModel.Current.IndicatorController.EndIndicator();
-				GameModel.Current.Card.Units.Replace(t.Result.Unit);
-				GameModel.Current.Card.BattleQueue.Add(t.Result.ReturnQueue);
+				if (t.Error == null)
+				{
+					GameModel.Current.Card.Units.Replace(t.Result.Unit);
+					GameModel.Current.Card.BattleQueue.Add(t.Result.ReturnQueue);
+				}
 			}));
 		}
 
@@ -159,11 +161,11 @@ namespace Solleren.TSS.Models
 				if (t.Error == null)
 				{
 					UnionLevelUpResponse result = t.Result;
-					int num = materialIds.Count<int>();
+					int materialCount = materialIds.Count();
 					this.UpdateUnionResult(result.Card, materialIds);
 					// Sp is reduced locally by cost times material count rather than taken from
 					// the response. Example: cost 100 with 3 materials subtracts 300.
-					base.Game.User.UserPoint.Sp -= cost * num;
+					base.Game.User.UserPoint.Sp -= cost * materialCount;
 					base.Game.City.ResourceStatus.CurrentResource = t.Result.Resource;
 				}
 				// Ended after the error check so it is released on both outcomes.
@@ -190,8 +192,11 @@ namespace Solleren.TSS.Models
 			GameModel.Current.IndicatorController.BeginIndicator();
 			Task<UnionSkillLimitBreakResponse> task = base.Game.Api.UnionSkillLimitBreakAsync(skillId, baseId, materialId).OnComplete(delegate(Task<UnionSkillLimitBreakResponse> t)
 			{
-				UnionSkillLimitBreakResponse result = t.Result;
-				this.UpdateUnionResult(result.Card, materialId);
+				if (t.Error == null)
+				{
+					UnionSkillLimitBreakResponse result = t.Result;
+					this.UpdateUnionResult(result.Card, materialId);
+				}
 				GameModel.Current.IndicatorController.EndIndicator();
 			});
 			base.Game.StartTask(task);

@@ -402,11 +402,12 @@ namespace Solleren.TSS.Models
 		
 		public void UseWarTactics(int tacticsId)
 		{
-			// The indicator is opened here but is not closed in either callback.
+			// The indicator is opened here and is closed in both callbacks.
 			GameModel.Current.IndicatorController.BeginIndicator();
 
 			if (GameModel.Current.War.IsStrife) {
 				Game.StartTask(Game.Api.UseStrifeTacticsAsync(tacticsId).OnComplete(t => {
+					GameModel.Current.IndicatorController.EndIndicator();
 					// 戦の情報を更新しておく
 					if (t.Error == null) {
 						GameModel.Current.StrifeSynchronize();
@@ -417,6 +418,7 @@ namespace Solleren.TSS.Models
 				}));
 			} else {
 				Game.StartTask(Game.Api.UseWarTacticsAsync(tacticsId).OnComplete(t => {
+					GameModel.Current.IndicatorController.EndIndicator();
 					// 戦の情報を更新しておく
 					if (t.Error == null) {
 						GameModel.Current.WarSynchronize();
@@ -488,10 +490,13 @@ namespace Solleren.TSS.Models
 			{
 				if (t2.Error == null)
 				{
-					// First throws when the local queue has no entry for this village, even though
-					// the server has already accepted the cancel.
-					int queueId = this.TerritoryQueue.Where(x => x.VillageId == villageId).Select(x => x.QueueId).First();
-					this.TerritoryQueue.Remove(queueId);
+					// No queued entry may match villageId, for example when a synchronize replaced
+					// the queue after the cancel was sent.
+					if (this.TerritoryQueue.Any(x => x.VillageId == villageId))
+					{
+						int queueId = this.TerritoryQueue.Where(x => x.VillageId == villageId).Select(x => x.QueueId).First();
+						this.TerritoryQueue.Remove(queueId);
+					}
 
 					TacticsPoint = t2.Result.TacticsPoint;
 				}
