@@ -17,8 +17,8 @@ public class CityBackGround : MonoBehaviour
 
 	private void Awake()
 	{
-		// Keeps the starting material so Clear can put it back after a pattern material was
-		// loaded.
+		// Keeps the starting material so Clear can put it back, with the whole texture's UVs, after
+		// a pattern material was loaded.
 		baseMaterial = baseLayer.renderer.material;
 		baseLayer.transform.localScale = new Vector3(ViewScale, ViewScale, 1.0f);
 		panels.transform.localScale = new Vector3(ViewScale, ViewScale, 1.0f);
@@ -57,5 +57,6 @@ public class CityBackGround : MonoBehaviour
 	public void Clear()
 	{
 		baseLayer.renderer.material = baseMaterial;
+		baseLayer.GetComponent<SimpleSprite>().SetUVs(new Rect(0f, 0f, 1f, 1f));
 	}
 }

@@ -256,5 +256,22 @@ namespace Solleren.Tests
 
 			Assert.Equal(new[] { 44, 44, 49, 49 }, new[] { loaded.MinX, loaded.MinY, loaded.MaxX, loaded.MaxY });
 		}
+
+		/// <summary>
+		/// Reloading a region drops the tiles the server no longer sends, in its last row and
+		/// column too.
+		/// </summary>
+		[Fact]
+		public void AReloadedRegionDropsTheTilesNoLongerSentUpToItsEdge()
+		{
+			var map = new MapData(100, null);
+			var edge = new MapTile { MapTileX = 2, MapTileY = 2, Village = new SimpleVillage { VillageId = 9 } };
+			map.LoadMapTile(new List<IMapTile> { edge }, 0, 0, 5);
+			Assert.Same(edge, map.GetByVillageId(9));
+
+			map.LoadMapTile(new List<IMapTile>(), 0, 0, 5);
+
+			Assert.Null(map.GetByVillageId(9));
+		}
 	}
 }

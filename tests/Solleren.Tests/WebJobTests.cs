@@ -300,6 +300,31 @@ namespace Solleren.Tests
 		}
 
 		/// <summary>
+		/// A page shown again, and one query reused for two pages on the current scene, open each
+		/// time with the session's TSSID, and the caller's query stays as it was.
+		/// </summary>
+		[Fact]
+		public void APageShownAgainOrAReusedQueryOpensWithTheSessionsTssid()
+		{
+			GameModel.Current.WebViewController.Close();
+			GameModel.Current.WebView.OpenWebView("/pvp/list.php", null, null);
+			Assert.True(Host.RunUntilScene("WebView", 600));
+			Host.RunFrames(5);
+			GameModel.Current.WebView.ShowWebViewPage();
+			Host.RunFrames(5);
+			Assert.Equal(GameModel.Current.HtmlBaseURL + "/pvp/list.php?" + Tssid, Page().currentUrl);
+
+			var query = new Dictionary<string, string> { { "got_type", "411" } };
+			GameModel.Current.WebView.OpenWebViewOnCurrentScene("/gacha/lineup.php", query, null);
+			GameModel.Current.WebView.OpenWebViewOnCurrentScene("/gacha/lineup.php", query, null);
+			Host.RunFrames(5);
+			Assert.Equal(GameModel.Current.HtmlBaseURL + "/gacha/lineup.php?got_type=411&" + Tssid, Page().currentUrl);
+			Assert.Equal(new[] { "got_type" }, query.Keys);
+			GameModel.Current.WebViewController.Close();
+			BackToCity();
+		}
+
+		/// <summary>
 		/// Option opens from Title (the footer's Title button, then WorldSwitching's); its back
 		/// button leads to Title again.
 		/// </summary>

@@ -291,11 +291,11 @@ namespace Solleren.TSS.Models
                 int halfSize = size / 2;
                 int minX = centerX - halfSize;
                 int minY = centerY - halfSize;
-                // The upper bounds are exclusive, so a size of 5 centred on 0 clears -2 to 1 in
-                // each axis. An odd size leaves its last row and column in place.
-                for (int y = minY; y < centerY + halfSize; y++)
+                // The bounds are inclusive, as in SetLoadedFlag, so a size of 5 centred on 0
+                // clears -2 to 2 in each axis.
+                for (int y = minY; y <= centerY + halfSize; y++)
                 {
-                    for (int x = minX; x < centerX + halfSize; x++)
+                    for (int x = minX; x <= centerX + halfSize; x++)
                     {
                         Remove(x, y);
                     }

@@ -96,10 +96,9 @@ namespace Solleren.TSS.Models
 		/// <param name="onCloseButton">クローズボタンが押された時</param>
 		public void OpenWebViewOnCurrentScene(string phpPath, Dictionary<string, string> query, Action onOpenPage, Action onCloseButton)
 		{
-			if (query == null) query = new Dictionary<string, string>();
-			// Add throws if the caller's dictionary already holds TSSID, and it also changes the
-			// caller's dictionary.
-			query.Add(TSSID_TAG, GameModel.Current.User.TssID);
+			// A copy gets TSSID, so the caller's dictionary stays as it was and may hold TSSID.
+			query = query == null ? new Dictionary<string, string>() : new Dictionary<string, string>(query);
+			query[TSSID_TAG] = GameModel.Current.User.TssID;
 			string url = GameModel.Current.HtmlBaseURL + phpPath;
 			url = AddQuery(url, query);
 			if (onCloseButton == null)
@@ -135,7 +134,7 @@ namespace Solleren.TSS.Models
 			pageParam.phpPath = phpPath;
 			pageParam.onOpenPage = onOpenPage;
 			pageParam.onCloseButton = onCloseButton;
-			pageParam.queryDictionary = query != null ? query : new Dictionary<string, string>();
+			pageParam.queryDictionary = query != null ? new Dictionary<string, string>(query) : new Dictionary<string, string>();
 			// The page opens only after the scene change, through ShowWebViewPage.
 			GameModel.Current.SceneChanger.Change("WebView");
 		}
@@ -165,9 +164,8 @@ namespace Solleren.TSS.Models
 			// 取り出したデータはもう一度履歴に積む
 			pageHistory.Push(new WebViewOpenParam(param));
 
-			// pageParam itself gets TSSID here, so showing it twice without clearing makes Add
-			// throw on the duplicate key.
-			param.queryDictionary.Add(TSSID_TAG, user.TssID);
+			// pageParam itself gets TSSID here; showing it again sets the same key again.
+			param.queryDictionary[TSSID_TAG] = user.TssID;
 			url = GameModel.Current.HtmlBaseURL + param.phpPath;
 			url = AddQuery(url, param.queryDictionary);
 

@@ -23,7 +23,7 @@ namespace Solleren.TSS.Models
 
 
         /// <summary>
-        /// EndIndicator is called only on success, so a failed load leaves the indicator on.
+        /// The indicator ends whether or not the load failed; on failure the previous status is kept.
         /// </summary>
         public override void LoadStatus(int currentVillageId)
         {
@@ -33,9 +33,9 @@ namespace Solleren.TSS.Models
                     .OnComplete(
                         t =>
                         {
+                            GameModel.Current.IndicatorController.EndIndicator();
                             if (t.Error == null)
                             {
-                                GameModel.Current.IndicatorController.EndIndicator();
                                 loadedStatuses = t.Result.UnitTroopStatus;
                                 enemyCombatpower = t.Result.EnemyCombatPower;
                                 CardRarityCollaboPointBonusList = t.Result.CardRarityCollaboPointBonusList;
