@@ -287,6 +287,10 @@ namespace Solleren.Tests
 			Host.RunFrames(5);
 		}
 
+		/// <summary>
+		/// The page shows with the session's TSSID, and again when it is shown again; one query
+		/// reused for two pages on the current scene opens each with it, and stays as it was.
+		/// </summary>
 		[Fact]
 		public void WebViewShowsTheRequestedPageWithTheSessionsTssid()
 		{
@@ -296,20 +300,6 @@ namespace Solleren.Tests
 			Assert.True(Host.RunUntilScene("WebView", 600));
 			Host.RunFrames(5);
 			Assert.Equal(GameModel.Current.HtmlBaseURL + "/pvp/list.php?" + Tssid, Page().currentUrl);
-			BackToCity();
-		}
-
-		/// <summary>
-		/// A page shown again, and one query reused for two pages on the current scene, open each
-		/// time with the session's TSSID, and the caller's query stays as it was.
-		/// </summary>
-		[Fact]
-		public void APageShownAgainOrAReusedQueryOpensWithTheSessionsTssid()
-		{
-			GameModel.Current.WebViewController.Close();
-			GameModel.Current.WebView.OpenWebView("/pvp/list.php", null, null);
-			Assert.True(Host.RunUntilScene("WebView", 600));
-			Host.RunFrames(5);
 			GameModel.Current.WebView.ShowWebViewPage();
 			Host.RunFrames(5);
 			Assert.Equal(GameModel.Current.HtmlBaseURL + "/pvp/list.php?" + Tssid, Page().currentUrl);
